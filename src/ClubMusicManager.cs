@@ -1,0 +1,220 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using AC;
+
+public class ClubMusicManager : MonoBehaviour {
+
+   
+
+    bool audioLowPassFinishedInterpolating;
+    bool audioHighPassFinishedInterpolating;
+
+    private void RandomizeStartOfConcert()
+    {
+        GlobalVariables.SetIntegerValue(120, UnityEngine.Random.Range(0, 6923920), true);
+        GlobalVariables.SetBooleanValue(121, true, true);
+        Debug.Log("Randomizing start of concert to " + GlobalVariables.GetIntegerValue(120));
+    }
+
+    private void RandomizeCrowdNoise()
+    {
+        GlobalVariables.SetIntegerValue(125, UnityEngine.Random.Range(0, 1100000), true);
+        GlobalVariables.SetBooleanValue(126, true, true);
+    }
+
+    private void RandomizeCrowdNoiseMainHall()
+    {
+        GlobalVariables.SetIntegerValue(125, UnityEngine.Random.Range(0, 1040000), true);
+        GlobalVariables.SetBooleanValue(126, true, true);
+    }
+    
+    private void SetVolumeToZero()
+    {
+        float musicvolume = Options.GetMusicVolume();
+        GlobalVariables.SetFloatValue(127, musicvolume, true);
+        KickStarter.music.SetVolume(0);
+        Debug.Log("Music volume set to 0");
+    }
+
+    private void ResetVolume(){
+        KickStarter.music.SetVolume(GlobalVariables.GetFloatValue(127));
+        Debug.Log("Music volume restored to " +Options.GetMusicVolume());
+    }
+
+    /*********** GAME ENGINE EQ EFFECTS *********/
+    private void ApplyEq()
+    {
+        AttachEqComponents();
+        CrossFadeEq(3.6f);
+    }
+
+    private void ApplyEqInstant()
+    {
+        AttachEqComponents();
+        ApplyEqValuesInstant();
+    }
+
+    private void ApplyEqValuesInstant()
+    {
+        AudioLowPassFilter aLPF = transform.GetComponent<AudioLowPassFilter>();
+        AudioHighPassFilter aHPF = transform.GetComponent<AudioHighPassFilter>();
+
+        if (aHPF.isActiveAndEnabled)
+        {
+            GameObject.Find("MusicEngine").transform.GetComponent<AudioHighPassFilter>().cutoffFrequency = aHPF.cutoffFrequency;
+            GameObject.Find("MusicEngine").transform.GetComponent<AudioHighPassFilter>().highpassResonanceQ = aHPF.highpassResonanceQ;
+        }
+        else if (GameObject.Find("MusicEngine").transform.GetComponent<AudioHighPassFilter>())
+        {
+            GameObject.Find("MusicEngine").transform.GetComponent<AudioHighPassFilter>().cutoffFrequency = aHPF.cutoffFrequency;
+            GameObject.Find("MusicEngine").transform.GetComponent<AudioHighPassFilter>().highpassResonanceQ = aHPF.highpassResonanceQ;
+        }
+
+        if (aLPF.isActiveAndEnabled)
+        {
+            GameObject.Find("MusicEngine").transform.GetComponent<AudioLowPassFilter>().cutoffFrequency = aLPF.cutoffFrequency;
+            GameObject.Find("MusicEngine").transform.GetComponent<AudioLowPassFilter>().lowpassResonanceQ = aLPF.lowpassResonanceQ;
+        }
+        else if (GameObject.Find("MusicEngine").transform.GetComponent<AudioLowPassFilter>())
+        {
+            GameObject.Find("MusicEngine").transform.GetComponent<AudioLowPassFilter>().cutoffFrequency = 0;
+            GameObject.Find("MusicEngine").transform.GetComponent<AudioLowPassFilter>().lowpassResonanceQ = 0;
+        }
+        
+    }
+
+    IEnumerator InterpolateLowFilterEq(float waitTime)
+    {
+        float cutoffFrequency = GlobalVariables.GetFloatValue(128);
+        float lowPassResonanceQ = GlobalVariables.GetFloatValue(129);
+        AudioLowPassFilter aLPF = GameObject.Find("MusicEngine").transform.GetComponent<AudioLowPassFilter>();
+
+        while (!audioLowPassFinishedInterpolating)
+        {
+            if (aLPF.isActiveAndEnabled && !audioLowPassFinishedInterpolating)
+            {
+
+                aLPF.cutoffFrequency = Mathf.Lerp(aLPF.cutoffFrequency, cutoffFrequency, waitTime * Time.deltaTime);
+                aLPF.lowpassResonanceQ = Mathf.Lerp(aLPF.lowpassResonanceQ, lowPassResonanceQ, waitTime * Time.deltaTime);
+                if (aLPF.cutoffFrequency == cutoffFrequency && aLPF.lowpassResonanceQ == lowPassResonanceQ)
+                {
+                    audioLowPassFinishedInterpolating = true;
+                }
+            }
+            yield return null;
+        }
+        yield return null;
+    }
+
+    IEnumerator InterpolateHighFilterEq(float waitTime)
+    {
+        float cutoffFrequency = GlobalVariables.GetFloatValue(130);
+        float highpassResonanceQ = GlobalVariables.GetFloatValue(131);
+        AudioHighPassFilter aHPF = GameObject.Find("MusicEngine").transform.GetComponent<AudioHighPassFilter>();
+
+        while (!audioHighPassFinishedInterpolating)
+        {
+            if (aHPF.isActiveAndEnabled && !audioHighPassFinishedInterpolating)
+            {
+
+                aHPF.cutoffFrequency = Mathf.Lerp(aHPF.cutoffFrequency, cutoffFrequency, waitTime * Time.deltaTime);
+                aHPF.highpassResonanceQ = Mathf.Lerp(aHPF.highpassResonanceQ, highpassResonanceQ, waitTime * Time.deltaTime);
+                if (aHPF.cutoffFrequency == cutoffFrequency && aHPF.highpassResonanceQ == highpassResonanceQ)
+                {
+                    audioHighPassFinishedInterpolating = true;
+                }
+            }
+            yield return null;
+        }
+        yield return null;
+    }
+
+    private void AttachEqComponents()
+    {
+        Debug.Log("attaching component..");
+        GameObject myGo;
+        myGo = GameObject.Find("MusicEngine");
+        if (myGo)
+        {
+            AudioLowPassFilter aLPF = transform.GetComponent<AudioLowPassFilter>();
+            AudioHighPassFilter aHPF = transform.GetComponent<AudioHighPassFilter>();
+            if (aLPF.isActiveAndEnabled)
+            {
+                if (!myGo.GetComponent<AudioLowPassFilter>()) { var LPF = myGo.AddComponent(typeof(AudioLowPassFilter)) as AudioLowPassFilter; }
+                myGo.GetComponent<AudioLowPassFilter>().enabled = true;
+            }
+            else if (myGo.GetComponent<AudioLowPassFilter>())
+            {
+                myGo.GetComponent<AudioLowPassFilter>().enabled = false;
+            }
+
+            if (aHPF.isActiveAndEnabled)
+            {
+                if (!myGo.GetComponent<AudioHighPassFilter>()) { var HPF = myGo.AddComponent(typeof(AudioHighPassFilter)) as AudioHighPassFilter; }
+                myGo.GetComponent<AudioHighPassFilter>().enabled = true;
+            }
+            else if (myGo.GetComponent<AudioHighPassFilter>())
+            {
+                myGo.GetComponent<AudioHighPassFilter>().enabled = false;
+            }
+            SaveEqValues();
+        }
+    }
+
+    private void CrossFadeEq(float waitTime)
+    {
+        GameObject myGo;
+        myGo = GameObject.Find("MusicEngine");
+        if (myGo && myGo.GetComponent<AudioLowPassFilter>() && myGo.GetComponent<AudioLowPassFilter>().enabled)
+        {
+            StartCoroutine("InterpolateLowFilterEq", waitTime);
+
+        }
+        if (myGo && myGo.GetComponent<AudioHighPassFilter>() && myGo.GetComponent<AudioHighPassFilter>().enabled)
+        {
+            StartCoroutine("InterpolateHighFilterEq", waitTime);
+        }
+    }
+
+    private void SaveEqValues()
+    {
+        AudioLowPassFilter aLPF = transform.GetComponent<AudioLowPassFilter>();
+        AudioHighPassFilter aHPF = transform.GetComponent<AudioHighPassFilter>();
+
+        if (aHPF.isActiveAndEnabled)
+        {
+            GlobalVariables.SetFloatValue(130, aHPF.cutoffFrequency, true); 
+            GlobalVariables.SetFloatValue(131, aHPF.highpassResonanceQ, true); 
+        }
+        else
+        {
+            GlobalVariables.SetFloatValue(130, 0f, true);
+            GlobalVariables.SetFloatValue(131, 0f, true);
+        }
+
+        if (aLPF.isActiveAndEnabled)
+        {
+            GlobalVariables.SetFloatValue(128, aLPF.cutoffFrequency, true); 
+            GlobalVariables.SetFloatValue(129, aLPF.lowpassResonanceQ, true); 
+        }
+        else
+        {
+            GlobalVariables.SetFloatValue(128, aLPF.cutoffFrequency, true);
+            GlobalVariables.SetFloatValue(129, aLPF.lowpassResonanceQ, true);
+        }
+    }
+
+    private void RemoveEqFilters()
+    {
+
+        Debug.Log("removing filters from Game engine..");
+        GameObject myGo;
+        myGo = GameObject.Find("MusicEngine");
+        if (myGo)
+        {
+            if (myGo.GetComponent<AudioLowPassFilter>()) { UnityEngine.Object.Destroy(myGo.GetComponent<AudioLowPassFilter>()); }
+            if (myGo.GetComponent<AudioHighPassFilter>()) { UnityEngine.Object.Destroy(myGo.GetComponent<AudioHighPassFilter>()); }
+        }
+    }
+}

@@ -1,0 +1,66 @@
+using AC;
+using UnityEngine;
+
+public class DiscoverableAVRObjectController : MonoBehaviour
+{
+    public GameObject[] AVRObjects;
+
+    public void Start()
+    {
+        LoadObjects();
+        DestroyAll();
+    }
+
+    private void OnDestroy()
+    {
+        DestroyAll();
+    }
+    
+    public void DestroyAll()
+    {
+        Debug.Log("Disabling Draw mode...");
+        Menu menuButton = PlayerMenus.GetMenuWithName("DisableDrawMode (UI)");
+        if (menuButton != null && !menuButton.isLocked)
+        {
+            menuButton.isLocked = true;
+        }
+
+        foreach (GameObject gameObject in AVRObjects)
+        {
+            if (gameObject.GetComponent<DiscoverableAVRObject>() != null)
+            {
+                 gameObject.GetComponent<DiscoverableAVRObject>().Disappear();
+                 gameObject.GetComponent<DiscoverableAVRObject>().DisableHotspot();
+            }
+            else
+            {
+                Debug.Log(gameObject.name + " is tagged as DiscoverableAVRObject but has no DiscoverableAVRObject component");
+            }
+        }
+        
+        GlobalVariables.SetBooleanValue(271, false);
+    }
+
+    public void EnableAll()
+    {
+        foreach (GameObject gameObject in AVRObjects)
+        {
+            if (gameObject.GetComponent<DiscoverableAVRObject>() != null)
+            {
+                gameObject.GetComponent<DiscoverableAVRObject>().EnableHotspot();
+            }
+            else
+            {
+                Debug.Log(gameObject.name + " is tagged as DiscoverableAVRObject but has no DiscoverableAVRObject component");
+            }
+        }
+    }
+
+    private void LoadObjects()
+    {
+        if (AVRObjects.Length == 0)
+        {
+            AVRObjects = GameObject.FindGameObjectsWithTag("DiscoverableAVRObject");
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+using AC;
+
+public class ParentSizeCloner : MonoBehaviour
+{
+}

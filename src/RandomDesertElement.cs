@@ -1,0 +1,28 @@
+using UnityEngine;
+using Cinemachine;
+
+public class RandomDesertElement : MonoBehaviour
+{
+    public GameObject MarkerTop;
+    public GameObject MarkerBottom;
+
+    public bool randomizePosition;
+
+    public RandomDesertElement() {}
+    
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+
+    void RandomizePos() {
+        float newY = Random.Range(MarkerTop.transform.position.y, MarkerBottom.transform.position.y);
+        Vector3 newPos = new Vector3(0f, newY, 0f);
+        this.transform.position = PixelTools.SnapVector(newPos, true);
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class RopeNode : MonoBehaviour {
+	// Use this for initialization
+	void Start() {
+	}
+	
+	// Update is called once per frame
+	void Update() {
+	}
+}

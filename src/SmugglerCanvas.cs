@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SmugglerCanvas : MonoBehaviour
+{
+    public Transform smugglerPrefab;
+
+    void Start()
+    {
+        InstantiateSmuggler();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+
+    private void InstantiateSmuggler()
+    {
+    }
+    
+    private void MoveCamera()
+    {
+        Debug.Log("MOVING CAMERA...");
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class SpritePriorityChanger : MonoBehaviour
+{
+    public GameObject[] spritesList;
+    public int[] lowPrioritySortOrder;
+    public int[] highPrioritySortOrder;
+    public bool setHighPriorityOnStart = false;
+
+    private void Start() {
+        if(setHighPriorityOnStart == true){
+            SetHighPriority();
+        }
+        else{
+            SetLowPriority();
+        }
+    }
+
+    public void SetHighPriority() {
+        for (int i = 0; i < spritesList.Length; i++) {
+                var sr = spritesList[i].transform.GetComponent<SpriteRenderer>();
+                sr.sortingOrder = highPrioritySortOrder[i];
+        }
+    }
+
+    public void SetLowPriority() {
+        for (int i = 0; i < spritesList.Length; i++) {
+                var sr = spritesList[i].transform.GetComponent<SpriteRenderer>();
+                sr.sortingOrder = lowPrioritySortOrder[i];
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using TMPro;
+
+public class URLButton : MonoBehaviour {
+	
+	public string URL;
+
+	public void OpenURL() {
+		Application.OpenURL(URL);
+	}
+}
