@@ -7,7 +7,7 @@ public class AchievementsDelegateGOG : MonoBehaviour
 	/// BALCONY_CODE_UNLOCKED_1_0 and ID 33 unlocks END_GAME. Reordering entries changes which IDs
 	/// unlock what.
 	/// </summary>
-	private string[] Achievements = new string[]{
+	public static readonly string[] Achievements = new string[]{
 		"BALCONY_CODE_UNLOCKED_1_0",
 		"REPAIRED_HEADSET_1_0",
 		"GIVEN_PIZZA_1_0",

@@ -1,4 +1,3 @@
-using Rewired.Data;
 using UnityEngine;
 using UnityEngine.UI;
 using AC;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Cinemachine;
 
 public class Rasterbar : MonoBehaviour
 {

@@ -5,7 +5,6 @@ using UnityEngine.EventSystems;
 using UnityEngine;
 using Rewired;
 using AC;
-using Yarn;
 
 
 public class ScrollingSushi : MonoBehaviour

@@ -19,6 +19,7 @@ public class SmugglerCanvas : MonoBehaviour
 
     private void InstantiateSmuggler()
     {
+        Instantiate(smugglerPrefab, transform);
     }
     
     private void MoveCamera()

@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 using UnityEngine;
 using Rewired;
 using AC;
-using Yarn;
 
 public class SushiPlate : MonoBehaviour
 {

@@ -1,0 +1,14 @@
+namespace TORTEVIO.Filters2D
+{
+	public enum ColorMatrixAdjustmentType
+	{
+		HUE,
+		SATURATION,
+		CONTRAST,
+		BRIGHTNESS,
+		TINT,
+		INVERT,
+		COLOR,
+		USER
+	}
+}
