@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using AC;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -10,7 +12,7 @@ public abstract class EngineTest
 {
 	protected EngineTest()
 	{
-		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "game-tests-prefs.json");
+		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + Environment.ProcessId + ".json");
 		File.Delete(PlayerPrefs.FilePath);
 		EngineHost.Reset();
 	}
@@ -22,4 +24,16 @@ public abstract class EngineTest
 		if (parent != null) go.transform.SetParent(parent.transform, false);
 		return go.GetComponent<T>() ?? go.AddComponent<T>();
 	}
+
+	/// <summary>A DialogueOption object whose first action speaks text, with a translation into language 1.</summary>
+	protected static DialogueOption Line(string name, string text, int lineID = -1, string translation = null)
+	{
+		var option = Make<DialogueOption>(name);
+		option.actions.Add(new ActionSpeech { messageText = text, lineID = lineID });
+		if (translation != null) KickStarter.runtimeLanguages.AddTranslation(lineID, 1, translation);
+		return option;
+	}
+
+	/// <summary>A UI Text label named name.</summary>
+	protected static Text Label(string name, GameObject parent = null) { return Make<Text>(name, parent); }
 }
