@@ -49,6 +49,7 @@ public class RandomizedDrone : MonoBehaviour
         // Falls back to d0 if the index matches no case.
         RuntimeAnimatorController chosenAnimator = d0Controller;
         int chosenIndex = GetNextDrone();
+        previousDroneId = chosenIndex;
         switch (chosenIndex)
         {
             case 0:

@@ -27,11 +27,10 @@ public class RopeController : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		InitAnchor();
-		
 		FadeDistance = Mathf.Abs(FadeStart.transform.position.y);
 		
 		ThePlayer = GameObject.Find("The Player (Submarine)");
+		InitAnchor();
 		
 		nodes = new GameObject[NodesNumber];
 
