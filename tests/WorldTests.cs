@@ -124,7 +124,12 @@ public class WorldTests : EngineTest
 		{
 			E.Step();
 			max = System.Math.Max(max, LocalVariables.GetIntegerValue(7));
-			for (int k = 0; k < 2; k++) moved[k] |= Pos(cars[k]).x > 0 && Pos(cars[k]).x < 2;
+			foreach (var c in cars)
+				if (Pos(c).x > 0 && Pos(c).x < 2)
+				{
+					moved[c.name == "a" ? 0 : 1] = true;
+					Assert.Equal(Quaternion.Euler(0, c.isMovingLeft ? 0 : 180, 0), c.transform.localRotation);
+				}
 		}
 		Assert.Equal(1, max);
 		Assert.True(moved[0] && moved[1]);
@@ -320,6 +325,9 @@ public class WorldTests : EngineTest
 		GlobalVariables.SetBooleanValue(75, true);
 		E.Step();
 		Assert.Equal(V(2, 0), Pos(f));
+		Assert.Same(sh, fr.sprite);
+		guy.sprite = new Sprite("x");
+		E.Step();
 		Assert.Same(sh, fr.sprite);
 		GlobalVariables.SetBooleanValue(75, false);
 		E.Step();
