@@ -252,7 +252,7 @@ public class ChatEventListener : MonoBehaviour
     public void ScrollScreen()
     {
         // copy the text and color of each next line into the current one
-        for (int i = 0; i < numberOfLines; i++)
+        for (int i = 0; i < numberOfLines - 1; i++)
         {
             GameObject objectOne = GameObject.Find("TextLine" + i);
             GameObject objectTwo = GameObject.Find("TextLine" + (i + 1));
@@ -261,6 +261,7 @@ public class ChatEventListener : MonoBehaviour
             textFieldOne.text = textFieldTwo.text;
             textFieldOne.color = textFieldTwo.color;
         }
+        ((Text)GameObject.Find("TextLine" + (numberOfLines - 1)).transform.GetComponent("Text")).text = string.Empty;
     }
 
     /// <summary>

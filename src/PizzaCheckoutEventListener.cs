@@ -124,7 +124,7 @@ public class PizzaCheckoutEventListener : MonoBehaviour
         string[] lines = Regex.Split (line,"\n");
         for(int i=0; i<lines.Length; i++){
             line = lines[i];
-            if(this.MessageSentSFXActionlist!=null){this.MessageReceivedSFXActionlist.Interact();};
+            if(this.MessageReceivedSFXActionlist!=null){this.MessageReceivedSFXActionlist.Interact();};
             this.DisplayLine(line,this.PickColor("system"));
         }
     }
@@ -219,7 +219,7 @@ public class PizzaCheckoutEventListener : MonoBehaviour
     /// row.
     /// </summary>
     public void ScrollScreen(){
-        for(int i = 0; i < this.numberOfLines; i++){
+        for(int i = 0; i < this.numberOfLines - 1; i++){
             var pizzaFrontCounterTextObj     = GameObject.Find("PizzaTextLine"+(i+0));
             var pizzaFrontCounterTextObjNext = GameObject.Find("PizzaTextLine"+(i+1));
             Text nextLineText = (Text)pizzaFrontCounterTextObjNext.transform.GetComponent("Text");
@@ -227,6 +227,7 @@ public class PizzaCheckoutEventListener : MonoBehaviour
             currentLineText.text = nextLineText.text;
             currentLineText.color= nextLineText.color;
         }
+        ((Text)GameObject.Find("PizzaTextLine"+(this.numberOfLines-1)).transform.GetComponent("Text")).text = string.Empty;
     }
     
     public string npcLines(int lineId){

@@ -147,7 +147,7 @@ namespace UnityEngine
 		internal static void EnabledChanged(Behaviour b, bool nowActive)
 		{
 			if (!(b is MonoBehaviour mb)) return;
-			if (nowActive) { if (InFrame) Wake(mb); }
+			if (nowActive) { if (InFrame || mb.awoken) Wake(mb); }
 			else Sleep(mb, false);
 		}
 

@@ -298,7 +298,7 @@ namespace UnityEngine
 		{
 			MethodInfo m = EngineHost.FindMethod(GetType(), methodName);
 			object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
-			return StartCoroutine((IEnumerator)m.Invoke(this, args));
+			return EngineHost.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
 		}
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stopped = true; }
 		public void StopCoroutine(IEnumerator routine)

@@ -160,7 +160,7 @@ namespace UnityEngine
 		public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
 		public static object FromJson(string json, Type type)
 		{
-			if (string.IsNullOrEmpty(json)) return Activator.CreateInstance(type);
+			if (string.IsNullOrEmpty(json)) return null;
 			return JsonSerializer.Deserialize(json, type, options);
 		}
 	}

@@ -1,0 +1,217 @@
+using System.Collections.Generic;
+using AC;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class PuzzleTests : EngineTest
+{
+	class N : Action { public int n; public override float Run() { n++; return 0f; } }
+	class Off270 : Action { public override float Run() { GlobalVariables.SetBooleanValue(270, false); return 0f; } }
+
+	static Cutscene C(out N n) { var l = Make<Cutscene>("C"); l.actions.Add(n = new N()); return l; }
+	static void B(int id, bool v) { LocalVariables.SetBooleanValue(id, v); }
+	static int G(int id) { return GlobalVariables.GetIntegerValue(id); }
+	static string S(int id) { return LocalVariables.GetStringValue(id); }
+
+	[Fact]
+	public void DroneJumpersMatchA90MhzBoard()
+	{
+		var d = Make<DroneJumpers>("D");
+		d.initSwitches = d.addJumperToInventoryCutscene = d.removeJumperFromInventoryCutscene = d.playPlaceSoundCutscene = d.playRemoveSoundCutscene = C(out N _);
+		d.noMoreJumpersLeft = C(out N none);
+		d.warnAboutOverheatCutscene = C(out N warn);
+		B(0, true); B(2, true); B(12, true);
+		GlobalVariables.SetIntegerValue(90, 2);
+		LocalVariables.SetIntegerValue(13, 3);
+		foreach (int j in new[] { 4, 7, 7 }) { LocalVariables.SetIntegerValue(6, j); d.SendMessage("ToggleSwitch"); }
+		Assert.Equal(new[] { 1, 0, 5 }, new[] { G(92), G(90), LocalVariables.GetIntegerValue(13) });
+		Assert.True(LocalVariables.GetBooleanValue(8));
+		LocalVariables.SetIntegerValue(6, 5);
+		d.SendMessage("ToggleSwitch");
+		Assert.Equal(1, none.n);
+		Assert.Equal(1, G(92));
+		LocalVariables.SetIntegerValue(6, 7);
+		d.SendMessage("ToggleSwitch");
+		Assert.Equal(new[] { -1, 1, 4 }, new[] { G(92), G(90), LocalVariables.GetIntegerValue(13) });
+		GlobalVariables.SetBooleanValue(111, true);
+		d.SendMessage("ToggleSwitch");
+		Assert.Equal(1, warn.n);
+		Assert.Equal(1, G(90));
+	}
+
+	[Fact]
+	public void RuneKeyboardChecksFourPresses()
+	{
+		for (int i = 0; i < 5; i++) Resources.Register("runes/rune" + i, new Sprite("rune" + i));
+		var r = Make<RuneKeyboardDisplay>("R");
+		r.slots = new GameObject[4];
+		for (int i = 0; i < 4; i++) r.slots[i] = Make<SpriteRenderer>("S" + i).gameObject;
+		r.CorrectCombinationCutscene = C(out N ok);
+		r.WrongCombinationCutscene = C(out N bad);
+		for (int i = 1; i < 5; i++) LocalVariables.SetIntegerValue(i, 5 - i);
+		EngineHost.Step();
+		Assert.Equal("rune0", r.slots[3].GetComponent<SpriteRenderer>().sprite.name);
+		foreach (int v in new[] { 4, 3, 2, 1, 4, 3, 2, 2 })
+		{
+			LocalVariables.SetIntegerValue(0, v);
+			r.SendMessage("KeyPress");
+		}
+		Assert.Equal(new[] { 1, 1 }, new[] { ok.n, bad.n });
+		Assert.Equal("rune2", r.slots[3].GetComponent<SpriteRenderer>().sprite.name);
+	}
+
+	[Fact]
+	public void TouchPanelWiresGivePowerVideoAndWarnings()
+	{
+		var t = Make<TouchPanelConnectionValidator>("T");
+		t.turnOffCutscene = t.videoOffCutscene = C(out N off);
+		t.noPowerCutscene = C(out N noPower);
+		t.CallbackCutscene = C(out N back);
+		t.maxTriesBeforeWarningForPower = 1;
+		t.SendMessage("ValidateConnection");
+		Assert.Equal(2, off.n);
+		LocalVariables.SetStringValue(17, "5v"); LocalVariables.SetStringValue(18, "gnd");
+		t.SendMessage("ValidateConnection");
+		Assert.True(LocalVariables.GetBooleanValue(27));
+		Assert.Equal(1, noPower.n);
+		string[] ok = { "gnd", "5v", "input", "video" };
+		for (int i = 0; i < 4; i++) LocalVariables.SetStringValue(17 + i, ok[i]);
+		t.SendMessage("ValidateConnection");
+		foreach (int id in new[] { 25, 23, 26 }) Assert.True(LocalVariables.GetBooleanValue(id));
+		Assert.Equal(new[] { 4, 1, 3 }, new[] { off.n, noPower.n, back.n });
+	}
+
+	[Fact]
+	public void CleaningRobotMovesThenChangesFloor()
+	{
+		var r = Make<CleaningRobotController>("R");
+		r.floor0Markers = new[] { new GameObject("M0"), new GameObject("M1") };
+		r.floor0Markers[1].transform.position = new Vector3(4, 0, 0);
+		r.RobotNextMoveMarker = new GameObject("Next");
+		r.maxMovesPerFloor = new[] { 1, 9 };
+		r.moveCutscene = C(out N move);
+		r.moveFromFloor0To1Cutscene = C(out N up);
+		r.SendMessage("InitToRandomPoint");
+		Assert.Equal(r.currentMarker.transform.position, r.transform.position);
+		r.SendMessage("MoveToNextMarker");
+		Assert.Equal(r.currentMarker.transform.position, r.RobotNextMoveMarker.transform.position);
+		Assert.Equal(1, move.n);
+		r.SendMessage("MoveToNextMarker");
+		Assert.Equal(new[] { 0, 1, 1 }, new[] { r.currentMoves, move.n, up.n });
+		B(15, true);
+		r.SendMessage("MoveToNextMarker");
+		Assert.Equal(2, up.n);
+	}
+
+	[Fact]
+	public void MachineCyclesSkinsAndApplies()
+	{
+		for (int i = 0; i < 4; i++) Resources.Register("Whore Machine Girl Sprites/skin" + i, new Sprite("skin" + i));
+		var m = Make<WhoreMachineController>("M");
+		var sr = Make<SpriteRenderer>("Skin");
+		m.SkinSelected = sr.gameObject;
+		GlobalVariables.SetIntegerValue(77, 2);
+		EngineHost.Step();
+		Assert.Equal(2, LocalVariables.GetIntegerValue(0));
+		m.SendMessage("InitMachineDisplay");
+		Assert.Equal("skin2", sr.sprite.name);
+		m.SendMessage("NextSkin");
+		Assert.Equal("skin0", sr.sprite.name);
+		m.SendMessage("PreviousSkin");
+		m.SendMessage("PreviousSkin");
+		m.SendMessage("ApplyChanges");
+		Assert.Equal(1, G(77));
+		GlobalVariables.SetBooleanValue(114, true);
+		m.SendMessage("RefreshSkins");
+		Assert.Equal(3, LocalVariables.GetIntegerValue(0));
+	}
+
+	[Fact]
+	public void BikeMenuShowsDistancesAndGoes()
+	{
+		var apt = new RuntimeAnimatorController();
+		Resources.Register("ApartmentAnimatorController", apt);
+		var b = Make<BikeMenuHandler>("B");
+		b.buttonSlot0 = Make<Animator>("A0").gameObject;
+		b.buttonSlot1 = Make<Animator>("A1").gameObject;
+		b.buttonUp = Make<Button>("U"); b.buttonDown = Make<Button>("D");
+		b.buttonUp.gameObject.AddComponent<CanvasGroup>(); b.buttonDown.gameObject.AddComponent<CanvasGroup>();
+		b.textDestination0 = Label("D0"); b.textDistance0 = Label("K0"); b.textDescription0 = Label("E0");
+		b.textDestination1 = Label("D1"); b.textDistance1 = Label("K1"); b.textDescription1 = Label("E1");
+		b.GoToDestinationActionList = C(out N go);
+		Line("Label_Apartment0", "Home");
+		GlobalVariables.SetStringValue(39, "PillStreet");
+		EngineHost.Step();
+		Assert.Equal(new[] { "Home", "5.4km", "0.2km" }, new[] { b.textDestination0.text, b.textDistance0.text, b.textDistance1.text });
+		Assert.Same(apt, b.buttonSlot0.GetComponent<Animator>().runtimeAnimatorController);
+		Assert.Equal(0f, b.buttonUp.GetComponent<CanvasGroup>().alpha);
+		b.SendMessage("GoToDestination1");
+		Assert.Equal("PillStreet", S(0));
+		Assert.True(GlobalVariables.GetBooleanValue(32));
+		b.SendMessage("ScrollDown");
+		Assert.Equal("3.3km", b.textDistance0.text);
+		b.SendMessage("GoToDestination0");
+		Assert.Equal("Slums", S(0));
+		Assert.Equal(2, go.n);
+	}
+
+	[Fact]
+	public void RouteHandlerGoesToSlums()
+	{
+		var r = Make<RouteHandler>("R");
+		r.GoToDestinationActionList = C(out N go);
+		r.SendMessage("GotoSlums");
+		Assert.Equal("Slums", S(0));
+		Assert.Equal(1, go.n);
+	}
+
+	[Fact]
+	public void AvrObjectAppearsAndDisappearsLater()
+	{
+		foreach (var p in new[] { "Pre", "Post" })
+		{
+			var a = ScriptableObject.CreateInstance<ActionListAsset>();
+			a.actions.Add(new Off270());
+			Resources.Register("DiscoverAVRHotspot_" + p + "Cutscene", a);
+		}
+		PlayerMenus.menus.Add(new Menu("DisableDrawMode (UI)"));
+		var o = Make<DiscoverableAVRObject>("O");
+		o.gameObject.tag = "DiscoverableAVRObject";
+		var h = o.gameObject.AddComponent<Hotspot>();
+		var anim = Make<Animator>("Pic");
+		o.AVRObjects = new[] { anim.gameObject };
+		o.CutsceneOnDisappear = C(out N gone);
+		var c = Make<DiscoverableAVRObjectController>("Ctl");
+		c.AVRObjects = new GameObject[0];
+		EngineHost.Step();
+		Assert.True(PlayerMenus.GetMenuWithName("DisableDrawMode (UI)").isLocked);
+		Assert.False(h.IsOn());
+		c.SendMessage("EnableAll");
+		Assert.True(h.IsOn());
+		o.SendMessage("Appear");
+		EngineHost.RunSeconds(10);
+		Assert.Equal("appear", anim.currentState);
+		Assert.False(h.IsOn());
+		o.SendMessage("Appear");
+		EngineHost.RunSeconds(15);
+		Assert.True(o.isVisible);
+		GlobalVariables.SetBooleanValue(271, true);
+		EngineHost.RunSeconds(6);
+		Assert.False(o.isVisible);
+		Assert.Equal("disappear", anim.currentState);
+		Assert.Equal(1, gone.n);
+		Assert.True(h.IsOn());
+	}
+
+	[Fact]
+	public void ForgottenOptionsAreKeptAsJson()
+	{
+		var f = Make<ForgetAboutDialogueOption>("F");
+		f.AlwaysForgetDialogueOptions = new List<int> { 9 };
+		foreach (int id in new[] { 5, 7, 5 }) f.SendMessage("ForgetDialogueOption", id);
+		Assert.Equal("{\"items\":[5,7]}", GlobalVariables.GetStringValue(346));
+		f.SendMessage("RememberDialogueOption", 5);
+		Assert.Equal(new[] { false, true, true }, new[] { f.MustForgetDialogueOption(5), f.MustForgetDialogueOption(7), f.MustForgetDialogueOption(9) });
+	}
+}

@@ -1,0 +1,130 @@
+using AC;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class TerminalTests : EngineTest
+{
+	public class N : Action { public int n; public override float Run() { n++; return 0f; } }
+
+	static ActionList Sfx(out N n) { var l = Make<ActionList>("Sfx"); l.actions.Add(n = new N()); return l; }
+
+	static Text T(string name) { return GameObject.Find(name).GetComponent<Text>(); }
+
+	static void Screen(string pre, string tag)
+	{
+		for (int i = 0; i < 13; i++) Label(pre + "TextLine" + i).tag = tag;
+		Label(pre + "KeyboardTextInput").gameObject.AddComponent<Typewriter>();
+		EngineHost.Step();
+	}
+
+	[Fact]
+	public void ChatTypesIntroNpcAndPlayerLinesAndScrolls()
+	{
+		Screen("", "ChatTextLine");
+		var c = Make<ChatEventListener>("Chat");
+		c.StartTypingSFXActionlist = c.MessageSentSFXActionlist = c.MessageReceivedSFXActionlist = Sfx(out N n);
+		Line("TerminalIntroInitChatSystem", "Init\nChat");
+		Line("TerminalIntroYourPartnerIsOnline", "On");
+		Line("NpcNameSam", "Sam"); Line("NPCSamHiThereDialogueLine", "Hi");
+		Line("NpcNameJay", "Jay"); Line("PlayerSamConv0HiDialogueOption", "Hey");
+		c.ClearScreen();
+		c.SendMessage("TypeIntroMessage", 1);
+		Assert.True(LocalVariables.GetBooleanValue(7));
+		EngineHost.RunSeconds(7);
+		Assert.False(LocalVariables.GetBooleanValue(7));
+		Assert.Equal("Chat", T("TextLine1").text);
+		Assert.Equal("On", T("TextLine4").text);
+		c.SendMessage("TypeNpcLine", 0);
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal("", T("TextLine6").text);
+		EngineHost.RunSeconds(0.1f);
+		Assert.Equal("<Sam> Hi", T("TextLine6").text);
+		c.SendMessage("KeyboardType", 0);
+		EngineHost.RunSeconds(0.06f);
+		Assert.True(LocalVariables.GetBooleanValue(22));
+		Assert.StartsWith("H", T("KeyboardTextInput").text);
+		EngineHost.RunSeconds(0.5f);
+		Assert.False(LocalVariables.GetBooleanValue(22));
+		Assert.Equal("", T("KeyboardTextInput").text);
+		Assert.Equal("<Jay> Hey", T("TextLine7").text);
+		Assert.Equal(Color.magenta, T("TextLine7").color);
+		Line("X", "1\n2\n3\n4\n5\n6");
+		c.TypeSystemLine("X");
+		Assert.Equal(new[] { "5", "6", "" }, new[] { T("TextLine10").text, T("TextLine11").text, T("TextLine12").text });
+		Assert.Equal("Npc: undefined line", c.npcLines(40));
+		Assert.Equal("Player: undefined line", c.playerLines(45));
+	}
+
+	[Fact]
+	public void PizzaThanksNamesPizzaAndAddressAndTypesAddress()
+	{
+		Screen("Pizza", "PizzaCheckoutTextLine");
+		var p = Make<PizzaCheckoutEventListener>("Pizza");
+		p.StartTypingSFXActionlist = Sfx(out N typing);
+		p.MessageReceivedSFXActionlist = Sfx(out N got);
+		Line("PizzaTerminal4PizzaChoiceDialogueLine", "Pizza:");
+		Line("PizzaTerminal5DeliveryAddressDialogueLine", "To:");
+		Line("PizzaTerminalAddressDowntown", "Down");
+		Line("PizzaTerminalAddressHome", "Home");
+		LocalVariables.SetStringValue(19, "Tuna");
+		LocalVariables.SetStringValue(20, "Road");
+		GlobalVariables.SetBooleanValue(10, true);
+		p.SendMessage("TypeThankYouMessage");
+		EngineHost.RunSeconds(10);
+		Assert.Equal("Pizza: Tuna", T("PizzaTextLine2").text);
+		Assert.Equal("To: Down", T("PizzaTextLine3").text);
+		Assert.Equal(5, got.n);
+		Assert.False(LocalVariables.GetBooleanValue(7));
+		p.SendMessage("KeyboardType", 0);
+		EngineHost.RunSeconds(0.06f);
+		Assert.True(LocalVariables.GetBooleanValue(22));
+		EngineHost.RunSeconds(0.5f);
+		Assert.Equal("Home", T("PizzaTextLine5").text);
+		Assert.Equal(1, typing.n);
+		p.SendMessage("TypeOrderAlreadyPlacedMessage");
+		EngineHost.RunSeconds(8);
+		Assert.Equal("To: Road", T("PizzaTextLine10").text);
+		p.SendMessage("TypeNpcLine", 0);
+		EngineHost.RunSeconds(2.9f);
+		Assert.Equal("", T("PizzaTextLine11").text);
+		EngineHost.RunSeconds(0.2f);
+		Assert.Equal("No NPC lines defined", T("PizzaTextLine11").text);
+	}
+
+	[Fact]
+	public void BankingWithdrawsUpToTheLimitAndScansCard()
+	{
+		var m = Make<TerminalBankingCanvasManager>("Bank");
+		m.workingCanvas = new GameObject("W");
+		m.cardScannerCanvas = new GameObject("S");
+		foreach (string s in new[] { "BankingTitleLine1", "CreditLine0", "CardScannerLine2" }) Label(s);
+		Line("BankingTerminal2CurrentBalanceDialogueLine", "Balance");
+		Line("BankingTerminal5Ready", "Ready");
+		Line("BankingTerminal4MaxReached", "Max");
+		Line("BankingTerminal1ScanningDialogueLine", "Scan");
+		GlobalVariables.SetIntegerValue(27, 100);
+		m.SendMessage("TurnOnWorkingCanvas");
+		Assert.Equal("Balance 100,00 C", T("BankingTitleLine1").text);
+		foreach (int i in new[] { 0, 1, 2 })
+		{
+			m.SendMessage("ShowWithdrawed", i);
+			Assert.True(LocalVariables.GetBooleanValue(7));
+			EngineHost.RunSeconds(2.1f);
+		}
+		Assert.Equal(new[] { 10, 90, 90 }, new[] { GlobalVariables.GetIntegerValue(27), GlobalVariables.GetIntegerValue(28), LocalVariables.GetIntegerValue(8) });
+		Assert.False(LocalVariables.GetBooleanValue(9));
+		Assert.Equal("Max", T("CreditLine0").text);
+		Assert.Equal("Balance 10,00 C", T("BankingTitleLine1").text);
+		m.SendMessage("ReadCard");
+		int blinks = 0;
+		for (int f = 0; f < 200; f++)
+		{
+			string was = T("CardScannerLine2").text;
+			EngineHost.Step();
+			if (was == "" && T("CardScannerLine2").text == "Scan") blinks++;
+		}
+		Assert.Equal(2, blinks);
+		Assert.Equal("", T("CardScannerLine2").text);
+	}
+}
