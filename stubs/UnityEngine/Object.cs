@@ -194,7 +194,8 @@ namespace UnityEngine
 			{
 				string path = name.TrimStart('/');
 				string first = path.Split('/')[0];
-				foreach (GameObject root in EngineHost.RootObjects())
+				// a leading '/' starts at a root; else the path starts at any object
+				foreach (GameObject root in name.StartsWith("/") ? EngineHost.RootObjects() : EngineHost.AllSceneObjects())
 					if (root.name == first && root.activeInHierarchy)
 					{
 						if (path == first) return root;

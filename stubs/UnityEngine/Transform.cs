@@ -28,7 +28,11 @@ namespace UnityEngine
 		public Transform parent { get { return parentRef; } set { SetParent(value, true); } }
 		public Transform root { get { Transform t = this; while (t.parentRef != null) t = t.parentRef; return t; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
+		public Transform GetChild(int index)
+		{
+			if (index < 0 || index >= children.Count) throw new UnityException("Transform child out of bounds");
+			return children[index];
+		}
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 		public int GetSiblingIndex() { return parentRef == null ? 0 : parentRef.children.IndexOf(this); }
 		public void SetSiblingIndex(int index)

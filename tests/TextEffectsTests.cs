@@ -1,0 +1,285 @@
+using AC;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class TextEffectsTests : EngineTest
+{
+	static ActionListAsset A(string text, int id = -1)
+	{
+		var a = ScriptableObject.CreateInstance<ActionListAsset>();
+		a.actions.Add(new ActionSpeech { messageText = text, lineID = id });
+		return a;
+	}
+
+	// Text at path under root, each part made when missing
+	static Text T(GameObject root, string path)
+	{
+		Transform t = root.transform;
+		foreach (string n in path.Split('/'))
+		{
+			Transform c = t.Find(n);
+			if (c == null) (c = new GameObject(n).transform).SetParent(t, false);
+			t = c;
+		}
+		return t.GetComponent<Text>() ?? t.gameObject.AddComponent<Text>();
+	}
+
+	static T R<T>(string name) where T : Component
+	{
+		var c = Make<T>(name);
+		c.gameObject.AddComponent<RectTransform>();
+		return c;
+	}
+
+	static void Lang(int l) { Options.SetLanguage(l); EngineHost.Step(); }
+
+	[Fact]
+	public void FaderShowsCodeByAndFades()
+	{
+		Line("CodeBy", "Code", 5, "Kod");
+		var f = Make<TextFader>("Fader");
+		var t = f.gameObject.AddComponent<Text>();
+		Lang(1);
+		f.SetTransparent();
+		f.FadeIn(1);
+		Assert.Equal("Kod", t.text);
+		EngineHost.RunSeconds(0.25f);
+		Assert.InRange(t.color.a, 0.4f, 0.6f);
+		EngineHost.RunSeconds(0.3f);
+		Assert.Equal(1f, t.color.a);
+		f.FadeOut();
+		EngineHost.RunSeconds(0.55f);
+		Assert.Equal(0f, t.color.a);
+	}
+
+	[Fact]
+	public void EndingCreditsRiseFromBottom()
+	{
+		Label("CreditsText");
+		Line("CreditsDialogueLine", "Thanks", 4, "Merci");
+		Options.SetLanguage(1);
+		var s = R<EndingCreditsScroller>("Credits");
+		s.AutoStart = true;
+		s.speed = 25;
+		EngineHost.Flush();
+		Assert.Equal("Merci", GameObject.Find("CreditsText").GetComponent<Text>().text);
+		Assert.Equal(-195f, s.transform.localPosition.y);
+		EngineHost.RunSeconds(1f, 0.02f);
+		Assert.Equal(-170f, s.transform.localPosition.y, 3);
+		s.StopScrolling();
+		EngineHost.RunSeconds(1f, 0.02f);
+		Assert.Equal(-170f, s.transform.localPosition.y, 3);
+	}
+
+	[Fact]
+	public void CrackIntroTextScrollsLeft()
+	{
+		var s = R<TextMeshScroller>("Scroller");
+		var t = s.gameObject.AddComponent<Text>();
+		s.CrackIntroText = Line("Intro", "Hi", 7, "Salut").gameObject;
+		s.speed = 60;
+		Lang(1);
+		s.gameObject.SendMessage("StartFx");
+		EngineHost.RunSeconds(1f);
+		Assert.Equal("Salut", t.text);
+		Assert.Equal(-60f, s.transform.localPosition.x, 2);
+	}
+
+	[Fact]
+	public void LogoSubtitleShowsOnHoverInEasternLanguages()
+	{
+		var c = Make<LogoSubtitleCanvas>("Sub");
+		var t = c.gameObject.AddComponent<Text>();
+		c.LogoColor = Color.red;
+		c.LogoSubtitleActionList = A("Logo", 3);
+		KickStarter.runtimeLanguages.AddTranslation(3, 8, "L8");
+		KickStarter.runtimeLanguages.AddTranslation(3, 9, "L9");
+		var h = Make<LogoSubtitleHoverEnabler>("Logo");
+		h.LogoSubtitle = c.gameObject;
+		var clear = new Color(0, 0, 0, 0);
+		Lang(8);
+		Assert.Equal(clear, t.color);
+		h.OnPointerEnter(null);
+		EngineHost.Step();
+		Assert.Equal(Color.red, t.color);
+		Assert.Equal("L8", t.text);
+		Lang(9);
+		Assert.Equal("L9", t.text);
+		Lang(2);
+		Assert.Equal(clear, t.color);
+		Lang(9);
+		h.OnPointerExit(null);
+		EngineHost.Step();
+		Assert.Equal(clear, t.color);
+	}
+
+	static ControlMapperTranslator Translator()
+	{
+		var tr = Make<ControlMapperTranslator>("InterfaceTranslator");
+		foreach (var f in typeof(ControlMapperTranslator).GetFields())
+			if (f.FieldType == typeof(ActionListAsset)) f.SetValue(tr, A(f.Name));
+		return tr;
+	}
+
+	// Popup content: title, message, then buttons with a text child
+	static Text[] Popup(ControlMapperTranslator tr, GameObject content, params string[] s)
+	{
+		foreach (Transform c in content.transform) Object.DestroyImmediate(c.gameObject);
+		var r = new Text[s.Length];
+		for (int i = 0; i < s.Length; i++)
+			(r[i] = T(content, i < 2 ? "T" + i : "B" + i + "/L")).text = s[i];
+		tr.ChangePopUpState();
+		EngineHost.RunFrames(2);
+		return r;
+	}
+
+	static string[] Texts(Text[] t) { return System.Array.ConvertAll(t, x => x.text); }
+
+	[Fact]
+	public void ControlMapperPanelAndPopupsAreTranslated()
+	{
+		var tr = Translator();
+		var cm = new GameObject("ControlMapper");
+		foreach (var n in new[] { "DoneButton", "RestoreDefaultsButton", "AssignedControllersGroup", "RemoveButton", "CalibrateButton", "AssignControllerButton", "ActionsHeader", "ControllerHeader" })
+			T(cm, "Canvas/Main/" + n + "/L");
+		var cl = T(cm, "Canvas/Main/ControllerLabel");
+		var rows = new Text[25];
+		for (int i = 0; i < 25; i++) rows[i] = T(cm, "Canvas/Main/ActionLabelColumn/R" + i);
+		T(cm, "Canvas/Main2");
+		EngineHost.Step();
+
+		tr.TranslateMainPanel();
+		tr.ChangePopUpState();
+		EngineHost.RunFrames(2);
+		Assert.Equal(1, tr.PopupState);
+		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
+		T(cm, "Canvas/Popup/Bg");
+		var content = T(cm, "Canvas/Popup/Content").gameObject;
+		Assert.Equal("ButtonDoneLabel", T(cm, "Canvas/Main/DoneButton/L").text);
+		Assert.Equal("LabelControllerLabel", cl.text);
+		Assert.Equal("LabelMoveHorizontalLabel", rows[0].text);
+		Assert.Equal("LabelMoveCursorRightLabel", rows[7].text);
+		Assert.Equal("LabelAVRHeadsetLabel", rows[24].text);
+
+		Assert.Equal(new[] { "LabelMoveUpLabel", "PopupLabelNowPressAButtonLabel" },
+			Texts(Popup(tr, content, "Move Up", "Now press a button")));
+		Assert.Equal(new[] { "PopupLabelAssignmentConflictLabel", "PopupLabelInputAlreadyInUseLabel", "PopupLabelButtonReplaceLabel", "PopupLabelButtonCancelLabel" },
+			Texts(Popup(tr, content, "Assignment Conflict", "in use", "Replace", "Cancel")));
+		Assert.Equal(new[] { "PopupLabelRestoreDefaultsTitleLabel", "PopupLabelRestoreDefaultsTextLabel", "PopupLabellButtonYesLabel", "PopupLabellButtonNoLabel" },
+			Texts(Popup(tr, content, "Restore Defaults", "Sure?", "Yes", "No")));
+		Assert.Equal(new[] { "LabelMoveLeftLabel", "msg", "PopupLabelButtonRemoveLabel", "PopupLabelButtonReplaceLabel", "PopupLabelButtonCancelLabel" },
+			Texts(Popup(tr, content, "Move Left", "msg", "Remove", "Replace", "Cancel")));
+		Assert.Equal(0, tr.PopupState);
+	}
+
+	[Fact]
+	public void CalibrationWindowAndPopupsAreTranslated()
+	{
+		var tr = Translator();
+		var cm = new GameObject("ControlMapper");
+		var w = T(cm, "Canvas/CalibrationWindow").gameObject;
+		string b = "Content/InnerContent/", g = b + "WindowButtonGroup/";
+		var texts = new[] { T(w, "Title Text"), T(w, "DeadzoneSlider/L"), T(w, "ZeroSlider/L"), T(w, "SensitivitySlider/L"),
+			T(w, "InvertToggle/Box"), T(w, "InvertToggle/L"), T(w, b + "RightGroup/ButtonGroup/CalibrateButton/Text"),
+			T(w, g + "DoneButton/Text"), T(w, g + "CancelButton/Text"), T(w, g + "DefaultButton/Text") };
+		var sig = Make<CalibrationConsoleSignaler>("Signaler");
+		sig.enabled = false;
+		tr.ChangePopUpState();
+		EngineHost.RunFrames(2);
+		Assert.Equal(new[] { "CalibrationWindow_TitleLabel", "CalibrationWindow_DeadZoneLabel", "CalibrationWindow_ZeroLabel",
+			"CalibrationWindow_SensitivityLabel", "", "CalibrationWindow_InvertLabel", "CalibrationWindow_CalibrateLabel",
+			"CalibrationWindow_DoneLabel", "CalibrationWindow_CancelLabel", "CalibrationWindow_DefaultLabel" }, Texts(texts));
+
+		var pop = T(cm, "Canvas/Window").gameObject;
+		T(pop, "Bg");
+		var title = T(pop, "Box/Title");
+		var msg = T(pop, "Box/Msg");
+		title.text = "Calibrate Zero";
+		EngineHost.Step();
+		Assert.Equal("Calibrate Zero", title.text);
+		sig.enabled = true;
+		EngineHost.Step();
+		Assert.Equal("CalibrationWindowPopup_CalibrateZeroTitleLabel", title.text);
+		Assert.Equal("CalibrationWindowPopup_CalibrateZeroMessageLabel", msg.text);
+		title.text = "Calibrate Range";
+		EngineHost.Step();
+		Assert.Equal("CalibrationWindowPopup_CalibrateRangeMessageLabel", msg.text);
+
+		var d = Make<ControlMapperDisabler>("Disabler");
+		EngineHost.Step();
+		d.enabled = false;
+		EngineHost.Step();
+		Assert.Null(GameObject.Find("ControlMapper"));
+	}
+
+	[Fact]
+	public void FontsFollowLanguage()
+	{
+		var t = Label("Label");
+		var fs = t.gameObject.AddComponent<FontSwitcher>();
+		fs.DefaultFont = new Font(); fs.ChineseFont = new Font(); fs.JapaneseFont = new Font();
+		var sz = t.gameObject.AddComponent<LanguageFontSizeSwitcher>();
+		sz.ChineseFontSize = 20; sz.JapaneseFontSize = 22;
+		fs.ForceOnGUI = true;
+		Lang(8);
+		Assert.Same(fs.ChineseFont, t.font);
+		Assert.Equal(20, t.fontSize);
+		Lang(9);
+		Assert.Same(fs.JapaneseFont, t.font);
+		Lang(7);
+		Assert.Same(fs.DefaultFont, t.font);
+		Options.SetLanguage(9);
+		t.gameObject.SetActive(false); t.gameObject.SetActive(true);
+		EngineHost.Step();
+		Assert.Equal(22, t.fontSize);
+	}
+
+	[Fact]
+	public void EasternAlternativeMirrorsTmpText()
+	{
+		var tmp = Make<TMP_Text>("Speech");
+		tmp.text = "Hello"; tmp.color = Color.red;
+		var t = Label("Alt", tmp.gameObject);
+		t.gameObject.AddComponent<FontSwitcher>().JapaneseFont = new Font();
+		t.gameObject.AddComponent<EasternFontAlternative>();
+		Lang(9);
+		Assert.Equal("Hello", t.text);
+		Assert.Equal(Color.red, t.color);
+		Assert.Equal(0f, tmp.color.a);
+		Assert.NotNull(t.font);
+		tmp.text = "Bye";
+		EngineHost.Step();
+		Assert.Equal("Bye", t.text);
+	}
+
+	[Fact]
+	public void CellSpacingFollowsLanguage()
+	{
+		var chat = Make<GridLayoutGroup>("Chat");
+		chat.gameObject.AddComponent<ChatDynamicCellSpacing>();
+		var conv = Make<GridLayoutGroup>("Conv");
+		conv.gameObject.AddComponent<ConversationMenuDynamicCellSpacing>();
+		Lang(9);
+		Assert.Equal(new Vector2(186.54f, 6.8f), chat.cellSize);
+		Assert.Equal(new Vector2(100f, 8.3f), conv.cellSize);
+		Assert.Equal(new Vector2(0f, -1.89f), conv.spacing);
+		Options.SetLanguage(8);
+		foreach (var g in new[] { chat, conv }) { g.gameObject.SetActive(false); g.gameObject.SetActive(true); }
+		EngineHost.Step();
+		Assert.Equal(new Vector2(186.54f, 6.45f), chat.cellSize);
+		Assert.Equal(new Vector2(100f, 6.51f), conv.cellSize);
+		Assert.Equal(Vector2.zero, conv.spacing);
+	}
+
+	[Fact]
+	public void CharWidthsAndLanguageSwitcherOnlyLogs()
+	{
+		var w = Make<CharsetWidth>("Charset");
+		Assert.Equal(new[] { 4, 4, 12, 12, 8 }, System.Array.ConvertAll("I1MWa".ToCharArray(), w.GetCharWidth));
+		Make<LanguageSwitcher>("Lang").gameObject.SendMessage("SetLanguage", 3);
+		Assert.Equal(0, Options.GetLanguage());
+		Assert.Contains(EngineHost.Log, l => l.Contains("language ID: 3"));
+	}
+}
