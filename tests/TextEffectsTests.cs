@@ -66,10 +66,10 @@ public class TextEffectsTests : EngineTest
 		EngineHost.Flush();
 		Assert.Equal("Merci", GameObject.Find("CreditsText").GetComponent<Text>().text);
 		Assert.Equal(-195f, s.transform.localPosition.y);
-		EngineHost.RunSeconds(1f, 0.02f);
+		EngineHost.RunSeconds(1f, 0.04f);
 		Assert.Equal(-170f, s.transform.localPosition.y, 3);
 		s.StopScrolling();
-		EngineHost.RunSeconds(1f, 0.02f);
+		EngineHost.RunSeconds(1f, 0.04f);
 		Assert.Equal(-170f, s.transform.localPosition.y, 3);
 	}
 
