@@ -43,13 +43,13 @@ public class TextEffectsTests : EngineTest
 		var t = f.gameObject.AddComponent<Text>();
 		Lang(1);
 		f.SetTransparent();
-		f.FadeIn(1);
+		f.SendMessage("FadeIn", 1);
 		Assert.Equal("Kod", t.text);
 		EngineHost.RunSeconds(0.25f);
 		Assert.InRange(t.color.a, 0.4f, 0.6f);
 		EngineHost.RunSeconds(0.3f);
 		Assert.Equal(1f, t.color.a);
-		f.FadeOut();
+		f.SendMessage("FadeOut");
 		EngineHost.RunSeconds(0.55f);
 		Assert.Equal(0f, t.color.a);
 	}
