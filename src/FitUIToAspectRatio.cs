@@ -37,6 +37,6 @@ public class FitUIToAspectRatio : MonoBehaviour
         }
 
         Rect rect = KickStarter.mainCamera.LimitMenuToAspect(new Rect(0, 0, Screen.width, Screen.height));
-        mainPanel.sizeDelta = new Vector2(rect.xMax, rect.yMax);
+        mainPanel.sizeDelta = new Vector2(rect.width, rect.height);
     }
 }

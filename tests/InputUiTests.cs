@@ -1,0 +1,301 @@
+using System.Collections.Generic;
+using AC;
+using Rewired;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+public class InputUiTests : EngineTest
+{
+	class Hit : Action { public int n; public override float Run() { n++; return 0f; } }
+	static ActionListAsset A(out Hit h) { var a = ScriptableObject.CreateInstance<ActionListAsset>(); a.actions.Add(h = new Hit()); return a; }
+	static T L<T>(string n, out Hit h) where T : ActionList { var l = Make<T>(n); l.actions.Add(h = new Hit()); return l; }
+	static Button B(string n, out Hit h, GameObject p = null) { var b = Make<Button>(n, p); var x = h = new Hit(); b.onClick.AddListener(() => x.n++); return b; }
+	static void Direct() { KickStarter.settingsManager.movementMethod = MovementMethod.Direct; }
+	static Rewired.Player P { get { return ReInput.players.GetPlayer(0); } }
+	static void Step(int n = 1) { EngineHost.RunFrames(n); }
+	static EventSystem Es() { return EventSystem.current = Make<EventSystem>("ES"); }
+	static Menu M(string t, params MenuElement[] e) { var m = new Menu(t, e); PlayerMenus.menus.Add(m); return m; }
+	static Color32 C(Graphic g) { return g.color; }
+
+	[Fact]
+	public void HotswapSwitchesOnOtherDevice()
+	{
+		var h = Make<HotswapInputMethod>("h");
+		h.EnableMouse = A(out var m); h.EnableJoystick = A(out var j);
+		KickStarter.settingsManager.inputMethod = InputMethod.KeyboardOrController;
+		Step();
+		Assert.Equal(0, m.n);
+		Input.SetAxis("MouseAxis1", 1); Step();
+		Assert.Equal(1, m.n);
+		KickStarter.settingsManager.inputMethod = InputMethod.MouseAndKeyboard;
+		P.SetAxis("Cursor Horizontal", .4f); Step();
+		Assert.Equal(0, j.n);
+		P.SetAxis("Cursor Horizontal", .5f); Step();
+		P.SetAxis("Cursor Horizontal", 0); P.SetButtonDown("Journal", true); Step();
+		Assert.Equal(2, j.n);
+	}
+
+	[Fact]
+	public void PauseAndConversationForceJoypadUnderDirect()
+	{
+		var p = Make<PauseForceJoypadControl>("p"); p.ForceJoypadControlActionList = A(out var h);
+		var c = Make<ConversationMenuBrowse>("c"); var g = c.gameObject.AddComponent<CanvasGroup>(); c.forceDirectControlActionList = A(out var f);
+		Step(); c.SendMessage("CheckForJoypad");
+		Assert.Equal(0, h.n + f.n);
+		Direct(); p.gameObject.SetActive(false); p.gameObject.SetActive(true); Step(); c.SendMessage("CheckForJoypad");
+		Assert.Equal(1, h.n); Assert.Equal(1, f.n); Assert.False(g.blocksRaycasts);
+	}
+
+	[Fact]
+	public void InteractionMenuBrowsesWithJoypad()
+	{
+		var es = Es(); Direct();
+		var menu = M("Interaction", new MenuElement("Use"), new MenuElement("Look") { isVisible = false }, new MenuElement("Talk"));
+		var br = Make<InteractionMenuBrowse>("InteractionCanvas"); var g = br.gameObject.AddComponent<CanvasGroup>();
+		var bs = new List<GameObject>(); var hits = new List<Hit>();
+		foreach (string n in new[] { "Look", "Use", "Talk", "Give" })
+		{ var b = B(n, out var h, br.gameObject); b.gameObject.AddComponent<InteractionSelectableButton>(); bs.Add(b.gameObject); hits.Add(h); }
+		br.ButtonsList = bs.ToArray();
+		br.forceDirectControlActionList = A(out var fo); br.disableDirectControlActionList = A(out var di);
+		Step();
+		Assert.Equal(new[] { bs[1], bs[2] }, br.ActiveButtonsList);
+		Assert.Same(bs[1], es.currentSelectedGameObject);
+		es.SetSelectedGameObject(bs[2]); Step();
+		Input.Press("InteractionA"); Step();
+		Assert.Equal(1, hits[2].n);
+		es.SetSelectedGameObject(null); Step();
+		Assert.Same(bs[2], es.currentSelectedGameObject);
+		menu.TurnOn(); Input.Press("InteractionB"); Step();
+		Assert.False(menu.IsOn());
+		br.SendMessage("CheckForJoypad");
+		Assert.False(g.blocksRaycasts); Assert.Equal(1, fo.n);
+		KickStarter.settingsManager.movementMethod = MovementMethod.PointAndClick;
+		br.SendMessage("CheckForJoypad");
+		Assert.True(g.blocksRaycasts); Assert.Equal(1, di.n);
+	}
+
+	[Fact]
+	public void DialogueListScrollsColoursAndResets()
+	{
+		var es = Es(); Direct();
+		var cv = Make<DialogueListJoypadScroller>("DC");
+		cv.UpButton = "Up"; cv.DownButton = "Down"; cv.waitForNextScrollTime = .5f;
+		B("Up", out var up); B("Down", out var dn); B("RefreshDialogueLinesButton", out var rf);
+		var su = B("ShiftUpButton", out _); su.interactable = false;
+		var ls = new List<DialogueLineTextHoverColor>(); var hs = new List<Hit>();
+		for (int i = 0; i < 4; i++)
+		{
+			var b = B("ButtonDialogueOption" + i, out var h); Label("t", b.gameObject); hs.Add(h);
+			var d = b.gameObject.AddComponent<DialogueLineTextHoverColor>(); d.ParentCanvas = cv.gameObject; ls.Add(d);
+		}
+		cv.FirstDialogueLineButton = ls[0].gameObject; cv.LastDialogueLineButton = ls[3].gameObject;
+		Text t = ls[1].GetComponentInChildren<Text>();
+		ls[1].OnPointerEnter(null);
+		Assert.Equal(new Color32(35, 169, 188, 255), C(t));
+		ls[1].setChosen(true); ls[1].OnPointerExit(null);
+		Assert.Equal(new Color32(115, 115, 115, 255), C(t));
+		ls[2].OnPointerEnter(null);
+		Make<RestoreDialogueLineColours>("R"); Step();
+		Assert.Equal(Color.white, ls[2].GetComponentInChildren<Text>().color);
+		Assert.Equal(2, rf.n); Assert.True(su.interactable);
+		Assert.Same(ls[0].gameObject, es.currentSelectedGameObject);
+		P.SetAxis("Move Vertical", 1); Step(10);
+		Assert.Equal(1, up.n);
+		EngineHost.RunSeconds(.5f);
+		Assert.Equal(2, up.n);
+		P.SetAxis("Move Vertical", 0); Step(); es.SetSelectedGameObject(ls[3].gameObject); P.SetAxis("Move Vertical", -1); Step();
+		Assert.Equal(1, dn.n);
+		Input.Press("InteractionA"); Step();
+		Assert.Equal(1, hs[3].n);
+	}
+
+	[Fact]
+	public void InventoryScrollsByWheelAndStick()
+	{
+		Direct();
+		for (int i = 0; i < 12; i++) KickStarter.runtimeInventory.Add(i);
+		var box = new MenuInventoryBox("InventoryBox");
+		M("Inventory", new MenuButton("Shift Left") { inventoryBoxTitle = "InventoryBox", shiftInventory = AC_ShiftInventory.ShiftPrevious }, new MenuButton("Shift Right"), box);
+		var grid = Make<ShiftDownButtonDisabler>("InventoryGrid"); grid.ShiftDownButton = new GameObject("SD");
+		var slot = Make<Image>("s", grid.gameObject); slot.sprite = new Sprite("Item");
+		var s = Make<MousewheelInventoryScroll>("Inv"); s.gameObject.AddComponent<InventoryJoypadScroller>();
+		s.OnPointerEnter(null); Input.SetAxis("Mouse ScrollWheel", -1); Step();
+		Assert.Equal(4, box.offset);
+		Input.SetAxis("Mouse ScrollWheel", 1); Step();
+		Assert.Equal(3, box.offset);
+		s.OnPointerExit(null); Input.SetAxis("Mouse ScrollWheel", 0);
+		P.SetAxis("Move Vertical", -1); Step();
+		Assert.Equal(7, box.offset);
+		slot.sprite = new Sprite("EmptySlot"); P.SetAxis("Move Vertical", 0); Step(); P.SetAxis("Move Vertical", -1); Step();
+		Assert.Equal(7, box.offset); Assert.False(grid.ShiftDownButton.activeSelf);
+		var c = Make<InventoryJoypadClicker>("c"); c.OnPointerEnter(null);
+		Assert.True(c.isSelected);
+	}
+
+	[Fact]
+	public void JournalAndWheelScrollersClick()
+	{
+		Direct();
+		var j = Make<JournalJoypadScroller>("j");
+		j.scrollLeftButton = B("L", out var l).gameObject; j.scrollRightButton = B("R", out var r).gameObject;
+		var bk = Make<BikeMenuScrollWheelScroller>("b");
+		bk.UpButton = B("U", out var u).gameObject; bk.DownButton = B("D", out var d).gameObject;
+		var w = Make<ScrollWheelScroller>("w"); w.UpButton = "U2"; w.DownButton = "D2"; B("U2", out var u2); B("D2", out var d2);
+		P.SetAxis("Move Horizontal", 1); Input.SetAxis("Mouse ScrollWheel", 1); Step();
+		Assert.Equal(new[] { 1, 0, 1 }, new[] { r.n, u.n, u2.n });
+		GlobalVariables.SetBooleanValue(38, true);
+		P.SetAxis("Move Horizontal", -1); Input.SetAxis("Mouse ScrollWheel", -1); Step();
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { l.n, d.n, d2.n });
+	}
+
+	[Fact]
+	public void MainMenuRunsItsLists()
+	{
+		var m = Make<MainMenuController>("m");
+		m.startGameActionList = L<ActionList>("a", out var a); m.loadGameActionList = L<ActionList>("b", out var b);
+		m.openPreferencesActionList = L<ActionList>("c", out var c); m.openLanguagesActionList = L<ActionList>("d", out var d);
+		m.openConfirmQuitActionList = L<ActionList>("e", out var e);
+		foreach (string s in new[] { "StartGame", "LoadGame", "OpenPreferences", "OpenLanguage", "QuitGame" }) m.SendMessage(s);
+		Assert.Equal(new[] { 1, 1, 1, 1, 1 }, new[] { a.n, b.n, c.n, d.n, e.n });
+	}
+
+	[Fact]
+	public void ClickToSkipRunsOutroOnce()
+	{
+		var c = Make<ClickToSkip>("c"); c.outroCutscene = L<Cutscene>("o", out var h);
+		Step(); Input.Press("mouse 0"); Step(3); Input.Press("InteractionA"); Step();
+		Assert.Equal(1, h.n);
+	}
+
+	[Fact]
+	public void MenuHelpersActOnMenus()
+	{
+		var es = Es();
+		var im = M("Interaction"); im.TurnOn();
+		Make<CloseMenuOnMouseOut>("c").OnPointerExit(null);
+		Assert.False(im.IsOn());
+		var a = Make<HighlightFix>("a"); var b = Make<HighlightFix>("b");
+		a.OnPointerEnter(null); b.OnPointerEnter(null);
+		Assert.Same(b.gameObject, es.currentSelectedGameObject);
+		var inv = M("Inventory"); var gh = M("DisableInventoryGhost"); gh.TurnOn();
+		Make<InventoryGhostDisabler>("g"); Step();
+		Assert.True(gh.IsOn());
+		inv.isLocked = true; Step();
+		Assert.False(gh.IsOn()); Assert.True(gh.isLocked);
+		var ci = new GameObject("CloseInventory"); var gc = Make<InventoryCloseGarbageCollector>("gc"); Step();
+		Assert.True(ci == null && gc == null);
+		var gm = M("Hud"); gm.appearType = AppearType.DuringGameplay;
+		var me = Make<MenuEnabler>("me"); me.SendMessage("EnableMenus");
+		Assert.True(gm.IsOn()); Assert.True(me == null);
+	}
+
+	[Fact]
+	public void BackgroundSelectorsFollowPlayer()
+	{
+		Make<AC.Player>("The Player (Jay)");
+		var inv = Make<Animator>("inv"); inv.gameObject.AddComponent<InventoryBackgroundSelector>();
+		var jb = Make<JournalBackgroundSelector>("jb"); var an = jb.gameObject.AddComponent<Animator>();
+		jb.JournalText = Label("jt").gameObject; jb.JayColor = Color.red; jb.NathanColor = Color.blue;
+		jb.NextEntryButton = Make<Image>("n").gameObject; jb.PreviousEntryButton = Make<Image>("p").gameObject; jb.ExitButton = Make<Image>("x").gameObject;
+		Step();
+		Assert.Equal("InventoryLoop_Jay", inv.currentState); Assert.Equal("journal_jay", an.currentState);
+		Assert.Equal(Color.red, jb.ExitButton.GetComponent<Image>().color);
+		KickStarter.player.name = "Nathan"; jb.gameObject.SetActive(false); jb.gameObject.SetActive(true); Step();
+		Assert.Equal("journal_nathan", an.currentState); Assert.Equal(Color.blue, jb.JournalText.GetComponent<Text>().color);
+	}
+
+	[Fact]
+	public void ScrollPositionIsRetained()
+	{
+		var conv = Make<Conversation>("C1");
+		for (int i = 0; i < 8; i++) conv.options.Add(new ButtonDialog { ID = i });
+		KickStarter.playerInput.activeConversation = conv;
+		var dl = new MenuDialogList("DialogList"); M("Conversation (UI)", dl);
+		var r = Make<ScrollPositionRetainer>("r"); Step();
+		Assert.Equal("C1", r.CurrentConversation);
+		r.ScrollDown(); r.ScrollDown(); r.gameObject.SetActive(false); r.gameObject.SetActive(true); Step();
+		Assert.Equal(2, dl.offset);
+	}
+
+	[Fact]
+	public void LayoutScalesWithBar()
+	{
+		var panel = Make<RectTransform>("p"); panel.sizeDelta = new Vector2(639.7074f, 359.671f);
+		var grid = Make<GridLayoutGroup>("g"); grid.gameObject.AddComponent<RectTransform>(); grid.gameObject.AddComponent<AutoGridResizer>().panel = panel.gameObject;
+		Make<RectTransform>("InventoryBar").sizeDelta = panel.sizeDelta;
+		var ib = Make<AutoInventoryButtonPosition>("ib");
+		var tx = Label("SubtitlesLabel"); tx.text = "abcd"; tx.fontSize = 10;
+		var ar = Make<AutoResizer>("ar"); ar.TextElement = tx.gameObject; var rs = Make<AutoResizerSubtitles>("rs");
+		KickStarter.settingsManager.forceAspectRatio = true; KickStarter.settingsManager.wantedAspectRatio = 4f / 3f;
+		var mp = Make<RectTransform>("mp"); Make<FitUIToAspectRatio>("f").mainPanel = mp;
+		Step();
+		Assert.Equal(new Vector2(70, 70), grid.cellSize);
+		Assert.True(Vector3.Distance(new Vector3(-31.33f, 36.33f), grid.transform.localPosition) < .01f);
+		Assert.True(Vector3.Distance(new Vector3(222, 63.8f), ib.transform.localPosition) < .01f);
+		Assert.Equal(new Vector2(20, 10), ((RectTransform)ar.transform).sizeDelta);
+		Assert.Equal(new Vector2(20, 10), ((RectTransform)rs.transform).sizeDelta);
+		Assert.Equal(new Vector2(1440, 1080), mp.sizeDelta);
+	}
+
+	[Fact]
+	public void TextCopyCamerasAndDecorations()
+	{
+		var gt = Label("ghost"); gt.text = "hi";
+		var go = new GameObject("copy"); go.AddComponent<Text>();
+		var cp = go.AddComponent<CopyTextFromGhostElement>(); cp.ghostElement = gt.gameObject; cp.enableColor = true; cp.selectedColor = Color.red;
+		var mc = Make<Camera>("Main Camera"); var dc = Make<Camera>("Duplicated Camera");
+		var lb = Make<Canvas>("lb"); var lbi = lb.gameObject.AddComponent<AttachCanvasToLetterBoxCamera>();
+		var sc = Make<Canvas>("sc"); sc.gameObject.AddComponent<AttachToSceneCamera>();
+		var ts = new List<GameObject>();
+		foreach (var t in new[] { typeof(TextDecorationSwitcher), typeof(HotSpotsTextDecorationSwitcher), typeof(SubtitlesTextDecorationSwitcher) })
+		{ var o = new GameObject("d", typeof(BetterOutline), typeof(ToJShadow), t); o.GetComponent<ToJShadow>().enabled = false; ts.Add(o); }
+		Step();
+		Assert.Equal("hi", go.GetComponent<Text>().text); Assert.Equal(Color.red, go.GetComponent<Text>().color);
+		Assert.Same(dc, lb.worldCamera); Assert.Same(mc, sc.worldCamera);
+		lbi.ignoreDuplicatedCamera = true; Step();
+		Assert.Same(mc, lb.worldCamera);
+		System.Func<int, string> st = i => (ts[i].GetComponent<BetterOutline>().enabled ? "O" : "") + (ts[i].GetComponent<ToJShadow>().enabled ? "S" : "");
+		Input.Press(KeyCode.O); Input.Release(KeyCode.O); Step();
+		Assert.Equal("S", st(0)); Assert.Equal("S", st(1));
+		var seq = "";
+		for (int i = 0; i < 3; i++) { Input.Press(KeyCode.S); Input.Release(KeyCode.S); Step(); seq += st(2) + ","; }
+		Assert.Equal("S,O,S,", seq);
+	}
+
+	[Fact]
+	public void GradientColoursBottomToTop()
+	{
+		var vs = new List<UIVertex>();
+		foreach (float y in new[] { 0f, 10f, 5f }) vs.Add(new UIVertex { position = new Vector3(0, y) });
+		Make<Gradient>("g").ModifyVertices(vs);
+		Assert.Equal(new[] { new Color32(0, 0, 0, 255), new Color32(255, 255, 255, 255), new Color32(127, 127, 127, 255) }, vs.ConvertAll(v => v.color));
+	}
+
+	[Fact]
+	public void KeyRemapIsSavedAndReset()
+	{
+		var pre = new GameObject("InputManagerOverride").AddComponent<InputManagerOverride>();
+		pre.keyBindings = new[] { new InputManagerOverride.KeyBinding { input = "Journal", defaultKey = "J" }, new InputManagerOverride.KeyBinding { input = "Inventory", defaultKey = "I" } };
+		Resources.Register("InputManagerOverride/InputManagerOverride", pre.gameObject);
+		Object.Instantiate(pre.gameObject).name = "InputManagerOverride";
+		var jn = Label("note"); jn.text = "[keyinput]"; jn.gameObject.AddComponent<JournalNotificationMapInputKey>();
+		var cp = Make<ControlsPanel>("cp");
+		var win = Make<AssignKeyWindow>("win", cp.gameObject); cp.ControlRemapWindow = win.gameObject;
+		win.ControlsPanel = cp.gameObject; win.inputLabel = Label("il").gameObject; win.inputAlreadyAssignedLabel = new GameObject("aa");
+		var btn = Make<SetInputKey>("btn"); btn.MappedInput = "Journal"; btn.ButtonLabel = Label("bl").gameObject; btn.ButtonLabel.GetComponent<Text>().text = "Journal";
+		Step();
+		Assert.Equal("<color=green>[J]</color>", jn.text);
+		System.Func<string> key = () => GameObject.Find("InputManagerOverride").GetComponent<InputManagerOverride>().GetKey("Journal");
+		cp.ShowWindow(btn.gameObject);
+		Assert.True(win.gameObject.activeSelf); Assert.Equal("<color=green>Journal</color>", win.inputLabel.GetComponent<Text>().text);
+		Input.Press(KeyCode.I); Step();
+		Assert.True(win.inputAlreadyAssignedLabel.activeSelf); Assert.Equal("J", key());
+		Input.Press(KeyCode.K); Step();
+		Assert.False(win.gameObject.activeSelf); Assert.Equal("K", key());
+		Assert.Equal("K", PlayerPrefs.GetString("InputKey_Journal"));
+		Make<ResetInputKeysToDefault>("r").SetDefault();
+		Assert.Equal("J", key());
+	}
+}
