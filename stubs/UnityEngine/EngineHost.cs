@@ -356,7 +356,7 @@ namespace UnityEngine
 			for (Type t = c.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.DeclaringType.Assembly == typeof(Object).Assembly && f.DeclaringType.Namespace == "UnityEngine" && f.IsAssembly) continue;
+					if (f.DeclaringType.Assembly == typeof(Object).Assembly && f.DeclaringType.Namespace == "UnityEngine" && f.IsAssembly) continue;
 					object v = f.GetValue(c);
 					Object o = v as Object;
 					if (o != null) { Object m; if (map.TryGetValue(o, out m)) f.SetValue(c, m); }
