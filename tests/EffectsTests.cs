@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using AC;
 using UnityEngine;
+using TORTEVIO.Filters2D;
 using Xunit;
 
 public class EffectsTests : EngineTest
@@ -242,6 +243,207 @@ public class EffectsTests : EngineTest
 		Assert.Equal(Color.green, Col(r.rasterLines[1]));
 		EngineHost.RunFrames(3, 0.02f);
 		Assert.Equal(Color.Lerp(Color.green, Color.red, 0.75f), Col(r.rasterLines[1]));
+		NoErr();
+	}
+
+	[Fact]
+	public void SineScrollerScrollsWrapsAndStops()
+	{
+		var s = Make<SineScroller>("ss");
+		s.sprite = T(); s.SpritesNumber = 3; s.charSpacing = 8; s.scrollSpeed = 0.5f; s.height = 4; s.minimumSortOrder = 10;
+		s.SendMessage("StartFx");
+		Assert.Equal(4, s.transform.childCount);
+		Assert.Equal(1f, Kid(s, 2).position.x);
+		s.scrollEnabled = true;
+		EngineHost.Step(0.02f);
+		Assert.Equal(1.5f, Kid(s, 0).position.x);
+		Assert.False(Kid(s, 0).GetComponent<SpriteRenderer>().enabled);
+		Assert.Equal(0.5f, Kid(s, 2).position.x);
+		Assert.InRange(Kid(s, 2).position.y, -2f, 2f);
+		Assert.Equal(13, Kid(s, 2).GetComponent<SpriteRenderer>().sortingOrder);
+		s.StopFx();
+		EngineHost.RunFrames(4, 0.02f);
+		Assert.Equal(0, s.transform.childCount);
+		NoErr();
+	}
+
+	[Fact]
+	public void SineWaverBobsFollowLissajous()
+	{
+		var m = Make<SineWaverBobMover>("sw");
+		m.bob = T(); m.bobNumber = 3; m.offsetIncrement = 0.5f; m.lissajousParams = new[] { 1f, 1f, 0f, 1f, 1f };
+		m.SendMessage("StartFx");
+		EngineHost.Step();
+		var b = Kid(m, 1).position;
+		Assert.Equal(Mathf.Sin(0.5f), b.y, 4);
+		Assert.Equal(Mathf.Sin(Mathf.Sin(Time.time) * 0.5f + Mathf.Cos(2f)), b.x, 4);
+		m.StopFx();
+		EngineHost.Step();
+		Assert.Equal(0, m.transform.childCount);
+		NoErr();
+	}
+
+	[Fact]
+	public void TricuspoidBobsAppearCircleAndGo()
+	{
+		var m = Make<TricuspoidBobMover>("tri");
+		m.bob = T(); m.bobNumber = 2; m.tIncrements = new[] { 0.5f }; m.a = 1; m.appearSpeed = 0.5f;
+		m.SendMessage("StartFx");
+		EngineHost.Step();
+		Assert.Equal(new Vector3(3, -20, 0), Kid(m, 0).position);
+		Assert.Equal(2 * Mathf.Cos(0.5f) + Mathf.Cos(1f), Kid(m, 1).position.x, 4);
+		m.Appear();
+		EngineHost.RunFrames(45);
+		Assert.False(m.isAppearing);
+		Assert.Equal(0f, m.yCenter, 1);
+		m.Disappear();
+		EngineHost.RunFrames(45);
+		Assert.Equal(-20f, m.yCenter);
+		m.StopFx();
+		EngineHost.Step();
+		Assert.Equal(0, m.transform.childCount);
+		NoErr();
+	}
+
+	[Fact]
+	public void TechTechCutsLogoIntoMovingRows()
+	{
+		for (int i = 0; i < 3; i++) Resources.Register("tech_tech_logo", new Sprite("r" + i));
+		var t = Make<TechTech>("tt");
+		t.tilePrefab = T(); t.linesNumber = 4; t.FxNumber = 2; t.fadeSpeed = 0.5f;
+		t.wobAmount = new[] { 1f }; t.fadeDirection = true; t.fadeInColor = Color.red;
+		t.SendMessage("StartFx");
+		EngineHost.Step();
+		Assert.Equal(3, t.transform.childCount);
+		Assert.Null(t.tokens[3].transform.parent);
+		Assert.Equal("r1", t.tokens[1].GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal(7 + 3.5f * Mathf.Sin(Time.time), t.tokens[0].transform.position.x, 4);
+		Assert.Equal(-P, t.tokens[1].transform.localPosition.y, 4);
+		EngineHost.Step();
+		Assert.Equal(new Color(1, 0.5f, 0.5f), Col(t.tokens[0]));
+		t.StopFx();
+		EngineHost.Step();
+		Assert.Equal(0, t.transform.childCount);
+		NoErr();
+	}
+
+	[Fact]
+	public void PixelPerfectTextSizeFromProjectedHeight()
+	{
+		var p = Make<SOPixelPerfectTextMesh>("pp");
+		p.textCamera = Make<Camera>("cam");
+		var tm = Make<TextMesh>("t", p.gameObject);
+		tm.transform.localScale = new Vector3(2, 2, 1);
+		EngineHost.Step();
+		Assert.Equal(216, tm.fontSize);
+		Assert.Equal(10f / 216, tm.characterSize, 5);
+		p.maxFontSizeInPixels = 100;
+		p.GetComponent<SOPixelPerfectEditor>().DoWork();
+		Assert.Equal(100, tm.fontSize);
+		Assert.Equal(0.1f, tm.characterSize, 5);
+	}
+
+	static Sprite Sp() { return new Sprite("s") { texture = new Texture2D(32, 32) }; }
+	static Material Mat(Component c) { return c.GetComponent<Renderer>().sharedMaterial; }
+
+	[Theory]
+	[InlineData(typeof(Blur), "_Intensity")]
+	[InlineData(typeof(ColorMatrix), "_MatR")]
+	[InlineData(typeof(Outline), "_Thickness")]
+	[InlineData(typeof(Pixelate), "_PixelSize")]
+	public void FilterGivesSpriteItsShaderAndRestores(Type t, string key)
+	{
+		var r = Make<SpriteRenderer>("f");
+		r.sprite = Sp();
+		var old = r.sharedMaterial = new Material(Shader.Find("Sprites/Default"));
+		var f = (AFilter)r.gameObject.AddComponent(t);
+		EngineHost.Step();
+		Assert.Equal("Filters2D/Sprite/" + t.Name, Mat(r).shader.name);
+		Assert.True(Mat(r).HasProperty(key));
+		f.enabled = false;
+		Assert.Same(old, Mat(r));
+		f.enabled = true;
+		EngineHost.Step();
+		Assert.Equal("Filters2D/Sprite/" + t.Name, Mat(r).shader.name);
+		NoErr();
+	}
+
+	[Fact]
+	public void ColorMatrixFromAdjustmentsAndPreset()
+	{
+		var r = Make<SpriteRenderer>("cm");
+		r.sprite = Sp();
+		var c = r.gameObject.AddComponent<ColorMatrix>();
+		var pre = ScriptableObject.CreateInstance<ColorMatrixPreset>();
+		pre.Adjustments.Add(new ColorMatrixAdjustment { type = ColorMatrixAdjustmentType.BRIGHTNESS, floatValue = 0.2f });
+		pre.Adjustments.Add(new ColorMatrixAdjustment { type = ColorMatrixAdjustmentType.SATURATION, floatValue = -1f });
+		pre.Adjustments.Add(new ColorMatrixAdjustment { type = ColorMatrixAdjustmentType.INVERT, enabled = false });
+		c.SetPreset(pre);
+		EngineHost.Step();
+		Assert.Equal(new Vector4(0.3086f, 0.6094f, 0.082f, 0), Mat(r).GetVector("_MatG"));
+		Assert.Equal(0.2f, Mat(r).GetFloat("_Offset_B"), 5);
+		NoErr();
+	}
+
+	[Fact]
+	public void FilterUiCameraFormsAndCopy()
+	{
+		var img = Make<UnityEngine.UI.Image>("ui");
+		img.sprite = Sp();
+		var o = img.gameObject.AddComponent<Outline>();
+		var cam = Make<Camera>("cam").gameObject.AddComponent<Pixelate>();
+		cam.PixelSize = new Vector2(4, 4);
+		var from = Make<SpriteRenderer>("b1").gameObject.AddComponent<Blur>();
+		from.transform.localScale = new Vector3(2, 2, 1);
+		var to = Make<SpriteRenderer>("b2").gameObject.AddComponent<Blur>();
+		from.GetComponent<SpriteRenderer>().sprite = to.GetComponent<SpriteRenderer>().sprite = Sp();
+		to.CopyEffect(from);
+		EngineHost.Step();
+		Assert.Equal("Filters2D/UI/Outline", img.material.shader.name);
+		Assert.Equal(8f, img.material.GetFloat("_StencilComp"));
+		Assert.Equal("Filters2D/Camera/Pixelate", Graphics.lastMaterial.shader.name);
+		Assert.Equal(new Vector4(4, 4, 0, 0), Graphics.lastMaterial.GetVector("_PixelSize"));
+		Assert.Equal(0.6f, Mat(to).GetFloat("_Intensity"), 5);
+		o.enabled = false;
+		Assert.Null(img.material);
+		NoErr();
+	}
+
+	[Fact]
+	public void ShaderTestBlitsResolution()
+	{
+		var t = Make<Camera>("c").gameObject.AddComponent<TORTEVIO.Filters2D.ShadersTests.testFloatDecimalPrecision>();
+		t.shader = Shader.Find("x");
+		EngineHost.Step();
+		Assert.Equal(new Vector4(1920, 1080, 0, 0), Graphics.lastMaterial.GetVector("resolution"));
+	}
+
+	[Fact]
+	public void CheckLenLogsStateLength()
+	{
+		Make<Animator>("a").gameObject.AddComponent<CheckLen>();
+		EngineHost.Step();
+		Assert.Contains("DONGO 1", EngineHost.Log);
+	}
+
+	[Fact]
+	public void MainCameraClonerCopiesRect()
+	{
+		var m = Make<Camera>("main");
+		m.rect = new Rect(0, 0.1f, 1, 0.8f);
+		var c = Make<Camera>("clone");
+		c.gameObject.AddComponent<MainCameraCloner>().MainCamera = m.gameObject;
+		EngineHost.Step();
+		Assert.Equal(m.rect, c.rect);
+	}
+
+	[Fact]
+	public void DemoScene2DrawsItsButton()
+	{
+		Make<DemoScene2Script>("demo");
+		GUILayout.Click("Scene 1");
+		EngineHost.Step();
+		Assert.False(GUILayout.Button("Scene 1"));
 		NoErr();
 	}
 }

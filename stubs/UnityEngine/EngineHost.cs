@@ -70,8 +70,8 @@ namespace UnityEngine
 				Broadcast("LateUpdate");
 				Broadcast("OnWillRenderObject");
 				foreach (MonoBehaviour mb in Behaviours())
-					if (mb.isActiveAndEnabled && mb.GetComponent<Camera>() != null && FindMethod(mb.GetType(), "OnRenderImage") != null)
-						FindMethod(mb.GetType(), "OnRenderImage").Invoke(mb, new object[] { new RenderTexture(Screen.width, Screen.height, 0), null });
+					if (mb.isActiveAndEnabled && mb.GetComponent<Camera>() != null && mb.GetType().GetMethod("OnRenderImage", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+						mb.GetType().GetMethod("OnRenderImage", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(mb, new object[] { new RenderTexture(Screen.width, Screen.height, 0), null });
 				Event.current = Event.Next();
 				Broadcast("OnGUI");
 				Event.current = null;

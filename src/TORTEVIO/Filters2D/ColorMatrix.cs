@@ -142,7 +142,7 @@ namespace TORTEVIO.Filters2D
                     if (matrixOrder == 0 || !usingLum)
                         colorMatrix = ColorMatrix4x5.Copy(adjustment.colorMatrix, colorMatrix);
                     else
-                        ColorMatrix4x5.Multiply(adjustment.colorMatrix, colorMatrix, colorMatrix);
+                        colorMatrix = ColorMatrix4x5.Multiply(adjustment.colorMatrix, colorMatrix);
 
                     matrixOrder++;
                 }

@@ -22,6 +22,7 @@ namespace TORTEVIO.Filters2D
 		{
 			var r = new ColorMatrixAdjustment();
 			r.type 		 = type;
+			r.enabled 	 = enabled;
 			r.boolValue  = boolValue;
 			r.floatValue = floatValue;
 			r.colorValue  = colorValue;
