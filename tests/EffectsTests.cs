@@ -126,11 +126,12 @@ public class EffectsTests : EngineTest
 	public void HorizontalScrollerMovesPerStep()
 	{
 		var h = Make<HorizontalScroller>("hs");
+		h.delay = 3.9f;
 		h.SendMessage("Scroll");
-		EngineHost.RunFrames(10, 0.02f);
+		EngineHost.RunSeconds(0.4f);
 		Assert.Equal(-10 * P, h.transform.position.x, 4);
 		h.SendMessage("StopScroll");
-		EngineHost.RunFrames(5, 0.02f);
+		EngineHost.RunSeconds(0.2f);
 		Assert.Equal(-10 * P, h.transform.position.x, 4);
 	}
 

@@ -278,7 +278,7 @@ namespace UnityEngine
 			int frames = Time.frameCount - lastFrame;
 			lastFrame = Time.frameCount;
 			if (frames <= 0) return;
-			position += Time.deltaTime * frames * pitch;
+			position += Time.unscaledDeltaTime * frames * pitch;
 			if (clip != null && position >= clip.length)
 			{
 				if (loop) position %= clip.length;

@@ -63,7 +63,9 @@ namespace UnityEngine
 				while (fixedAccumulator >= Time.fixedDeltaTime)
 				{
 					fixedAccumulator -= Time.fixedDeltaTime;
+					Time.deltaTime = Time.fixedDeltaTime;
 					Broadcast("FixedUpdate");
+					Time.deltaTime = deltaTime * Time.timeScale;
 				}
 				Broadcast("Update");
 				ResumeCoroutines(false);

@@ -14,7 +14,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time { get; private set; }
-		public static float deltaTime { get; private set; }
+		public static float deltaTime { get; internal set; }
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
