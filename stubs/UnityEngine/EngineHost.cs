@@ -72,8 +72,11 @@ namespace UnityEngine
 				Broadcast("LateUpdate");
 				Broadcast("OnWillRenderObject");
 				foreach (MonoBehaviour mb in Behaviours())
-					if (mb.isActiveAndEnabled && mb.GetComponent<Camera>() != null && FindMethod(mb.GetType(), "OnRenderImage") != null)
-						FindMethod(mb.GetType(), "OnRenderImage").Invoke(mb, new object[] { new RenderTexture(Screen.width, Screen.height, 0), null });
+				{
+					MethodInfo render = mb.GetType().GetMethod("OnRenderImage", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+					if (render != null && mb.isActiveAndEnabled && mb.GetComponent<Camera>() != null)
+						Call(render, mb, new object[] { new RenderTexture(Screen.width, Screen.height, 0), null });
+				}
 				Event.current = Event.Next();
 				Broadcast("OnGUI");
 				Event.current = null;
