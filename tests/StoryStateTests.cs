@@ -35,28 +35,41 @@ public class StoryStateTests : EngineTest
 	public void PlayerPositionSavedAndRestored()
 	{
 		Asset("PlayerPositionRestorer/CameraFadeIn");
-		var player = Make<Player>("Player");
-		player.transform.position = new Vector3(1, 2, 0);
-		var cam = Make<GameCamera2D>("Cam1");
-		cam.transform.position = new Vector3(4, 5, -10);
-		Make<MainCamera>("MainCamera").SetGameCamera(cam);
-		var rpp = Make<RememberPlayerPosition>("R");
+		RememberPlayerPosition rpp = null;
+		EngineHost.RegisterScene("Street", () =>
+		{
+			Make<Player>("Player");
+			Make<GameCamera2D>("Cam1").transform.position = new Vector3(4, 5, -10);
+			Make<GameCamera2D>("Cam2");
+			Make<MainCamera>("MainCamera");
+			rpp = Make<RememberPlayerPosition>("R");
+		});
+		SceneManager.LoadScene("Street");
+		var cam = GameObject.Find("Cam1").GetComponent<GameCamera2D>();
+		KickStarter.mainCamera.SetGameCamera(cam);
+		KickStarter.player.transform.position = new Vector3(1, 2, 0);
 		EngineHost.Step();
-		rpp.SavePlayerPosition();
+		rpp.SendMessage("SavePlayerPosition");
 		EngineHost.Step();
 		Assert.Null(GameObject.Find("R"));
-		Assert.Equal("Boot", GlobalVariables.GetStringValue(262));
+		Assert.Equal("Street", GlobalVariables.GetStringValue(262));
 		Assert.True(GlobalVariables.GetBooleanValue(263) && GlobalVariables.GetBooleanValue(74));
 		Assert.Equal("Cam1", GlobalVariables.GetStringValue(302));
 
-		player.transform.position = Vector3.zero;
-		KickStarter.mainCamera.SetGameCamera(Make<GameCamera2D>("Cam2"));
+		SceneManager.LoadScene("Closeup");
+		Make<RememberPlayerPosition>("R3").SendMessage("AllowOnStartActionsWhenGamePlayIsRestored");
+		EngineHost.RunFrames(2);
+		Assert.Contains("[RememberPlayerPosition] Player location will be restored in the next scene: Street", EngineHost.Log);
+		Assert.True(GlobalVariables.GetBooleanValue(263));
+
+		SceneManager.LoadScene("Street");
+		cam = GameObject.Find("Cam1").GetComponent<GameCamera2D>();
+		KickStarter.mainCamera.SetGameCamera(GameObject.Find("Cam2").GetComponent<GameCamera2D>());
 		KickStarter.stateHandler.gameState = GameState.Cutscene;
-		rpp = Make<RememberPlayerPosition>("R2");
 		EngineHost.Step();
-		rpp.TeleportPlayerToMarker();
-		Assert.Equal(new Vector3(1, 2, 0), player.transform.position);
-		rpp.AllowOnStartActionsWhenGamePlayIsRestored();
+		rpp.SendMessage("TeleportPlayerToMarker");
+		Assert.Equal(new Vector3(1, 2, 0), KickStarter.player.transform.position);
+		rpp.SendMessage("AllowOnStartActionsWhenGamePlayIsRestored");
 		EngineHost.RunFrames(3);
 		Assert.True(GlobalVariables.GetBooleanValue(74));
 		KickStarter.stateHandler.gameState = GameState.Normal;
@@ -66,7 +79,7 @@ public class StoryStateTests : EngineTest
 		Assert.Same(cam, KickStarter.mainCamera.attachedCamera);
 		Assert.Equal(cam.transform.position, KickStarter.mainCamera.transform.position);
 		Assert.Contains("PlayerPositionRestorer/CameraFadeIn", EngineHost.Log);
-		Assert.Null(GameObject.Find("R2"));
+		Assert.Null(GameObject.Find("R"));
 	}
 
 	static Conversation Conv(int constantID)
@@ -164,6 +177,15 @@ public class StoryStateTests : EngineTest
 		Assert.False(LocalVariables.GetBooleanValue(13) || box.canWrite);
 		Assert.NotNull(Cell(1, 0));
 
+		LocalVariables.SetBooleanValue(13, true);
+		box.SendMessage("PrintRandomString");
+		EngineHost.RunSeconds(0.25f);
+		box.SkipCutscene();
+		EngineHost.RunSeconds(0.1f);
+		Assert.False(LocalVariables.GetBooleanValue(13));
+		Assert.NotNull(Cell(0, 0));
+		Assert.Null(Cell(0, 1));
+
 		box.SendMessage("PositionOverPlayer");
 		EngineHost.RunSeconds(0.45f);
 		Assert.True(LocalVariables.GetBooleanValue(22));
@@ -182,8 +204,11 @@ public class StoryStateTests : EngineTest
 		box.InitPosition();
 		Vector3 at = box.transform.position;
 		EngineHost.RunSeconds(0.5f);
-		Assert.True(at == box.transform.position);
+		Assert.True(at == box.transform.position && at.y > 0 && at.y < 3);
 		Assert.False(LocalVariables.GetBooleanValue(22));
+		LocalVariables.SetIntegerValue(18, 1);
+		box.SendMessage("RepositionScreen");
+		Assert.True(m1.transform.position == box.transform.position);
 	}
 
 	[Fact]
