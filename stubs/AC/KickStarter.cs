@@ -114,7 +114,6 @@ namespace AC
 	public class InvItem
 	{
 		public int id;
-		public string label = "";
 
 		public InvItem(int id) { this.id = id; }
 	}

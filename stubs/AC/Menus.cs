@@ -46,7 +46,6 @@ namespace AC
 		public MenuElement GetElementWithName(string menuElementName) { return elements.Find(e => e.title == menuElementName); }
 
 		public bool IsOn() { return isOn; }
-		public bool IsVisible() { return isOn; }
 
 		/// <summary>A locked menu stays off.</summary>
 		public bool TurnOn(bool doFade = true)

@@ -54,7 +54,6 @@ namespace AC
 	public class ButtonDialog
 	{
 		public int ID;
-		public string label = "";
 		public bool isOn = true;
 		public bool isLocked;
 		public bool hasBeenChosen;

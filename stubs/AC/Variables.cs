@@ -87,7 +87,6 @@ namespace AC
 			}
 		}
 
-		public static GVar GetVariable(int id) { return Current.Get(id); }
 		internal static void Clear() { vars.Clear(); scene = SceneManager.GetActiveScene(); }
 
 		public static bool GetBooleanValue(int id) { return Current.Get(id).val == 1; }

@@ -15,9 +15,7 @@ namespace UnityEngine
 		public Material sharedMaterial;
 		public Material material { get { return sharedMaterial ?? (sharedMaterial = new Material(Shader.Find("Sprites/Default"))); } set { sharedMaterial = value; } }
 		public int sortingOrder;
-		public string sortingLayerName = "Default";
 		public int sortingLayerID;
-		public bool isVisible { get { return isEnabled && gameObject.activeInHierarchy; } }
 		internal MaterialPropertyBlock block;
 		public void SetPropertyBlock(MaterialPropertyBlock properties) { block = properties; }
 		public void GetPropertyBlock(MaterialPropertyBlock dest) { if (block != null) dest.CopyFrom(block); }
@@ -28,7 +26,6 @@ namespace UnityEngine
 		public Sprite sprite;
 		public Color color = Color.white;
 		public bool flipX, flipY;
-		public Vector2 size;
 	}
 
 	/// <summary>A blank placeholder image with a name and a size in pixels.</summary>
@@ -42,30 +39,15 @@ namespace UnityEngine
 		public SpritePackingMode packingMode;
 		public Rect textureRect { get { return rect; } }
 		public Vector2 textureRectOffset { get { return Vector2.zero; } }
-		public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f)); } }
 		public Sprite() { }
 		public Sprite(string name, float width = 16, float height = 16) { this.name = name; rect = new Rect(0, 0, width, height); pivot = new Vector2(width / 2, height / 2); }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
-		{
-			return new Sprite { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), pixelsPerUnit = pixelsPerUnit };
-		}
 	}
 
 	public enum SpritePackingMode { Tight, Rectangle }
 
-	public struct Bounds
-	{
-		public Vector3 center, size;
-		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-		public Vector3 extents { get { return size * 0.5f; } }
-		public Vector3 min { get { return center - extents; } }
-		public Vector3 max { get { return center + extents; } }
-	}
-
 	public class Texture : Object
 	{
 		public int width, height;
-		public FilterMode filterMode;
 	}
 	public class Texture2D : Texture
 	{
@@ -78,9 +60,6 @@ namespace UnityEngine
 	{
 		public int depth;
 		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
-		public static RenderTexture GetTemporary(int width, int height, int depth = 0) { return new RenderTexture(width, height, depth); }
-		public static void ReleaseTemporary(RenderTexture temp) { }
-		public static RenderTexture active;
 	}
 
 	/// <summary>Shaders are names: Find gives a shader of any name, as if the project held it.</summary>
@@ -93,7 +72,6 @@ namespace UnityEngine
 			if (!found.TryGetValue(name, out s)) found[name] = s = new Shader { name = name };
 			return s;
 		}
-		public static int PropertyToID(string name) { return name.GetHashCode(); }
 	}
 
 	public class Material : Object
@@ -103,25 +81,16 @@ namespace UnityEngine
 		public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
 		public Material(Material source) { shader = source.shader; name = source.name; values = new Dictionary<string, object>(source.values); }
 		internal override Object CloneObject() { return new Material(this); }
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public bool HasProperty(string name) { return values.ContainsKey(name); }
 		public void SetFloat(string name, float value) { values[name] = value; }
 		public void SetInt(string name, int value) { values[name] = (float)value; }
 		public void SetColor(string name, Color value) { values[name] = value; }
 		public void SetVector(string name, Vector4 value) { values[name] = value; }
 		public void SetMatrix(string name, Matrix4x4 value) { values[name] = value; }
-		public void SetTexture(string name, Texture value) { values[name] = value; }
-		public void SetFloatArray(string name, float[] value) { values[name] = value.ToArray(); }
 		public float GetFloat(string name) { object v; return values.TryGetValue(name, out v) && v is float f ? f : 0f; }
-		public Color GetColor(string name) { object v; return values.TryGetValue(name, out v) && v is Color c ? c : Color.white; }
 		public Vector4 GetVector(string name) { object v; return values.TryGetValue(name, out v) && v is Vector4 c ? c : Vector4.zero; }
-		public Matrix4x4 GetMatrix(string name) { object v; return values.TryGetValue(name, out v) && v is Matrix4x4 c ? c : Matrix4x4.identity; }
-		public Texture GetTexture(string name) { object v; return values.TryGetValue(name, out v) ? v as Texture : null; }
-		public float[] GetFloatArray(string name) { object v; return values.TryGetValue(name, out v) ? v as float[] : null; }
 		public void EnableKeyword(string keyword) { values["keyword:" + keyword] = true; }
 		public void DisableKeyword(string keyword) { values.Remove("keyword:" + keyword); }
-		public bool IsKeywordEnabled(string keyword) { return values.ContainsKey("keyword:" + keyword); }
 	}
 
 	public sealed class MaterialPropertyBlock
@@ -131,11 +100,7 @@ namespace UnityEngine
 		public void SetFloat(string name, float value) { values.SetFloat(name, value); }
 		public void SetColor(string name, Color value) { values.SetColor(name, value); }
 		public void SetVector(string name, Vector4 value) { values.SetVector(name, value); }
-		public void SetTexture(string name, Texture value) { values.SetTexture(name, value); }
 		public float GetFloat(string name) { return values.GetFloat(name); }
-		public Color GetColor(string name) { return values.GetColor(name); }
-		public Vector4 GetVector(string name) { return values.GetVector(name); }
-		public void Clear() { values.values.Clear(); }
 	}
 
 	public static class Graphics
@@ -143,7 +108,6 @@ namespace UnityEngine
 		public static Material lastMaterial;
 		public static void Blit(Texture source, RenderTexture dest) { }
 		public static void Blit(Texture source, RenderTexture dest, Material mat) { lastMaterial = mat; }
-		public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { lastMaterial = mat; }
 	}
 
 	/// <summary>An orthographic camera: world, screen and viewport conversions from its position, size and rect.</summary>
@@ -158,15 +122,9 @@ namespace UnityEngine
 				return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera"));
 			}
 		}
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
-		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f, farClipPlane = 1000f;
-		public float depth;
-		public Color backgroundColor = Color.black;
 		public Rect rect = new Rect(0, 0, 1, 1);
-		public RenderTexture targetTexture;
-		public int cullingMask = -1;
 
 		public int pixelWidth { get { return Mathf.RoundToInt(Screen.width * rect.width); } }
 		public int pixelHeight { get { return Mathf.RoundToInt(Screen.height * rect.height); } }
@@ -199,22 +157,12 @@ namespace UnityEngine
 			Rect r = pixelRect;
 			return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z);
 		}
-		public Vector3 ScreenToWorldPoint(Vector3 s)
-		{
-			Rect r = pixelRect;
-			return ViewportToWorldPoint(new Vector3((s.x - r.x) / r.width, (s.y - r.y) / r.height, s.z));
-		}
-		public Vector3 ScreenToViewportPoint(Vector3 s) { Rect r = pixelRect; return new Vector3((s.x - r.x) / r.width, (s.y - r.y) / r.height, s.z); }
-		public Vector3 ViewportToScreenPoint(Vector3 v) { Rect r = pixelRect; return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z); }
 	}
 
 	public enum LightType { Spot, Directional, Point }
 	public class Light : Behaviour
 	{
 		public Color color = Color.white;
-		public float intensity = 1f;
-		public float range = 10f;
-		public LightType type = LightType.Point;
 	}
 
 	public class RuntimeAnimatorController : Object { }
@@ -222,10 +170,7 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		internal string state;
-		internal float time;
-		public float normalizedTime { get { return time; } }
 		public float length { get { return 1f; } }
-		public bool IsName(string name) { return state == name || (state != null && state.EndsWith("." + name)); }
 	}
 
 	/// <summary>Records the state it is told to play and the parameters it is given.</summary>
@@ -234,25 +179,14 @@ namespace UnityEngine
 		public RuntimeAnimatorController runtimeAnimatorController;
 		public float speed = 1f;
 		public string currentState;
-		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 		public void Play(string stateName) { Play(stateName, -1, 0f); }
-		public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
 		public void Play(string stateName, int layer, float normalizedTime) { currentState = stateName; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = currentState }; }
-		public void SetBool(string name, bool value) { parameters[name] = value; }
-		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
-		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) ? (float)v : 0f; }
-		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) ? (int)v : 0; }
-		public void SetTrigger(string name) { parameters[name] = true; }
 	}
 
 	public class AudioClip : Object
 	{
 		public float length = 60f;
-		public int frequency = 44100;
-		public int samples { get { return (int)(length * frequency); } }
 	}
 
 	/// <summary>Its time runs with the frames while it plays; nothing is heard.</summary>
@@ -262,15 +196,12 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
 		public Audio.AudioMixerGroup outputAudioMixerGroup;
 		float position;
 		bool playing;
 		int lastFrame = -1;
 		public bool isPlaying { get { Tick(); return playing; } }
 		public float time { get { Tick(); return position; } set { Tick(); position = value; } }
-		public int timeSamples { get { return (int)(time * (clip != null ? clip.frequency : 44100)); } set { time = value / (float)(clip != null ? clip.frequency : 44100); } }
 
 		void Tick()
 		{
@@ -286,10 +217,8 @@ namespace UnityEngine
 			}
 		}
 		public void Play() { Tick(); playing = true; }
-		public void PlayOneShot(AudioClip oneShot) { }
 		public void Stop() { Tick(); playing = false; position = 0f; }
 		public void Pause() { Tick(); playing = false; }
-		public void UnPause() { Tick(); playing = true; }
 	}
 
 	public class AudioLowPassFilter : Behaviour
@@ -305,60 +234,39 @@ namespace UnityEngine
 	}
 
 	public enum RigidbodyType2D { Dynamic, Kinematic, Static }
-	public enum ForceMode2D { Force, Impulse }
 
 	/// <summary>Its position is the transform's; forces only change its velocity, nothing is simulated.</summary>
 	public class Rigidbody2D : Component
 	{
 		public float gravityScale = 1f;
-		public float mass = 1f;
-		public float drag, angularDrag;
-		public Vector2 velocity;
-		public float angularVelocity;
-		public bool isKinematic, simulated = true, freezeRotation;
-		public RigidbodyType2D bodyType;
 		public Vector2 position { get { return transform.position; } set { transform.position = new Vector3(value.x, value.y, transform.position.z); } }
-		public float rotation { get { return transform.eulerAngles.z; } set { transform.eulerAngles = new Vector3(0, 0, value); } }
 		public void MovePosition(Vector2 p) { position = p; }
-		public void MoveRotation(float angle) { rotation = angle; }
-		public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) { velocity += force / mass; }
-		public void AddTorque(float torque) { angularVelocity += torque / mass; }
 	}
 
 	public class Collider2D : Behaviour
 	{
-		public bool isTrigger;
-		public Vector2 offset;
 	}
-	public class BoxCollider2D : Collider2D { public Vector2 size = Vector2.one; }
-	public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
+	public class BoxCollider2D : Collider2D { }
+	public class CircleCollider2D : Collider2D { }
 	public class PolygonCollider2D : Collider2D
 	{
-		Vector2[] pointList = new Vector2[0];
-		public Vector2[] points { get { return pointList; } set { pointList = value; } }
-		public int pathCount = 1;
-		public void SetPath(int index, Vector2[] points) { pointList = points; }
-		public Vector2[] GetPath(int index) { return pointList; }
 	}
 
 	public class Joint2D : Behaviour
 	{
 		public Rigidbody2D connectedBody;
-		public bool enableCollision;
-		public float breakForce = float.PositiveInfinity;
 	}
 	public class AnchoredJoint2D : Joint2D
 	{
 		public Vector2 anchor, connectedAnchor;
 		public bool autoConfigureConnectedAnchor = true;
 	}
-	public class FixedJoint2D : AnchoredJoint2D { public float dampingRatio, frequency; }
-	public class DistanceJoint2D : AnchoredJoint2D { public float distance = 1f; public bool maxDistanceOnly; public bool autoConfigureDistance = true; }
-	public class SpringJoint2D : AnchoredJoint2D { public float distance = 1f, dampingRatio, frequency = 1f; public bool autoConfigureDistance = true; }
+	public class FixedJoint2D : AnchoredJoint2D { }
+	public class DistanceJoint2D : AnchoredJoint2D { }
+	public class SpringJoint2D : AnchoredJoint2D { }
 
 	public class Font : Object
 	{
-		public int fontSize = 16;
 	}
 
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
@@ -367,24 +275,13 @@ namespace UnityEngine
 
 	public class TextMesh : Component
 	{
-		public string text = "";
-		public Font font;
 		public int fontSize;
 		public float characterSize = 1f;
-		public Color color = Color.white;
-		public TextAnchor anchor;
-		public TextAlignment alignment;
-		public FontStyle fontStyle;
-		public float lineSpacing = 1f;
-		public float offsetZ;
 	}
-
-	public class MeshRenderer : Renderer { }
 }
 
 namespace UnityEngine.Rendering
 {
-	public class SortingGroup : Behaviour { public int sortingOrder; public string sortingLayerName; }
 	public enum CompareFunction { Disabled, Never, Less, Equal, LessEqual, Greater, NotEqual, GreaterEqual, Always }
 }
 
@@ -398,30 +295,18 @@ namespace UnityEngine.Audio
 		readonly Dictionary<string, float> parameters = new Dictionary<string, float>();
 		public bool SetFloat(string name, float value) { parameters[name] = value; return true; }
 		public bool GetFloat(string name, out float value) { return parameters.TryGetValue(name, out value); }
-		public bool ClearFloat(string name) { return parameters.Remove(name); }
 	}
 }
 
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
-	public delegate void UnityAction<T0>(T0 arg0);
 	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
 	public class UnityEvent
 	{
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke() { foreach (UnityAction a in listeners.ToList()) a(); }
-	}
-	public class UnityEvent<T0>
-	{
-		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
-		public void Invoke(T0 arg) { foreach (UnityAction<T0> a in listeners.ToList()) a(arg); }
 	}
 }

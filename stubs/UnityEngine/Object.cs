@@ -19,7 +19,6 @@ namespace UnityEngine
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 		public HideFlags hideFlags { get; set; }
 
-		public int GetInstanceID() { return instanceId; }
 		internal virtual Object CloneObject() { var o = (Object)MemberwiseClone(); o.instanceId = nextId++; return o; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override bool Equals(object other) { return ReferenceEquals(this, other) || (other == null && destroyed); }
@@ -54,15 +53,10 @@ namespace UnityEngine
 		{
 			return (T)EngineHost.Clone(original, null, position, rotation);
 		}
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-		{
-			return (T)EngineHost.Clone(original, parent, position, rotation);
-		}
 		public static Object Instantiate(Object original) { return EngineHost.Clone(original, null, null, null); }
 
 		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
-		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			var found = new List<Object>();
@@ -118,7 +112,6 @@ namespace UnityEngine
 				return p == null ? !isAsset : p.gameObject.activeInHierarchy;
 			}
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SetActive(bool value)
 		{
@@ -167,14 +160,9 @@ namespace UnityEngine
 			return null;
 		}
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
-		public T GetComponentInChildren<T>(bool includeInactive = false) { return transform.GetComponentInChildren<T>(includeInactive); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return transform.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return transform.GetComponentInParent<T>(); }
-		public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
@@ -182,10 +170,6 @@ namespace UnityEngine
 				if (c is MonoBehaviour mb && EngineHost.Invoke(mb, methodName, value)) received = true;
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (Transform t in transform.SelfAndDescendants().ToArray()) t.gameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
 		}
 
 		public static GameObject Find(string name)
@@ -208,8 +192,6 @@ namespace UnityEngine
 				if (go.name == name && go.activeInHierarchy) return go;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return EngineHost.AllSceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
@@ -225,11 +207,9 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public bool CompareTag(string t) { return gameObject.tag == t; }
 
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-		public bool TryGetComponent<T>(out T component) { return gameObject.TryGetComponent(out component); }
 		public T GetComponentInChildren<T>(bool includeInactive = false)
 		{
 			return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
@@ -239,26 +219,10 @@ namespace UnityEngine
 			return transform.SelfAndDescendants().Where(t => includeInactive || t.gameObject.activeInHierarchy)
 				.SelectMany(t => t.gameObject.components.OfType<T>()).ToArray();
 		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = transform; t != null; t = t.parent)
-			{
-				T c = t.gameObject.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return default(T);
-		}
-		public T[] GetComponentsInParent<T>()
-		{
-			var list = new List<T>();
-			for (Transform t = transform; t != null; t = t.parent) list.AddRange(t.gameObject.GetComponents<T>());
-			return list.ToArray();
-		}
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			gameObject.SendMessage(methodName, value, options);
 		}
-		public void BroadcastMessage(string methodName, object value = null) { gameObject.BroadcastMessage(methodName, value); }
 
 		internal Component CloneShallow() { return (Component)CloneObject(); }
 		internal virtual void ResetClone(GameObject owner) { gameObjectRef = owner; }
@@ -291,7 +255,6 @@ namespace UnityEngine
 			awoken = started = enabledNotified = false;
 			coroutines = new List<Coroutine>();
 		}
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -302,29 +265,11 @@ namespace UnityEngine
 			return EngineHost.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
 		}
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stopped = true; }
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in coroutines) if (c.routine == routine) c.stopped = true;
-		}
 		public void StopCoroutine(string methodName)
 		{
 			foreach (Coroutine c in coroutines) if (c.methodName == methodName) c.stopped = true;
 		}
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.stopped = true; }
-
-		public void Invoke(string methodName, float time) { EngineHost.StartCoroutine(this, InvokeLater(methodName, time, -1f), "Invoke:" + methodName); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.StartCoroutine(this, InvokeLater(methodName, time, repeatRate), "Invoke:" + methodName); }
-		public void CancelInvoke() { foreach (Coroutine c in coroutines) if (c.methodName != null && c.methodName.StartsWith("Invoke:")) c.stopped = true; }
-		public bool IsInvoking(string methodName) { return coroutines.Any(c => !c.stopped && c.methodName == "Invoke:" + methodName); }
-		IEnumerator InvokeLater(string methodName, float time, float repeat)
-		{
-			yield return new WaitForSeconds(time);
-			do
-			{
-				EngineHost.Invoke(this, methodName, null);
-				if (repeat >= 0f) yield return new WaitForSeconds(repeat);
-			} while (repeat >= 0f);
-		}
 
 		public static void print(object message) { Debug.Log(message); }
 	}

@@ -18,7 +18,6 @@ namespace UnityEngine
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
 		public static int frameCount { get; private set; }
@@ -60,17 +59,9 @@ namespace UnityEngine
 		public static void Release(KeyCode key) { Release(KeyName(key)); }
 
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
-		public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 		public static bool GetKey(string name) { return held.Contains(name); }
-		public static bool GetKey(KeyCode key) { return held.Contains(KeyName(key)); }
-		public static bool GetKeyDown(KeyCode key) { return down.Contains(KeyName(key)); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(KeyName(key)); }
-		public static bool GetButton(string name) { return held.Contains(name); }
 		public static bool GetButtonDown(string name) { return down.Contains(name); }
-		public static bool GetButtonUp(string name) { return up.Contains(name); }
-		public static bool GetMouseButton(int button) { return held.Contains("mouse " + button); }
-		public static bool GetMouseButtonDown(int button) { return down.Contains("mouse " + button); }
-		public static Vector2 mouseScrollDelta { get { return new Vector2(0f, GetAxis("Mouse ScrollWheel")); } }
 	}
 
 	public enum EventType { MouseDown, MouseUp, MouseMove, MouseDrag, KeyDown, KeyUp, ScrollWheel, Repaint, Layout }
@@ -109,16 +100,10 @@ namespace UnityEngine
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); }
-		public static void DeleteAll() { Values.Clear(); }
 		public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
 		public static void SetString(string key, string value) { Values[key] = value; }
-		public static void SetInt(string key, int value) { Values[key] = value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
 		public static void SetFloat(string key, float value) { Values[key] = value.ToString("R", System.Globalization.CultureInfo.InvariantCulture); }
 		public static string GetString(string key, string defaultValue = "") { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
-		public static int GetInt(string key, int defaultValue = 0)
-		{
-			int i; return Values.ContainsKey(key) && int.TryParse(Values[key], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out i) ? i : defaultValue;
-		}
 		public static float GetFloat(string key, float defaultValue = 0f)
 		{
 			float f; return Values.ContainsKey(key) && float.TryParse(Values[key], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f) ? f : defaultValue;
@@ -137,14 +122,11 @@ namespace UnityEngine
 			assets.Add(new KeyValuePair<string, Object>(path, asset));
 		}
 		public static Object Load(string path) { return assets.Where(a => a.Key == path).Select(a => a.Value).FirstOrDefault(); }
-		public static T Load<T>(string path) where T : Object { return assets.Where(a => a.Key == path).Select(a => a.Value).OfType<T>().FirstOrDefault(); }
-		public static Object Load(string path, Type type) { return assets.Where(a => a.Key == path && type.IsInstanceOfType(a.Value)).Select(a => a.Value).FirstOrDefault(); }
 		public static T[] LoadAll<T>(string path) where T : Object
 		{
 			string folder = path.TrimEnd('/') + "/";
 			return assets.Where(a => a.Key == path || a.Key.StartsWith(folder)).Select(a => a.Value).OfType<T>().ToArray();
 		}
-		public static Object[] LoadAll(string path) { return LoadAll<Object>(path); }
 	}
 
 	/// <summary>Public fields and [SerializeField] fields to and from JSON, as the engine's serializer does.</summary>
@@ -180,7 +162,6 @@ namespace UnityEngine
 		public static void LogError(object message) { Write("Error: ", message); }
 		public static void LogError(object message, Object context) { Write("Error: ", message); }
 		public static void LogException(Exception exception) { Write("Exception: ", exception); }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
 
 	public class UnityException : Exception
@@ -234,18 +215,14 @@ namespace UnityEngine
 			resolutions = new[] { new Resolution { width = 1280, height = 720 }, new Resolution { width = 1920, height = 1080 } };
 		}
 		public static void SetResolution(int w, int h, FullScreenMode mode) { width = w; height = h; fullScreenMode = mode; }
-		public static void SetResolution(int w, int h, bool fullscreen) { SetResolution(w, h, fullscreen ? FullScreenMode.FullScreenWindow : FullScreenMode.Windowed); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class SpaceAttribute : Attribute { public SpaceAttribute() { } }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteAlways : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -253,7 +230,6 @@ namespace UnityEngine
 	{
 		public Type m_Type0, m_Type1, m_Type2;
 		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
 	}
 }
 
@@ -273,7 +249,6 @@ namespace UnityEngine.SceneManagement
 		internal int index;
 		public string name { get { return sceneName; } }
 		public int buildIndex { get { return index; } }
-		public bool IsValid() { return sceneName != null; }
 		public static bool operator ==(Scene a, Scene b) { return a.sceneName == b.sceneName && a.index == b.index; }
 		public static bool operator !=(Scene a, Scene b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Scene s && s == this; }

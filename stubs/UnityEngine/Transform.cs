@@ -34,18 +34,7 @@ namespace UnityEngine
 			return children[index];
 		}
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
-		public int GetSiblingIndex() { return parentRef == null ? 0 : parentRef.children.IndexOf(this); }
-		public void SetSiblingIndex(int index)
-		{
-			if (parentRef == null) return;
-			parentRef.children.Remove(this);
-			parentRef.children.Insert(Mathf.Clamp(index, 0, parentRef.children.Count), this);
-		}
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentRef) if (t == p) return true; return false; }
 
-		public void SetParent(Transform newParent) { SetParent(newParent, true); }
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
 			Vector3 pos = position; Quaternion rot = rotation; Vector3 scale = lossyScale;
@@ -75,7 +64,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string path) { return Find(path); }
 
 		internal IEnumerable<Transform> SelfAndDescendants()
 		{
@@ -114,10 +102,7 @@ namespace UnityEngine
 			}
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
 		{
@@ -126,14 +111,6 @@ namespace UnityEngine
 			else rotation = q * rotation;
 		}
 		public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) { Rotate(new Vector3(x, y, z), relativeTo); }
-		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
-		public void Translate(Vector3 translation, Space relativeTo = Space.Self)
-		{
-			position += relativeTo == Space.Self ? rotation * translation : translation;
-		}
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public Vector3 TransformPoint(Vector3 p) { return localToWorldMatrix.MultiplyPoint3x4(p); }
-		public Vector3 InverseTransformPoint(Vector3 p) { return worldToLocalMatrix.MultiplyPoint3x4(p); }
 	}
 
 	public class RectTransform : Transform
@@ -142,12 +119,6 @@ namespace UnityEngine
 		public Vector2 pivot = new Vector2(0.5f, 0.5f);
 		public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
 		public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
-		public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
 		public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
-		public enum Axis { Horizontal, Vertical }
-		public void SetSizeWithCurrentAnchors(Axis axis, float size)
-		{
-			if (axis == Axis.Horizontal) sizeDelta.x = size; else sizeDelta.y = size;
-		}
 	}
 }

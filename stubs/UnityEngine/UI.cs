@@ -12,19 +12,12 @@ namespace UnityEngine
 
 	public class Canvas : Behaviour
 	{
-		public RenderMode renderMode;
 		public Camera worldCamera;
-		public float planeDistance = 100f;
-		public int sortingOrder;
-		public bool overrideSorting;
-		public string sortingLayerName = "Default";
-		public float scaleFactor = 1f;
 	}
 
 	public class CanvasGroup : Behaviour
 	{
 		public float alpha = 1f;
-		public bool interactable = true;
 		public bool blocksRaycasts = true;
 	}
 }
@@ -44,14 +37,12 @@ namespace UnityEngine.EventSystems
 	public class PointerEventData : BaseEventData
 	{
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-		public Vector2 position;
-		public GameObject pointerEnter;
 	}
 
 	public interface IEventSystemHandler { }
 	public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
 	public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+	public interface IPointerClickHandler : IEventSystemHandler { }
 	public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
 	public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
 
@@ -85,15 +76,9 @@ namespace UnityEngine.UI
 		public Color color = Color.white;
 		public Material material;
 		public virtual Material defaultMaterial { get { return null; } }
-		public bool raycastTarget = true;
-		public RectTransform rectTransform { get { return transform as RectTransform ?? (RectTransform)gameObject.AddComponentInternal(typeof(RectTransform), false); } }
-		public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
-		public virtual void SetVerticesDirty() { }
-		public virtual void SetAllDirty() { }
-		public virtual void SetMaterialDirty() { }
 	}
 
-	public class MaskableGraphic : Graphic { public bool maskable = true; }
+	public class MaskableGraphic : Graphic { }
 
 	/// <summary>A plain text label: its preferred size is half the font size per character and a line per row.</summary>
 	public class Text : MaskableGraphic
@@ -101,11 +86,7 @@ namespace UnityEngine.UI
 		public string text = "";
 		public Font font;
 		public int fontSize = 14;
-		public FontStyle fontStyle;
 		public float lineSpacing = 1f;
-		public TextAnchor alignment;
-		public bool supportRichText = true;
-		public bool resizeTextForBestFit;
 		string[] Lines() { return (text ?? "").Split('\n'); }
 		public float preferredWidth { get { return Lines().Max(l => l.Length) * fontSize * 0.5f; } }
 		public float preferredHeight { get { return Lines().Length * fontSize * lineSpacing; } }
@@ -114,18 +95,11 @@ namespace UnityEngine.UI
 	public class Image : MaskableGraphic
 	{
 		public Sprite sprite;
-		public Sprite overrideSprite;
-		public float fillAmount = 1f;
-		public bool preserveAspect;
 	}
-
-	public class RawImage : MaskableGraphic { public Texture texture; }
 
 	public class Selectable : UIBehaviour, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
 	{
 		public bool interactable = true;
-		public Graphic targetGraphic;
-		public bool IsInteractable() { return interactable; }
 		public virtual void Select() { if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject); }
 		public virtual void OnPointerEnter(PointerEventData eventData) { }
 		public virtual void OnPointerExit(PointerEventData eventData) { }
@@ -137,32 +111,25 @@ namespace UnityEngine.UI
 	{
 		public class ButtonClickedEvent : UnityEvent { }
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
-		public virtual void OnPointerClick(PointerEventData eventData) { if (IsActive() && interactable) onClick.Invoke(); }
 	}
 
-	public class LayoutGroup : UIBehaviour { public RectOffset padding = new RectOffset(); }
+	public class LayoutGroup : UIBehaviour { }
 	public class GridLayoutGroup : LayoutGroup
 	{
 		public Vector2 cellSize = new Vector2(100, 100);
 		public Vector2 spacing;
-		public int constraintCount = 2;
 	}
-	public class HorizontalOrVerticalLayoutGroup : LayoutGroup { public float spacing; }
-	public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
-	public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
 
 	public struct UIVertex
 	{
 		public Vector3 position;
 		public Color32 color;
-		public Vector2 uv0;
 	}
 
 	/// <summary>The vertices of a graphic as a triangle list.</summary>
 	public class VertexHelper
 	{
 		readonly List<UIVertex> vertices = new List<UIVertex>();
-		public int currentVertCount { get { return vertices.Count; } }
 		public void Clear() { vertices.Clear(); }
 		public void GetUIVertexStream(List<UIVertex> stream) { stream.Clear(); stream.AddRange(vertices); }
 		public void AddUIVertexTriangleStream(List<UIVertex> verts) { vertices.AddRange(verts); }
@@ -176,5 +143,5 @@ namespace UnityEngine.UI
 
 namespace UnityEngine
 {
-	public class RectOffset { public int left, right, top, bottom; }
+	public class RectOffset { }
 }
