@@ -54,7 +54,6 @@ namespace UnityEngine
 		public int mipmapCount = 1;
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
-	public enum FilterMode { Point, Bilinear, Trilinear }
 
 	public class RenderTexture : Texture
 	{
@@ -159,7 +158,6 @@ namespace UnityEngine
 		}
 	}
 
-	public enum LightType { Spot, Directional, Point }
 	public class Light : Behaviour
 	{
 		public Color color = Color.white;
@@ -233,9 +231,7 @@ namespace UnityEngine
 		public float highpassResonanceQ = 1f;
 	}
 
-	public enum RigidbodyType2D { Dynamic, Kinematic, Static }
-
-	/// <summary>Its position is the transform's; forces only change its velocity, nothing is simulated.</summary>
+	/// <summary>Its position is the transform's; nothing is simulated.</summary>
 	public class Rigidbody2D : Component
 	{
 		public float gravityScale = 1f;
@@ -268,10 +264,6 @@ namespace UnityEngine
 	public class Font : Object
 	{
 	}
-
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum TextAlignment { Left, Center, Right }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
 	public class TextMesh : Component
 	{

@@ -8,8 +8,6 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-	public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-
 	public class Canvas : Behaviour
 	{
 		public Camera worldCamera;
@@ -139,9 +137,4 @@ namespace UnityEngine.UI
 	{
 		public abstract void ModifyMesh(VertexHelper vh);
 	}
-}
-
-namespace UnityEngine
-{
-	public class RectOffset { }
 }
