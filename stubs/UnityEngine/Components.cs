@@ -97,7 +97,6 @@ namespace UnityEngine
 		readonly Material values = new Material((Shader)null);
 		internal void CopyFrom(MaterialPropertyBlock other) { foreach (var p in other.values.values) values.values[p.Key] = p.Value; }
 		public void SetFloat(string name, float value) { values.SetFloat(name, value); }
-		public void SetColor(string name, Color value) { values.SetColor(name, value); }
 		public void SetVector(string name, Vector4 value) { values.SetVector(name, value); }
 		public float GetFloat(string name) { return values.GetFloat(name); }
 	}
@@ -216,7 +215,6 @@ namespace UnityEngine
 		}
 		public void Play() { Tick(); playing = true; }
 		public void Stop() { Tick(); playing = false; position = 0f; }
-		public void Pause() { Tick(); playing = false; }
 	}
 
 	public class AudioLowPassFilter : Behaviour
