@@ -39,7 +39,6 @@ namespace UnityEngine
 		public SpritePackingMode packingMode;
 		public Rect textureRect { get { return rect; } }
 		public Vector2 textureRectOffset { get { return Vector2.zero; } }
-		public Sprite() { }
 		public Sprite(string name, float width = 16, float height = 16) { this.name = name; rect = new Rect(0, 0, width, height); pivot = new Vector2(width / 2, height / 2); }
 	}
 
