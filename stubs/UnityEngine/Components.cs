@@ -165,11 +165,10 @@ namespace UnityEngine
 
 	public struct AnimatorStateInfo
 	{
-		internal string state;
 		public float length { get { return 1f; } }
 	}
 
-	/// <summary>Records the state it is told to play and the parameters it is given.</summary>
+	/// <summary>Records the state it is told to play.</summary>
 	public class Animator : Behaviour
 	{
 		public RuntimeAnimatorController runtimeAnimatorController;
@@ -177,7 +176,7 @@ namespace UnityEngine
 		public string currentState;
 		public void Play(string stateName) { Play(stateName, -1, 0f); }
 		public void Play(string stateName, int layer, float normalizedTime) { currentState = stateName; }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = currentState }; }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
 	}
 
 	public class AudioClip : Object

@@ -21,11 +21,10 @@ namespace UnityEngine
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
 		public static int frameCount { get; private set; }
-		internal static float levelLoadTime;
 
 		internal static void Reset()
 		{
-			time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = levelLoadTime = 0f;
+			time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
 			frameCount = 0; timeScale = 1f; fixedDeltaTime = 0.02f;
 		}
 		internal static void Advance(float dt)
@@ -273,7 +272,6 @@ namespace UnityEngine.SceneManagement
 			string sceneName = EngineHost.pendingScene;
 			EngineHost.pendingScene = null;
 			active = new Scene { sceneName = sceneName, index = ++loads };
-			Time.levelLoadTime = Time.time;
 			EngineHost.LoadScene(sceneName);
 			if (sceneLoaded != null) sceneLoaded(active, LoadSceneMode.Single);
 		}
