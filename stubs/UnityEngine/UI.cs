@@ -40,7 +40,6 @@ namespace UnityEngine.EventSystems
 	public interface IEventSystemHandler { }
 	public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
 	public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-	public interface IPointerClickHandler : IEventSystemHandler { }
 	public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
 	public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
 
@@ -105,7 +104,7 @@ namespace UnityEngine.UI
 		public virtual void OnDeselect(BaseEventData eventData) { }
 	}
 
-	public class Button : Selectable, IPointerClickHandler
+	public class Button : Selectable
 	{
 		public class ButtonClickedEvent : UnityEvent { }
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
