@@ -1,10 +1,8 @@
 // Stand-in for Unity's built-in components and assets that hold state for the scripts: renderers, sprites,
 // materials and shaders, cameras, lights, animators, audio sources, filters and mixers, 2D physics bodies,
 // colliders and joints, text meshes and fonts. They keep values; nothing is drawn, simulated or heard.
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine.Rendering;
 
 namespace UnityEngine
 {
