@@ -73,7 +73,7 @@ namespace UnityEngine
 				Broadcast("OnWillRenderObject");
 				foreach (MonoBehaviour mb in Behaviours())
 				{
-					MethodInfo render = mb.GetType().GetMethod("OnRenderImage", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+					MethodInfo render = FindMethod(mb.GetType(), "OnRenderImage");
 					if (render != null && mb.isActiveAndEnabled && mb.GetComponent<Camera>() != null)
 						Call(render, mb, new object[] { new RenderTexture(Screen.width, Screen.height, 0), null });
 				}
@@ -173,7 +173,7 @@ namespace UnityEngine
 			if (methods.TryGetValue(key, out found)) return found;
 			for (Type t = type; t != null && found == null; t = t.BaseType)
 				found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-					.Where(m => m.Name == name && m.GetParameters().Length <= 1).OrderBy(m => m.GetParameters().Length).FirstOrDefault();
+					.Where(m => m.Name == name).OrderBy(m => m.GetParameters().Length).FirstOrDefault();
 			methods[key] = found;
 			return found;
 		}
