@@ -58,7 +58,7 @@ public class ChatEventListener : MonoBehaviour
         TypeSystemLine("TerminalIntroInitChatSystem");
         yield return new WaitForSeconds(0.6f);
 
-        int rInt = UnityEngine.Random.Range(0, 8);
+        int rInt = UnityEngine.Random.Range(0, 9);
         switch (rInt)
         {
             case 0:

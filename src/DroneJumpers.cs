@@ -46,12 +46,12 @@ public class DroneJumpers : MonoBehaviour
                 if(!AC.LocalVariables.GetBooleanValue(jumperTypeFromVar))
                 {
                     AddJumperToInventory();
-                    playPlaceSoundCutscene.Interact();
+                    playRemoveSoundCutscene.Interact();
                 }
                 else
                 {
                     RemoveJumperFromInventory();
-                    playRemoveSoundCutscene.Interact();
+                    playPlaceSoundCutscene.Interact();
                 }
             }
             else

@@ -58,10 +58,13 @@ public class MainMenuController : MonoBehaviour
             && !JoypadControl)
         {
             JoypadControl = true;
+            forceJoypadActionList.Interact();
         }
-        else if (JoypadControl)
+        else if (AC.KickStarter.settingsManager.movementMethod != AC.MovementMethod.Direct
+            && JoypadControl)
         {
             JoypadControl = false;
+            releaseJoypadActionList.Interact();
         }
 
     }

@@ -21,8 +21,8 @@ public class RasterShower : MonoBehaviour
 	// Use this for initialization
 	private void Start()
 	{
-		// This is integer division. With 20 lines and a bar size of 6 there are 3 bars, and the
-		// last 2 lines are never painted. A bar size of 0 throws.
+		// This is integer division. With 20 lines and a bar size of 6 there are 3 bars, and 2
+		// lines are left unpainted each frame. A bar size of 0 throws.
 		rasterBarNumber = lineCount / rasterBarSize;
 		CreateLines();
 	}
@@ -69,7 +69,7 @@ public class RasterShower : MonoBehaviour
 			counter = 0;
 			for (int i = 0; i < rasterBarSize; i++)
 			{
-				tempLine = rasterLines[(i + (j * rasterBarSize)) % lineCount];
+				tempLine = rasterLines[(i + (j * rasterBarSize) + baseOffset) % lineCount];
 				tempLine.transform.GetComponent<SpriteRenderer>().color = Color.Lerp(bColor, cColor, alpha * i);
 				counter++;
 			}

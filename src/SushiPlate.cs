@@ -38,8 +38,6 @@ public class SushiPlate : MonoBehaviour
 
     public void GetRandomPlate()
     {
-        // Defaults to fat; only the thin-guy sprite name makes a plate thin.
-        this.PlateType = "fat";
         float visibleChance = this.isVisibleChance;
         if(isCloseup)
         {
@@ -58,6 +56,8 @@ public class SushiPlate : MonoBehaviour
             // This prevents two or more thin plates spawning at the same moment
             while(randomPlateSprite==null || (randomPlateSprite.name == GameObject.Find("Scrolling Sushi").GetComponent<ScrollingSushi>().LastPlateName))
             {
+                // Defaults to fat; only the thin-guy sprite name makes a plate thin.
+                this.PlateType = "fat";
                 randomPlateSprite = plateSprites[Random.Range(0,plateSprites.Length)];
                 transform.GetComponent<SpriteRenderer>().sprite = randomPlateSprite;
                 if(!isCloseup)

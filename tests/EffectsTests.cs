@@ -177,7 +177,8 @@ public class EffectsTests : EngineTest
 		Assert.Equal(new Color(1 / 3f, 0, 0), Col(r.rasterLines[8]));
 		EngineHost.RunSeconds(0.12f);
 		Assert.Equal(1, r.baseOffset);
-		Assert.Equal(0.5f, Col(r.rasterLines[2]).g, 4);
+		EngineHost.Step();
+		Assert.Equal(0.25f, Col(r.rasterLines[2]).g, 4);
 		NoErr();
 	}
 

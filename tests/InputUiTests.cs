@@ -159,6 +159,11 @@ public class InputUiTests : EngineTest
 		m.openConfirmQuitActionList = L<ActionList>("e", out var e);
 		foreach (string s in new[] { "StartGame", "LoadGame", "OpenPreferences", "OpenLanguage", "QuitGame" }) m.SendMessage(s);
 		Assert.Equal(new[] { 1, 1, 1, 1, 1 }, new[] { a.n, b.n, c.n, d.n, e.n });
+		m.forceJoypadActionList = A(out var f); m.releaseJoypadActionList = A(out var r);
+		Direct(); Step(3);
+		Assert.True(m.JoypadControl); Assert.Equal(new[] { 1, 0 }, new[] { f.n, r.n });
+		KickStarter.settingsManager.movementMethod = MovementMethod.PointAndClick; Step(3);
+		Assert.False(m.JoypadControl); Assert.Equal(new[] { 1, 1 }, new[] { f.n, r.n });
 	}
 
 	[Fact]

@@ -18,7 +18,8 @@ public class PuzzleTests : EngineTest
 	public void DroneJumpersMatchA90MhzBoard()
 	{
 		var d = Make<DroneJumpers>("D");
-		d.initSwitches = d.addJumperToInventoryCutscene = d.removeJumperFromInventoryCutscene = d.playPlaceSoundCutscene = d.playRemoveSoundCutscene = C(out N _);
+		d.initSwitches = d.addJumperToInventoryCutscene = d.removeJumperFromInventoryCutscene = C(out N _);
+		d.playPlaceSoundCutscene = C(out N place); d.playRemoveSoundCutscene = C(out N remove);
 		d.noMoreJumpersLeft = C(out N none);
 		d.warnAboutOverheatCutscene = C(out N warn);
 		B(0, true); B(2, true); B(12, true);
@@ -27,6 +28,7 @@ public class PuzzleTests : EngineTest
 		foreach (int j in new[] { 4, 7, 7 }) { LocalVariables.SetIntegerValue(6, j); d.SendMessage("ToggleSwitch"); }
 		Assert.Equal(new[] { 1, 0, 5 }, new[] { G(92), G(90), LocalVariables.GetIntegerValue(13) });
 		Assert.True(LocalVariables.GetBooleanValue(8));
+		Assert.Equal(new[] { 3, 0 }, new[] { place.n, remove.n });
 		LocalVariables.SetIntegerValue(6, 5);
 		d.SendMessage("ToggleSwitch");
 		Assert.Equal(1, none.n);

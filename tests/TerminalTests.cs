@@ -54,6 +54,16 @@ public class TerminalTests : EngineTest
 		Assert.Equal(new[] { "5", "6", "" }, new[] { T("TextLine10").text, T("TextLine11").text, T("TextLine12").text });
 		Assert.Equal("Npc: undefined line", c.npcLines(40));
 		Assert.Equal("Player: undefined line", c.playerLines(45));
+		Line("TerminalIntroRandomIntroDialogueOption8", "R8");
+		bool typed = false;
+		for (int i = 0; i < 200 && !typed; i++)
+		{
+			c.ClearScreen();
+			c.SendMessage("TypeIntroMessage", 0);
+			EngineHost.RunSeconds(7);
+			typed = T("TextLine2").text == "R8";
+		}
+		Assert.True(typed);
 	}
 
 	[Fact]

@@ -144,6 +144,24 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 	}
 
 	[Fact]
+	public void SushiPlateRedrawnAfterTheThinSpriteIsFat()
+	{
+		Resources.Register("SushiPlates/sushi1", new Sprite("sushi1"));
+		Resources.Register("SushiPlates/sushi3", new Sprite("sushi3"));
+		var ss = Make<ScrollingSushi>("Scrolling Sushi");
+		ss.enabled = false;
+		var plate = On<SushiPlate>(SR("plate"));
+		plate.GetComponent<SpriteRenderer>().sprite = new Sprite("sushi1");
+		EngineHost.Step();
+		for (int i = 0; i < 40; i++)
+		{
+			ss.LastPlateName = "sushi3";
+			plate.GetRandomPlate();
+			if (plate.isVisible) Assert.Equal("fat", plate.PlateType);
+		}
+	}
+
+	[Fact]
 	public void SmugglerIsSpawnedAndPlaced()
 	{
 		var main = Make<Camera>("Main Camera");
