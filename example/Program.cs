@@ -16,16 +16,21 @@ public static class Program
 		restore.actions.Add(new ActionRestoreInputMethod());
 		Resources.Register("InputRestore/Input_RestorePreferredMethod", restore);
 
+		// The achievement objects live under PlatformConnector, so they outlast the boot scene with it.
+		PlatformConnector connector = new GameObject("PlatformConnector").AddComponent<PlatformConnector>();
 		var steam = new GameObject("SteamAchievementManager");
+		steam.transform.SetParent(connector.transform, false);
 		steam.AddComponent<SteamStatsAndAchievements>();
 		steam.SetActive(false);
 		var gogConnector = new GameObject("GOGConnector");
+		gogConnector.transform.SetParent(connector.transform, false);
 		gogConnector.AddComponent<StatsAndAchievements>();
 		gogConnector.SetActive(false);
-		new GameObject("GOGAchievementManager").AddComponent<AchievementsDelegateGOG>();
+		var gogAchievements = new GameObject("GOGAchievementManager");
+		gogAchievements.transform.SetParent(connector.transform, false);
+		gogAchievements.AddComponent<AchievementsDelegateGOG>();
 		new GameObject("MusicEngine").AddComponent<AudioSource>();
 
-		PlatformConnector connector = new GameObject("PlatformConnector").AddComponent<PlatformConnector>();
 		connector.marketPlace = market == "steam" ? PlatformConnector.MarketPlace.Steam
 			: market == "gog" ? PlatformConnector.MarketPlace.GOG : PlatformConnector.MarketPlace.None;
 		connector.steamConnector = steam;

@@ -31,15 +31,13 @@ public class PlatformTests : EngineTest
 		ActionListAsset restore = ScriptableObject.CreateInstance<ActionListAsset>();
 		restore.actions.Add(new ActionRestoreInputMethod());
 		Resources.Register("InputRestore/Input_RestorePreferredMethod", restore);
-		var steam = new GameObject("SteamAchievementManager");
-		steam.AddComponent<SteamStatsAndAchievements>();
-		steam.SetActive(false);
-		var gog = new GameObject("GOGConnector");
-		gog.AddComponent<StatsAndAchievements>();
-		gog.SetActive(false);
-		Make<AchievementsDelegateGOG>("GOGAchievementManager");
-		Make<AudioSource>("MusicEngine");
 		var pc = Make<PlatformConnector>("PlatformConnector");
+		var steam = Make<SteamStatsAndAchievements>("SteamAchievementManager", pc.gameObject).gameObject;
+		steam.SetActive(false);
+		var gog = Make<StatsAndAchievements>("GOGConnector", pc.gameObject).gameObject;
+		gog.SetActive(false);
+		Make<AchievementsDelegateGOG>("GOGAchievementManager", pc.gameObject);
+		Make<AudioSource>("MusicEngine");
 		pc.marketPlace = market;
 		pc.steamConnector = steam;
 		pc.gogConnector = gog;
@@ -143,8 +141,9 @@ public class PlatformTests : EngineTest
 		Assert.Contains("[Achievements Manager] Cannot find Platform connector", EngineHost.Log);
 
 		var pc = Boot(PlatformConnector.MarketPlace.GOG);
-		pc.PreventGameStart = true;
-		EngineHost.Step();
+		EngineHost.RunSeconds(1.1f);
+		Assert.Equal("LogoSplash", SceneManager.GetActiveScene().name);
+		am = Make<AchievementsManager>("Achievements");
 		am.SendMessage("UnlockAchievement", 7);
 		am.SendMessage("UnlockAchievement", 33);
 		GalaxyInstance.Stats().GetAchievement("JOINED_BLADE", ref gogHas, ref t);
