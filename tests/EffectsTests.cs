@@ -422,9 +422,14 @@ public class EffectsTests : EngineTest
 	[Fact]
 	public void CheckLenLogsStateLength()
 	{
-		Make<Animator>("a").gameObject.AddComponent<CheckLen>();
+		var a = Make<Animator>("a");
+		a.gameObject.AddComponent<CheckLen>();
+		a.runtimeAnimatorController = new RuntimeAnimatorController { stateLengths = { ["idle"] = 2f, ["walk"] = 0.75f } };
+		a.Play("idle");
 		EngineHost.Step();
-		Assert.Contains("DONGO 1", EngineHost.Log);
+		a.Play("walk");
+		EngineHost.Step();
+		Assert.Equal(new[] { "DONGO 2", "DONGO 0.75" }, EngineHost.Log);
 	}
 
 	[Fact]

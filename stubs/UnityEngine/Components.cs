@@ -159,14 +159,19 @@ namespace UnityEngine
 		public Color color = Color.white;
 	}
 
-	public class RuntimeAnimatorController : Object { }
+	/// <summary>The length of each state's clip, by state name, as the host gives it.</summary>
+	public class RuntimeAnimatorController : Object
+	{
+		public readonly Dictionary<string, float> stateLengths = new Dictionary<string, float>();
+	}
 
 	public struct AnimatorStateInfo
 	{
-		public float length { get { return 1f; } }
+		internal float m_Length;
+		public float length { get { return m_Length; } }
 	}
 
-	/// <summary>Records the state it is told to play.</summary>
+	/// <summary>Records the state it is told to play; answers that state's length from its controller.</summary>
 	public class Animator : Behaviour
 	{
 		public RuntimeAnimatorController runtimeAnimatorController;
@@ -174,7 +179,12 @@ namespace UnityEngine
 		public string currentState;
 		public void Play(string stateName) { Play(stateName, -1, 0f); }
 		public void Play(string stateName, int layer, float normalizedTime) { currentState = stateName; }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+		{
+			float length = 0f;
+			if (runtimeAnimatorController != null && currentState != null) runtimeAnimatorController.stateLengths.TryGetValue(currentState, out length);
+			return new AnimatorStateInfo { m_Length = length };
+		}
 	}
 
 	public class AudioClip : Object
