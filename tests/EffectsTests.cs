@@ -406,7 +406,7 @@ public class EffectsTests : EngineTest
 		Assert.Equal(new Vector4(4, 4, 0, 0), Graphics.lastMaterial.GetVector("_PixelSize"));
 		Assert.Equal(0.6f, Mat(to).GetFloat("_Intensity"), 5);
 		o.enabled = false;
-		Assert.Null(img.material);
+		Assert.Equal("UI/Default", img.material.shader.name);
 		NoErr();
 	}
 

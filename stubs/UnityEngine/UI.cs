@@ -70,9 +70,11 @@ namespace UnityEngine.UI
 {
 	public class Graphic : UIBehaviour
 	{
+		static Material defaultUI;
 		public Color color = Color.white;
-		public Material material;
-		public virtual Material defaultMaterial { get { return null; } }
+		Material ownMaterial;
+		public Material material { get { return ownMaterial != null ? ownMaterial : defaultMaterial; } set { ownMaterial = value; } }
+		public virtual Material defaultMaterial { get { return defaultUI ?? (defaultUI = new Material(Shader.Find("UI/Default"))); } }
 	}
 
 	public class MaskableGraphic : Graphic { }
