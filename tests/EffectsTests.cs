@@ -262,6 +262,10 @@ public class EffectsTests : EngineTest
 		Assert.Equal(0.5f, Kid(s, 2).position.x);
 		Assert.InRange(Kid(s, 2).position.y, -2f, 2f);
 		Assert.Equal(13, Kid(s, 2).GetComponent<SpriteRenderer>().sortingOrder);
+		s.scrollSpeed = 0.01f; s.scrollDelay = 0.03f;
+		EngineHost.RunSeconds(1f, 1f / 30);
+		Assert.Equal(0.75f, Kid(s, 3).position.x, 4); // 25 steps a second on the fixed clock, not one a frame
+		s.scrollSpeed = 0.5f; s.scrollDelay = 0f;
 		s.StopFx();
 		EngineHost.RunFrames(4, 0.02f);
 		Assert.Equal(0, s.transform.childCount);

@@ -19,7 +19,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> running = new List<Coroutine>();
 		internal static readonly Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
 		internal static string pendingScene;
-		static float fixedAccumulator;
+		static float fixedAccumulator, fixedTime;
 
 		public static bool InFrame { get; private set; }
 		public static bool QuitRequested { get; internal set; }
@@ -29,7 +29,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			roots.Clear(); destroyQueue.Clear(); running.Clear(); sceneBuilders.Clear(); Log.Clear();
-			pendingScene = null; fixedAccumulator = 0f; QuitRequested = false; InFrame = false;
+			pendingScene = null; fixedAccumulator = fixedTime = 0f; QuitRequested = false; InFrame = false;
 			Time.Reset(); Input.Reset(); PlayerPrefs.Unload(); Resources.assets.Clear();
 			Screen.Reset(); Application.Reset(); SceneManager.Reset(); Random.InitState(0);
 			EventSystems.EventSystem.current = null;
@@ -60,12 +60,15 @@ namespace UnityEngine
 				Time.Advance(deltaTime);
 				foreach (MonoBehaviour mb in Behaviours()) if (!mb.started && mb.isActiveAndEnabled) { mb.started = true; Invoke(mb, "Start", null); }
 				fixedAccumulator += deltaTime;
+				float frameTime = Time.time;
 				while (fixedAccumulator >= Time.fixedDeltaTime)
 				{
 					fixedAccumulator -= Time.fixedDeltaTime;
-					Time.deltaTime = Time.fixedDeltaTime; // as the engine answers in FixedUpdate
+					Time.deltaTime = Time.fixedDeltaTime; // as the engine answers in FixedUpdate, on its fixed clock
+					Time.time = fixedTime += Time.fixedDeltaTime;
 					Broadcast("FixedUpdate");
 					Time.deltaTime = deltaTime * Time.timeScale;
+					Time.time = frameTime;
 				}
 				Broadcast("Update");
 				ResumeCoroutines(false);

@@ -12,7 +12,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float time { get; private set; }
+		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
