@@ -164,6 +164,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in Behaviours())
 			{
 				if (!mb.isActiveAndEnabled || !mb.started && message != "OnGUI") continue;
+				if (message == "OnWillRenderObject" && !(mb.GetComponent<Renderer>() is Renderer r && r.enabled)) continue; // sent for what renders
 				MethodInfo m = FindMethod(mb.GetType(), message);
 				if (m != null) Call(m, mb, null);
 			}
