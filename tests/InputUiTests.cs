@@ -280,6 +280,7 @@ public class InputUiTests : EngineTest
 		pre.keyBindings = new[] { new InputManagerOverride.KeyBinding { input = "Journal", defaultKey = "J" }, new InputManagerOverride.KeyBinding { input = "Inventory", defaultKey = "I" } };
 		Resources.Register("InputManagerOverride/InputManagerOverride", pre.gameObject);
 		Object.Instantiate(pre.gameObject).name = "InputManagerOverride";
+		var other = Object.Instantiate(pre.gameObject).GetComponent<InputManagerOverride>();
 		var jn = Label("note"); jn.text = "[keyinput]"; jn.gameObject.AddComponent<JournalNotificationMapInputKey>();
 		var cp = Make<ControlsPanel>("cp");
 		var win = Make<AssignKeyWindow>("win", cp.gameObject); cp.ControlRemapWindow = win.gameObject;
@@ -294,6 +295,7 @@ public class InputUiTests : EngineTest
 		Assert.True(win.inputAlreadyAssignedLabel.activeSelf); Assert.Equal("J", key());
 		Input.Press(KeyCode.K); Step();
 		Assert.False(win.gameObject.activeSelf); Assert.Equal("K", key());
+		Assert.Equal("J", other.GetKey("Journal")); // each copy has its own key table
 		Assert.Equal("K", PlayerPrefs.GetString("InputKey_Journal"));
 		Make<ResetInputKeysToDefault>("r").SetDefault();
 		Assert.Equal("J", key());

@@ -379,6 +379,7 @@ namespace UnityEngine
 						foreach (object e in list) nl.Add(e is Object eo && map.ContainsKey(eo) ? map[eo] : e);
 						f.SetValue(c, nl);
 					}
+					else if (v is IDictionary) f.SetValue(c, Activator.CreateInstance(v.GetType())); // not serialised: a new one, as its initialiser makes
 				}
 		}
 	}
