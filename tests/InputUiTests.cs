@@ -74,6 +74,8 @@ public class InputUiTests : EngineTest
 		KickStarter.settingsManager.movementMethod = MovementMethod.PointAndClick;
 		br.SendMessage("CheckForJoypad");
 		Assert.True(g.blocksRaycasts); Assert.Equal(1, di.n);
+		es.SetSelectedGameObject(bs[1]); br.gameObject.SetActive(false);
+		es.SetSelectedGameObject(null); // no OnDeselect for a button on the inactive canvas
 	}
 
 	[Fact]

@@ -58,9 +58,9 @@ namespace UnityEngine.EventSystems
 		{
 			if (alreadySelecting || selection == selected) return;
 			alreadySelecting = true;
-			if (selected != null) foreach (IDeselectHandler h in selected.GetComponents<IDeselectHandler>()) h.OnDeselect(pointer);
+			if (selected != null) foreach (IDeselectHandler h in selected.GetComponents<IDeselectHandler>()) if (((Behaviour)h).isActiveAndEnabled) h.OnDeselect(pointer);
 			selected = selection;
-			if (selected != null) foreach (ISelectHandler h in selected.GetComponents<ISelectHandler>()) h.OnSelect(pointer);
+			if (selected != null) foreach (ISelectHandler h in selected.GetComponents<ISelectHandler>()) if (((Behaviour)h).isActiveAndEnabled) h.OnSelect(pointer);
 			alreadySelecting = false;
 		}
 	}
