@@ -293,6 +293,8 @@ public class InputUiTests : EngineTest
 		System.Func<string> key = () => GameObject.Find("InputManagerOverride").GetComponent<InputManagerOverride>().GetKey("Journal");
 		cp.ShowWindow(btn.gameObject);
 		Assert.True(win.gameObject.activeSelf); Assert.Equal("<color=green>Journal</color>", win.inputLabel.GetComponent<Text>().text);
+		Input.Press(KeyCode.Mouse0); Step();
+		Assert.True(win.gameObject.activeSelf); Assert.Equal("J", key()); // a click is no key
 		Input.Press(KeyCode.I); Step();
 		Assert.True(win.inputAlreadyAssignedLabel.activeSelf); Assert.Equal("J", key());
 		Input.Press(KeyCode.K); Step();

@@ -66,16 +66,16 @@ namespace UnityEngine
 
 	public class Event
 	{
-		static readonly Queue<KeyCode> keys = new Queue<KeyCode>();
+		static readonly Queue<Event> queued = new Queue<Event>();
 		public static Event current;
 		public EventType type = EventType.Repaint;
 		public KeyCode keyCode;
 		public bool isKey { get { return type == EventType.KeyDown || type == EventType.KeyUp; } }
 
-		internal static void Queue(KeyCode key) { keys.Enqueue(key); }
+		internal static void Queue(KeyCode key) { queued.Enqueue(key >= KeyCode.Mouse0 ? new Event { type = EventType.MouseDown } : new Event { type = EventType.KeyDown, keyCode = key }); }
 		internal static Event Next()
 		{
-			return keys.Count > 0 ? new Event { type = EventType.KeyDown, keyCode = keys.Dequeue() } : new Event();
+			return queued.Count > 0 ? queued.Dequeue() : new Event();
 		}
 	}
 
