@@ -263,6 +263,10 @@ public class EffectsTests : EngineTest
 		Assert.Equal(0.5f, Kid(s, 2).position.x);
 		Assert.InRange(Kid(s, 2).position.y, -2f, 2f);
 		Assert.Equal(13, Kid(s, 2).GetComponent<SpriteRenderer>().sortingOrder);
+		s.scrollSpeed = 0.01f; s.scrollDelay = 0.03f;
+		EngineHost.RunSeconds(1f, 1f / 30);
+		Assert.Equal(0.75f, Kid(s, 3).position.x, 4); // 25 steps a second on the fixed clock, not one a frame
+		s.scrollSpeed = 0.5f; s.scrollDelay = 0f;
 		s.StopFx();
 		EngineHost.RunFrames(4, 0.02f);
 		Assert.Equal(0, s.transform.childCount);
@@ -407,7 +411,7 @@ public class EffectsTests : EngineTest
 		Assert.Equal(new Vector4(4, 4, 0, 0), Graphics.lastMaterial.GetVector("_PixelSize"));
 		Assert.Equal(0.6f, Mat(to).GetFloat("_Intensity"), 5);
 		o.enabled = false;
-		Assert.Null(img.material);
+		Assert.Equal("UI/Default", img.material.shader.name);
 		NoErr();
 	}
 
@@ -423,9 +427,14 @@ public class EffectsTests : EngineTest
 	[Fact]
 	public void CheckLenLogsStateLength()
 	{
-		Make<Animator>("a").gameObject.AddComponent<CheckLen>();
+		var a = Make<Animator>("a");
+		a.gameObject.AddComponent<CheckLen>();
+		a.runtimeAnimatorController = new RuntimeAnimatorController { stateLengths = { ["idle"] = 2f, ["walk"] = 0.75f } };
+		a.Play("idle");
 		EngineHost.Step();
-		Assert.Contains("DONGO 1", EngineHost.Log);
+		a.Play("walk");
+		EngineHost.Step();
+		Assert.Equal(new[] { "DONGO 2", "DONGO 0.75" }, EngineHost.Log);
 	}
 
 	[Fact]

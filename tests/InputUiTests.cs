@@ -74,6 +74,8 @@ public class InputUiTests : EngineTest
 		KickStarter.settingsManager.movementMethod = MovementMethod.PointAndClick;
 		br.SendMessage("CheckForJoypad");
 		Assert.True(g.blocksRaycasts); Assert.Equal(1, di.n);
+		es.SetSelectedGameObject(bs[1]); br.gameObject.SetActive(false);
+		es.SetSelectedGameObject(null); // no OnDeselect for a button on the inactive canvas
 	}
 
 	[Fact]
@@ -285,6 +287,7 @@ public class InputUiTests : EngineTest
 		pre.keyBindings = new[] { new InputManagerOverride.KeyBinding { input = "Journal", defaultKey = "J" }, new InputManagerOverride.KeyBinding { input = "Inventory", defaultKey = "I" } };
 		Resources.Register("InputManagerOverride/InputManagerOverride", pre.gameObject);
 		Object.Instantiate(pre.gameObject).name = "InputManagerOverride";
+		var other = Object.Instantiate(pre.gameObject).GetComponent<InputManagerOverride>();
 		var jn = Label("note"); jn.text = "[keyinput]"; jn.gameObject.AddComponent<JournalNotificationMapInputKey>();
 		var cp = Make<ControlsPanel>("cp");
 		var win = Make<AssignKeyWindow>("win", cp.gameObject); cp.ControlRemapWindow = win.gameObject;
@@ -295,10 +298,13 @@ public class InputUiTests : EngineTest
 		System.Func<string> key = () => GameObject.Find("InputManagerOverride").GetComponent<InputManagerOverride>().GetKey("Journal");
 		cp.ShowWindow(btn.gameObject);
 		Assert.True(win.gameObject.activeSelf); Assert.Equal("<color=green>Journal</color>", win.inputLabel.GetComponent<Text>().text);
+		Input.Press(KeyCode.Mouse0); Step();
+		Assert.True(win.gameObject.activeSelf); Assert.Equal("J", key()); // a click is no key
 		Input.Press(KeyCode.I); Step();
 		Assert.True(win.inputAlreadyAssignedLabel.activeSelf); Assert.Equal("J", key());
 		Input.Press(KeyCode.K); Step();
 		Assert.False(win.gameObject.activeSelf); Assert.Equal("K", key());
+		Assert.Equal("J", other.GetKey("Journal")); // each copy has its own key table
 		Assert.Equal("K", PlayerPrefs.GetString("InputKey_Journal"));
 		Make<ResetInputKeysToDefault>("r").SetDefault();
 		Assert.Equal("J", key());

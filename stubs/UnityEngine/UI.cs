@@ -58,9 +58,9 @@ namespace UnityEngine.EventSystems
 		{
 			if (alreadySelecting || selection == selected) return;
 			alreadySelecting = true;
-			if (selected != null) foreach (IDeselectHandler h in selected.GetComponents<IDeselectHandler>()) h.OnDeselect(pointer);
+			if (selected != null) foreach (IDeselectHandler h in selected.GetComponents<IDeselectHandler>()) if (((Behaviour)h).isActiveAndEnabled) h.OnDeselect(pointer);
 			selected = selection;
-			if (selected != null) foreach (ISelectHandler h in selected.GetComponents<ISelectHandler>()) h.OnSelect(pointer);
+			if (selected != null) foreach (ISelectHandler h in selected.GetComponents<ISelectHandler>()) if (((Behaviour)h).isActiveAndEnabled) h.OnSelect(pointer);
 			alreadySelecting = false;
 		}
 	}
@@ -70,9 +70,11 @@ namespace UnityEngine.UI
 {
 	public class Graphic : UIBehaviour
 	{
+		static Material defaultUI;
 		public Color color = Color.white;
-		public Material material;
-		public virtual Material defaultMaterial { get { return null; } }
+		Material ownMaterial;
+		public Material material { get { return ownMaterial != null ? ownMaterial : defaultMaterial; } set { ownMaterial = value; } }
+		public virtual Material defaultMaterial { get { return defaultUI ?? (defaultUI = new Material(Shader.Find("UI/Default"))); } }
 	}
 
 	public class MaskableGraphic : Graphic { }
