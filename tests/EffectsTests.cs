@@ -7,14 +7,13 @@ using Xunit;
 
 public class EffectsTests : EngineTest
 {
-	class Cnt : AC.Action { public int n; public override float Run() { n++; return 0f; } }
 	const float P = PixelTools.PIXEL_SIZE;
 
-	static GameObject Spr(string n, GameObject p = null) { return Make<SpriteRenderer>(n, p).gameObject; }
+	static GameObject SpriteObject(string name, GameObject parent = null) { return Make<SpriteRenderer>(name, parent).gameObject; }
 	static Color Col(GameObject g) { return g.GetComponent<SpriteRenderer>().color; }
 	static GameObject Clip(string n, bool on = false) { var g = Make<Animator>(n).gameObject; g.SetActive(on); return g; }
 	static void Music() { var a = Make<AudioSource>("MusicEngine"); a.clip = new AudioClip(); a.Play(); }
-	static Cutscene Cut(Cnt c) { var l = Make<Cutscene>("cut"); l.actions.Add(c); return l; }
+	static Cutscene Cut(CountingAction c) { var l = Make<Cutscene>("cut"); l.actions.Add(c); return l; }
 	static void NoErr() { Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception") || l.StartsWith("Error")); }
 
 	[Fact]
@@ -24,7 +23,7 @@ public class EffectsTests : EngineTest
 		var c = Make<CinematicController>("cc");
 		c.clips = new[] { Clip("a", true), Clip("b"), Clip("c") };
 		c.timings = new[] { 0f, 0.5f, 1f };
-		var n = new Cnt();
+		var n = new CountingAction();
 		c.cutscenes = new ActionList[] { null, Cut(n), null };
 		c.SendMessage("InitController");
 		EngineHost.RunSeconds(0.45f);
@@ -32,7 +31,7 @@ public class EffectsTests : EngineTest
 		EngineHost.RunSeconds(0.1f);
 		Assert.True(c.clips[1].activeSelf && !c.clips[0].activeSelf);
 		Assert.Equal("start", c.clips[1].GetComponent<Animator>().currentState);
-		Assert.Equal(1, n.n);
+		Assert.Equal(1, n.count);
 		EngineHost.RunSeconds(0.5f);
 		Assert.True(c.clips[2].activeSelf && !c.clips[1].activeSelf);
 		NoErr();
@@ -49,23 +48,23 @@ public class EffectsTests : EngineTest
 		Music();
 		dynamic c = new GameObject("k").AddComponent(t);
 		var clips = new[] { Clip("a", true), Clip("b") };
-		var n = new Cnt();
+		var n = new CountingAction();
 		if (t != typeof(CinematicControllerCrackIntro)) c.clips = clips;
 		if (t != typeof(CountdownTicker)) c.cutscenes = new ActionList[] { null, Cut(n) };
 		c.timings = new[] { 0.2f, 0.5f };
 		c.InitController();
 		EngineHost.RunSeconds(0.45f);
-		Assert.False(clips[1].activeSelf || n.n > 0);
+		Assert.False(clips[1].activeSelf || n.count > 0);
 		EngineHost.RunSeconds(0.1f);
 		Assert.Equal(t != typeof(CinematicControllerCrackIntro), clips[1].activeSelf);
-		Assert.Equal(t == typeof(CountdownTicker) ? 0 : 1, n.n);
+		Assert.Equal(t == typeof(CountdownTicker) ? 0 : 1, n.count);
 		NoErr();
 	}
 
 	[Fact]
 	public void AmigaLoadingSetsColour()
 	{
-		var a = Spr("load").AddComponent<AmigaLoading>();
+		var a = SpriteObject("load").AddComponent<AmigaLoading>();
 		a.loadingColors = new[] { Color.black, Color.red };
 		a.SendMessage("SetColor", 1);
 		Assert.Equal(Color.red, Col(a.gameObject));
@@ -90,7 +89,7 @@ public class EffectsTests : EngineTest
 	public void BobsColorFaderFadesAndRemoves()
 	{
 		var f = Make<BobsColorFader>("bobs");
-		var k = new[] { Spr("b0", f.gameObject), Spr("b1", f.gameObject) };
+		var k = new[] { SpriteObject("b0", f.gameObject), SpriteObject("b1", f.gameObject) };
 		f.speed = 1; f.colorShift = 0.5f; f.fadeSpeed = 0.05f; f.destroyAfterFade = true;
 		f.base1 = new Color(0.2f, 0.3f, 0.4f, 1f);
 		EngineHost.Step();
@@ -108,7 +107,7 @@ public class EffectsTests : EngineTest
 	[Fact]
 	public void CheckerBoardSpinsZoomsFlickersSwings()
 	{
-		var c = Spr("chk").AddComponent<CheckerBoard>();
+		var c = SpriteObject("chk").AddComponent<CheckerBoard>();
 		c.targetLeft = new GameObject("L");
 		c.targetRight = new GameObject("R");
 		c.targetRight.transform.position = new Vector3(2, 1, 0);
@@ -135,19 +134,19 @@ public class EffectsTests : EngineTest
 		Assert.Equal(-10 * P, h.transform.position.x, 4);
 	}
 
-	static GameObject T() { return EngineHost.MakeTemplate(Spr("tpl")); }
-	static Transform Kid(Component c, int i) { return c.transform.GetChild(i); }
+	static GameObject Template() { return EngineHost.MakeTemplate(SpriteObject("tpl")); }
+	static Transform Child(Component component, int index) { return component.transform.GetChild(index); }
 
 	[Fact]
 	public void KefrenBarsBuildSwingFadeAndGo()
 	{
 		var k = Make<KefrenBars>("kef");
-		var bar = Spr("bar"); Spr("tail", bar);
+		var bar = SpriteObject("bar"); SpriteObject("tail", bar);
 		k.bar = EngineHost.MakeTemplate(bar); k.barNumber = 4; k.wobbleAmount = new[] { 2f }; k.tailEnabled = new[] { true };
 		k.forwardColor = Color.red; k.backwardColor = Color.blue; k.tailColor = Color.green;
 		k.pxRange = 16; k.fadeSpeed = 0.05f; k.fadeDirection = true;
 		k.SendMessage("StartFx");
-		var b1 = Kid(k, 1);
+		var b1 = Child(k, 1);
 		Assert.Equal(4, k.transform.childCount);
 		Assert.Equal(3f, b1.localScale.y);
 		Assert.Equal(133, b1.GetChild(0).GetComponent<SpriteRenderer>().sortingOrder);
@@ -168,7 +167,7 @@ public class EffectsTests : EngineTest
 	public void RasterShowerPaintsBars()
 	{
 		var r = Make<RasterShower>("rs");
-		r.rasterLine = T(); r.lineCount = 12; r.rasterBarSize = 4; r.speedAmount = 0.1f;
+		r.rasterLine = Template(); r.lineCount = 12; r.rasterBarSize = 4; r.speedAmount = 0.1f;
 		r.palette = new[] { Color.black, Color.white }; r.colorSequence = new[] { Color.red, Color.blue };
 		EngineHost.Step();
 		Assert.Equal(12, r.transform.childCount);
@@ -185,7 +184,7 @@ public class EffectsTests : EngineTest
 	static Rasterbar Bar(string n, int lines = 3)
 	{
 		var r = Make<Rasterbar>(n);
-		r.rasterLine = T(); r.lineCount = lines; r.wobDelay = 0.1f;
+		r.rasterLine = Template(); r.lineCount = lines; r.wobDelay = 0.1f;
 		r.palette = new[] { Color.black, Color.red, Color.white }; r.lineColors = new[] { 0, 1, 2, 1 };
 		return r;
 	}
@@ -252,20 +251,20 @@ public class EffectsTests : EngineTest
 	public void SineScrollerScrollsWrapsAndStops()
 	{
 		var s = Make<SineScroller>("ss");
-		s.sprite = T(); s.SpritesNumber = 3; s.charSpacing = 8; s.scrollSpeed = 0.5f; s.height = 4; s.minimumSortOrder = 10;
+		s.sprite = Template(); s.SpritesNumber = 3; s.charSpacing = 8; s.scrollSpeed = 0.5f; s.height = 4; s.minimumSortOrder = 10;
 		s.SendMessage("StartFx");
 		Assert.Equal(4, s.transform.childCount);
-		Assert.Equal(1f, Kid(s, 2).position.x);
+		Assert.Equal(1f, Child(s, 2).position.x);
 		s.scrollEnabled = true;
 		EngineHost.Step(0.02f);
-		Assert.Equal(1.5f, Kid(s, 0).position.x);
-		Assert.False(Kid(s, 0).GetComponent<SpriteRenderer>().enabled);
-		Assert.Equal(0.5f, Kid(s, 2).position.x);
-		Assert.InRange(Kid(s, 2).position.y, -2f, 2f);
-		Assert.Equal(13, Kid(s, 2).GetComponent<SpriteRenderer>().sortingOrder);
+		Assert.Equal(1.5f, Child(s, 0).position.x);
+		Assert.False(Child(s, 0).GetComponent<SpriteRenderer>().enabled);
+		Assert.Equal(0.5f, Child(s, 2).position.x);
+		Assert.InRange(Child(s, 2).position.y, -2f, 2f);
+		Assert.Equal(13, Child(s, 2).GetComponent<SpriteRenderer>().sortingOrder);
 		s.scrollSpeed = 0.01f; s.scrollDelay = 0.03f;
 		EngineHost.RunSeconds(1f, 1f / 30);
-		Assert.Equal(0.75f, Kid(s, 3).position.x, 4); // 25 steps a second on the fixed clock, not one a frame
+		Assert.Equal(0.75f, Child(s, 3).position.x, 4); // 25 steps a second on the fixed clock, not one a frame
 		s.scrollSpeed = 0.5f; s.scrollDelay = 0f;
 		s.StopFx();
 		EngineHost.RunFrames(4, 0.02f);
@@ -277,10 +276,10 @@ public class EffectsTests : EngineTest
 	public void SineWaverBobsFollowLissajous()
 	{
 		var m = Make<SineWaverBobMover>("sw");
-		m.bob = T(); m.bobNumber = 3; m.offsetIncrement = 0.5f; m.lissajousParams = new[] { 1f, 1f, 0f, 1f, 1f };
+		m.bob = Template(); m.bobNumber = 3; m.offsetIncrement = 0.5f; m.lissajousParams = new[] { 1f, 1f, 0f, 1f, 1f };
 		m.SendMessage("StartFx");
 		EngineHost.Step();
-		var b = Kid(m, 1).position;
+		var b = Child(m, 1).position;
 		Assert.Equal(Mathf.Sin(0.5f), b.y, 4);
 		Assert.Equal(Mathf.Sin(Mathf.Sin(Time.time) * 0.5f + Mathf.Cos(2f)), b.x, 4);
 		m.StopFx();
@@ -293,11 +292,11 @@ public class EffectsTests : EngineTest
 	public void TricuspoidBobsAppearCircleAndGo()
 	{
 		var m = Make<TricuspoidBobMover>("tri");
-		m.bob = T(); m.bobNumber = 2; m.tIncrements = new[] { 0.5f }; m.a = 1; m.appearSpeed = 0.5f;
+		m.bob = Template(); m.bobNumber = 2; m.tIncrements = new[] { 0.5f }; m.a = 1; m.appearSpeed = 0.5f;
 		m.SendMessage("StartFx");
 		EngineHost.Step();
-		Assert.Equal(new Vector3(3, -20, 0), Kid(m, 0).position);
-		Assert.Equal(2 * Mathf.Cos(0.5f) + Mathf.Cos(1f), Kid(m, 1).position.x, 4);
+		Assert.Equal(new Vector3(3, -20, 0), Child(m, 0).position);
+		Assert.Equal(2 * Mathf.Cos(0.5f) + Mathf.Cos(1f), Child(m, 1).position.x, 4);
 		m.Appear();
 		EngineHost.RunFrames(45);
 		Assert.False(m.isAppearing);
@@ -316,7 +315,7 @@ public class EffectsTests : EngineTest
 	{
 		for (int i = 0; i < 3; i++) Resources.Register("tech_tech_logo", new Sprite("r" + i));
 		var t = Make<TechTech>("tt");
-		t.tilePrefab = T(); t.linesNumber = 4; t.FxNumber = 2; t.fadeSpeed = 0.5f;
+		t.tilePrefab = Template(); t.linesNumber = 4; t.FxNumber = 2; t.fadeSpeed = 0.5f;
 		t.wobAmount = new[] { 1f }; t.fadeDirection = true; t.fadeInColor = Color.red;
 		t.SendMessage("StartFx");
 		EngineHost.Step();

@@ -8,10 +8,9 @@ using Xunit;
 
 public class InputUiTests : EngineTest
 {
-	class Hit : Action { public int n; public override float Run() { n++; return 0f; } }
-	static ActionListAsset A(out Hit h) { var a = ScriptableObject.CreateInstance<ActionListAsset>(); a.actions.Add(h = new Hit()); return a; }
-	static T L<T>(string n, out Hit h) where T : ActionList { var l = Make<T>(n); l.actions.Add(h = new Hit()); return l; }
-	static Button B(string n, out Hit h, GameObject p = null) { var b = Make<Button>(n, p); var x = h = new Hit(); b.onClick.AddListener(() => x.n++); return b; }
+	static ActionListAsset A(out CountingAction h) { var a = ScriptableObject.CreateInstance<ActionListAsset>(); a.actions.Add(h = new CountingAction()); return a; }
+	static T CountingList<T>(string name, out CountingAction counter) where T : ActionList { var list = Make<T>(name); list.actions.Add(counter = new CountingAction()); return list; }
+	static Button B(string n, out CountingAction h, GameObject p = null) { var b = Make<Button>(n, p); var x = h = new CountingAction(); b.onClick.AddListener(() => x.count++); return b; }
 	static void Direct() { KickStarter.settingsManager.movementMethod = MovementMethod.Direct; }
 	static Rewired.Player P { get { return ReInput.players.GetPlayer(0); } }
 	static void Step(int n = 1) { EngineHost.RunFrames(n); }
@@ -26,15 +25,15 @@ public class InputUiTests : EngineTest
 		h.EnableMouse = A(out var m); h.EnableJoystick = A(out var j);
 		KickStarter.settingsManager.inputMethod = InputMethod.KeyboardOrController;
 		Step();
-		Assert.Equal(0, m.n);
+		Assert.Equal(0, m.count);
 		Input.SetAxis("MouseAxis1", 1); Step();
-		Assert.Equal(1, m.n);
+		Assert.Equal(1, m.count);
 		KickStarter.settingsManager.inputMethod = InputMethod.MouseAndKeyboard;
 		P.SetAxis("Cursor Horizontal", .4f); Step();
-		Assert.Equal(0, j.n);
+		Assert.Equal(0, j.count);
 		P.SetAxis("Cursor Horizontal", .5f); Step();
 		P.SetAxis("Cursor Horizontal", 0); P.SetButtonDown("Journal", true); Step();
-		Assert.Equal(2, j.n);
+		Assert.Equal(2, j.count);
 	}
 
 	[Fact]
@@ -43,9 +42,9 @@ public class InputUiTests : EngineTest
 		var p = Make<PauseForceJoypadControl>("p"); p.ForceJoypadControlActionList = A(out var h);
 		var c = Make<ConversationMenuBrowse>("c"); var g = c.gameObject.AddComponent<CanvasGroup>(); c.forceDirectControlActionList = A(out var f);
 		Step(); c.SendMessage("CheckForJoypad");
-		Assert.Equal(0, h.n + f.n);
+		Assert.Equal(0, h.count + f.count);
 		Direct(); p.gameObject.SetActive(false); p.gameObject.SetActive(true); Step(); c.SendMessage("CheckForJoypad");
-		Assert.Equal(1, h.n); Assert.Equal(1, f.n); Assert.False(g.blocksRaycasts);
+		Assert.Equal(1, h.count); Assert.Equal(1, f.count); Assert.False(g.blocksRaycasts);
 	}
 
 	[Fact]
@@ -54,7 +53,7 @@ public class InputUiTests : EngineTest
 		var es = Es(); Direct();
 		var menu = M("Interaction", new MenuElement("Use"), new MenuElement("Look") { isVisible = false }, new MenuElement("Talk"));
 		var br = Make<InteractionMenuBrowse>("InteractionCanvas"); var g = br.gameObject.AddComponent<CanvasGroup>();
-		var bs = new List<GameObject>(); var hits = new List<Hit>();
+		var bs = new List<GameObject>(); var hits = new List<CountingAction>();
 		foreach (string n in new[] { "Look", "Use", "Talk", "Give" })
 		{ var b = B(n, out var h, br.gameObject); b.gameObject.AddComponent<InteractionSelectableButton>(); bs.Add(b.gameObject); hits.Add(h); }
 		br.ButtonsList = bs.ToArray();
@@ -64,16 +63,16 @@ public class InputUiTests : EngineTest
 		Assert.Same(bs[1], es.currentSelectedGameObject);
 		es.SetSelectedGameObject(bs[2]); Step();
 		Input.Press("InteractionA"); Step();
-		Assert.Equal(1, hits[2].n);
+		Assert.Equal(1, hits[2].count);
 		es.SetSelectedGameObject(null); Step();
 		Assert.Same(bs[2], es.currentSelectedGameObject);
 		menu.TurnOn(); Input.Press("InteractionB"); Step();
 		Assert.False(menu.IsOn());
 		br.SendMessage("CheckForJoypad");
-		Assert.False(g.blocksRaycasts); Assert.Equal(1, fo.n);
+		Assert.False(g.blocksRaycasts); Assert.Equal(1, fo.count);
 		KickStarter.settingsManager.movementMethod = MovementMethod.PointAndClick;
 		br.SendMessage("CheckForJoypad");
-		Assert.True(g.blocksRaycasts); Assert.Equal(1, di.n);
+		Assert.True(g.blocksRaycasts); Assert.Equal(1, di.count);
 		es.SetSelectedGameObject(bs[1]); br.gameObject.SetActive(false);
 		es.SetSelectedGameObject(null); // no OnDeselect for a button on the inactive canvas
 	}
@@ -86,7 +85,7 @@ public class InputUiTests : EngineTest
 		cv.UpButton = "Up"; cv.DownButton = "Down"; cv.waitForNextScrollTime = .5f;
 		B("Up", out var up); B("Down", out var dn); B("RefreshDialogueLinesButton", out var rf);
 		var su = B("ShiftUpButton", out _); su.interactable = false;
-		var ls = new List<DialogueLineTextHoverColor>(); var hs = new List<Hit>();
+		var ls = new List<DialogueLineTextHoverColor>(); var hs = new List<CountingAction>();
 		for (int i = 0; i < 4; i++)
 		{
 			var b = B("ButtonDialogueOption" + i, out var h); Label("t", b.gameObject); hs.Add(h);
@@ -101,16 +100,16 @@ public class InputUiTests : EngineTest
 		ls[2].OnPointerEnter(null);
 		Make<RestoreDialogueLineColours>("R"); Step();
 		Assert.Equal(Color.white, ls[2].GetComponentInChildren<Text>().color);
-		Assert.Equal(2, rf.n); Assert.True(su.interactable);
+		Assert.Equal(2, rf.count); Assert.True(su.interactable);
 		Assert.Same(ls[0].gameObject, es.currentSelectedGameObject);
 		P.SetAxis("Move Vertical", 1); Step(10);
-		Assert.Equal(1, up.n);
+		Assert.Equal(1, up.count);
 		EngineHost.RunSeconds(.5f);
-		Assert.Equal(2, up.n);
+		Assert.Equal(2, up.count);
 		P.SetAxis("Move Vertical", 0); Step(); es.SetSelectedGameObject(ls[3].gameObject); P.SetAxis("Move Vertical", -1); Step();
-		Assert.Equal(1, dn.n);
+		Assert.Equal(1, dn.count);
 		Input.Press("InteractionA"); Step();
-		Assert.Equal(1, hs[3].n);
+		Assert.Equal(1, hs[3].count);
 	}
 
 	[Fact]
@@ -146,34 +145,34 @@ public class InputUiTests : EngineTest
 		bk.UpButton = B("U", out var u).gameObject; bk.DownButton = B("D", out var d).gameObject;
 		var w = Make<ScrollWheelScroller>("w"); w.UpButton = "U2"; w.DownButton = "D2"; B("U2", out var u2); B("D2", out var d2);
 		P.SetAxis("Move Horizontal", 1); Input.SetAxis("Mouse ScrollWheel", 1); Step();
-		Assert.Equal(new[] { 1, 0, 1 }, new[] { r.n, u.n, u2.n });
+		Assert.Equal(new[] { 1, 0, 1 }, new[] { r.count, u.count, u2.count });
 		GlobalVariables.SetBooleanValue(38, true);
 		P.SetAxis("Move Horizontal", -1); Input.SetAxis("Mouse ScrollWheel", -1); Step();
-		Assert.Equal(new[] { 1, 1, 1 }, new[] { l.n, d.n, d2.n });
+		Assert.Equal(new[] { 1, 1, 1 }, new[] { l.count, d.count, d2.count });
 	}
 
 	[Fact]
 	public void MainMenuRunsItsLists()
 	{
 		var m = Make<MainMenuController>("m");
-		m.startGameActionList = L<ActionList>("a", out var a); m.loadGameActionList = L<ActionList>("b", out var b);
-		m.openPreferencesActionList = L<ActionList>("c", out var c); m.openLanguagesActionList = L<ActionList>("d", out var d);
-		m.openConfirmQuitActionList = L<ActionList>("e", out var e);
+		m.startGameActionList = CountingList<ActionList>("a", out var a); m.loadGameActionList = CountingList<ActionList>("b", out var b);
+		m.openPreferencesActionList = CountingList<ActionList>("c", out var c); m.openLanguagesActionList = CountingList<ActionList>("d", out var d);
+		m.openConfirmQuitActionList = CountingList<ActionList>("e", out var e);
 		foreach (string s in new[] { "StartGame", "LoadGame", "OpenPreferences", "OpenLanguage", "QuitGame" }) m.SendMessage(s);
-		Assert.Equal(new[] { 1, 1, 1, 1, 1 }, new[] { a.n, b.n, c.n, d.n, e.n });
+		Assert.Equal(new[] { 1, 1, 1, 1, 1 }, new[] { a.count, b.count, c.count, d.count, e.count });
 		m.forceJoypadActionList = A(out var f); m.releaseJoypadActionList = A(out var r);
 		Direct(); Step(3);
-		Assert.True(m.JoypadControl); Assert.Equal(new[] { 1, 0 }, new[] { f.n, r.n });
+		Assert.True(m.JoypadControl); Assert.Equal(new[] { 1, 0 }, new[] { f.count, r.count });
 		KickStarter.settingsManager.movementMethod = MovementMethod.PointAndClick; Step(3);
-		Assert.False(m.JoypadControl); Assert.Equal(new[] { 1, 1 }, new[] { f.n, r.n });
+		Assert.False(m.JoypadControl); Assert.Equal(new[] { 1, 1 }, new[] { f.count, r.count });
 	}
 
 	[Fact]
 	public void ClickToSkipRunsOutroOnce()
 	{
-		var c = Make<ClickToSkip>("c"); c.outroCutscene = L<Cutscene>("o", out var h);
+		var c = Make<ClickToSkip>("c"); c.outroCutscene = CountingList<Cutscene>("o", out var h);
 		Step(); Input.Press("mouse 0"); Step(3); Input.Press("InteractionA"); Step();
-		Assert.Equal(1, h.n);
+		Assert.Equal(1, h.count);
 	}
 
 	[Fact]

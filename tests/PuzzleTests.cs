@@ -6,10 +6,9 @@ using Xunit;
 
 public class PuzzleTests : EngineTest
 {
-	class N : Action { public int n; public override float Run() { n++; return 0f; } }
 	class Off270 : Action { public override float Run() { GlobalVariables.SetBooleanValue(270, false); return 0f; } }
 
-	static Cutscene C(out N n) { var l = Make<Cutscene>("C"); l.actions.Add(n = new N()); return l; }
+	static Cutscene C(out CountingAction n) { var l = Make<Cutscene>("C"); l.actions.Add(n = new CountingAction()); return l; }
 	static void B(int id, bool v) { LocalVariables.SetBooleanValue(id, v); }
 	static int G(int id) { return GlobalVariables.GetIntegerValue(id); }
 	static string S(int id) { return LocalVariables.GetStringValue(id); }
@@ -18,27 +17,27 @@ public class PuzzleTests : EngineTest
 	public void DroneJumpersMatchA90MhzBoard()
 	{
 		var d = Make<DroneJumpers>("D");
-		d.initSwitches = d.addJumperToInventoryCutscene = d.removeJumperFromInventoryCutscene = C(out N _);
-		d.playPlaceSoundCutscene = C(out N place); d.playRemoveSoundCutscene = C(out N remove);
-		d.noMoreJumpersLeft = C(out N none);
-		d.warnAboutOverheatCutscene = C(out N warn);
+		d.initSwitches = d.addJumperToInventoryCutscene = d.removeJumperFromInventoryCutscene = C(out _);
+		d.playPlaceSoundCutscene = C(out var place); d.playRemoveSoundCutscene = C(out var remove);
+		d.noMoreJumpersLeft = C(out var none);
+		d.warnAboutOverheatCutscene = C(out var warn);
 		B(0, true); B(2, true); B(12, true);
 		GlobalVariables.SetIntegerValue(90, 2);
 		LocalVariables.SetIntegerValue(13, 3);
 		foreach (int j in new[] { 4, 7, 7 }) { LocalVariables.SetIntegerValue(6, j); d.SendMessage("ToggleSwitch"); }
 		Assert.Equal(new[] { 1, 0, 5 }, new[] { G(92), G(90), LocalVariables.GetIntegerValue(13) });
 		Assert.True(LocalVariables.GetBooleanValue(8));
-		Assert.Equal(new[] { 3, 0 }, new[] { place.n, remove.n });
+		Assert.Equal(new[] { 3, 0 }, new[] { place.count, remove.count });
 		LocalVariables.SetIntegerValue(6, 5);
 		d.SendMessage("ToggleSwitch");
-		Assert.Equal(1, none.n);
+		Assert.Equal(1, none.count);
 		Assert.Equal(1, G(92));
 		LocalVariables.SetIntegerValue(6, 7);
 		d.SendMessage("ToggleSwitch");
 		Assert.Equal(new[] { -1, 1, 4 }, new[] { G(92), G(90), LocalVariables.GetIntegerValue(13) });
 		GlobalVariables.SetBooleanValue(111, true);
 		d.SendMessage("ToggleSwitch");
-		Assert.Equal(1, warn.n);
+		Assert.Equal(1, warn.count);
 		Assert.Equal(1, G(90));
 	}
 
@@ -49,8 +48,8 @@ public class PuzzleTests : EngineTest
 		var r = Make<RuneKeyboardDisplay>("R");
 		r.slots = new GameObject[4];
 		for (int i = 0; i < 4; i++) r.slots[i] = Make<SpriteRenderer>("S" + i).gameObject;
-		r.CorrectCombinationCutscene = C(out N ok);
-		r.WrongCombinationCutscene = C(out N bad);
+		r.CorrectCombinationCutscene = C(out var ok);
+		r.WrongCombinationCutscene = C(out var bad);
 		for (int i = 1; i < 5; i++) LocalVariables.SetIntegerValue(i, 5 - i);
 		EngineHost.Step();
 		Assert.Equal("rune0", r.slots[3].GetComponent<SpriteRenderer>().sprite.name);
@@ -59,7 +58,7 @@ public class PuzzleTests : EngineTest
 			LocalVariables.SetIntegerValue(0, v);
 			r.SendMessage("KeyPress");
 		}
-		Assert.Equal(new[] { 1, 1 }, new[] { ok.n, bad.n });
+		Assert.Equal(new[] { 1, 1 }, new[] { ok.count, bad.count });
 		Assert.Equal("rune2", r.slots[3].GetComponent<SpriteRenderer>().sprite.name);
 	}
 
@@ -67,21 +66,21 @@ public class PuzzleTests : EngineTest
 	public void TouchPanelWiresGivePowerVideoAndWarnings()
 	{
 		var t = Make<TouchPanelConnectionValidator>("T");
-		t.turnOffCutscene = t.videoOffCutscene = C(out N off);
-		t.noPowerCutscene = C(out N noPower);
-		t.CallbackCutscene = C(out N back);
+		t.turnOffCutscene = t.videoOffCutscene = C(out var off);
+		t.noPowerCutscene = C(out var noPower);
+		t.CallbackCutscene = C(out var back);
 		t.maxTriesBeforeWarningForPower = 1;
 		t.SendMessage("ValidateConnection");
-		Assert.Equal(2, off.n);
+		Assert.Equal(2, off.count);
 		LocalVariables.SetStringValue(17, "5v"); LocalVariables.SetStringValue(18, "gnd");
 		t.SendMessage("ValidateConnection");
 		Assert.True(LocalVariables.GetBooleanValue(27));
-		Assert.Equal(1, noPower.n);
+		Assert.Equal(1, noPower.count);
 		string[] ok = { "gnd", "5v", "input", "video" };
 		for (int i = 0; i < 4; i++) LocalVariables.SetStringValue(17 + i, ok[i]);
 		t.SendMessage("ValidateConnection");
 		foreach (int id in new[] { 25, 23, 26 }) Assert.True(LocalVariables.GetBooleanValue(id));
-		Assert.Equal(new[] { 4, 1, 3 }, new[] { off.n, noPower.n, back.n });
+		Assert.Equal(new[] { 4, 1, 3 }, new[] { off.count, noPower.count, back.count });
 	}
 
 	[Fact]
@@ -92,18 +91,18 @@ public class PuzzleTests : EngineTest
 		r.floor0Markers[1].transform.position = new Vector3(4, 0, 0);
 		r.RobotNextMoveMarker = new GameObject("Next");
 		r.maxMovesPerFloor = new[] { 1, 9 };
-		r.moveCutscene = C(out N move);
-		r.moveFromFloor0To1Cutscene = C(out N up);
+		r.moveCutscene = C(out var move);
+		r.moveFromFloor0To1Cutscene = C(out var up);
 		r.SendMessage("InitToRandomPoint");
 		Assert.Equal(r.currentMarker.transform.position, r.transform.position);
 		r.SendMessage("MoveToNextMarker");
 		Assert.Equal(r.currentMarker.transform.position, r.RobotNextMoveMarker.transform.position);
-		Assert.Equal(1, move.n);
+		Assert.Equal(1, move.count);
 		r.SendMessage("MoveToNextMarker");
-		Assert.Equal(new[] { 0, 1, 1 }, new[] { r.currentMoves, move.n, up.n });
+		Assert.Equal(new[] { 0, 1, 1 }, new[] { r.currentMoves, move.count, up.count });
 		B(15, true);
 		r.SendMessage("MoveToNextMarker");
-		Assert.Equal(2, up.n);
+		Assert.Equal(2, up.count);
 	}
 
 	[Fact]
@@ -141,7 +140,7 @@ public class PuzzleTests : EngineTest
 		b.buttonUp.gameObject.AddComponent<CanvasGroup>(); b.buttonDown.gameObject.AddComponent<CanvasGroup>();
 		b.textDestination0 = Label("D0"); b.textDistance0 = Label("K0"); b.textDescription0 = Label("E0");
 		b.textDestination1 = Label("D1"); b.textDistance1 = Label("K1"); b.textDescription1 = Label("E1");
-		b.GoToDestinationActionList = C(out N go);
+		b.GoToDestinationActionList = C(out var go);
 		Line("Label_Apartment0", "Home");
 		GlobalVariables.SetStringValue(39, "PillStreet");
 		EngineHost.Step();
@@ -155,17 +154,17 @@ public class PuzzleTests : EngineTest
 		Assert.Equal("3.3km", b.textDistance0.text);
 		b.SendMessage("GoToDestination0");
 		Assert.Equal("Slums", S(0));
-		Assert.Equal(2, go.n);
+		Assert.Equal(2, go.count);
 	}
 
 	[Fact]
 	public void RouteHandlerGoesToSlums()
 	{
 		var r = Make<RouteHandler>("R");
-		r.GoToDestinationActionList = C(out N go);
+		r.GoToDestinationActionList = C(out var go);
 		r.SendMessage("GotoSlums");
 		Assert.Equal("Slums", S(0));
-		Assert.Equal(1, go.n);
+		Assert.Equal(1, go.count);
 	}
 
 	[Fact]
@@ -183,7 +182,7 @@ public class PuzzleTests : EngineTest
 		var h = o.gameObject.AddComponent<Hotspot>();
 		var anim = Make<Animator>("Pic");
 		o.AVRObjects = new[] { anim.gameObject };
-		o.CutsceneOnDisappear = C(out N gone);
+		o.CutsceneOnDisappear = C(out var gone);
 		var c = Make<DiscoverableAVRObjectController>("Ctl");
 		c.AVRObjects = new GameObject[0];
 		EngineHost.Step();
@@ -202,7 +201,7 @@ public class PuzzleTests : EngineTest
 		EngineHost.RunSeconds(6);
 		Assert.False(o.isVisible);
 		Assert.Equal("disappear", anim.currentState);
-		Assert.Equal(1, gone.n);
+		Assert.Equal(1, gone.count);
 		Assert.True(h.IsOn());
 	}
 

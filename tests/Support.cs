@@ -7,6 +7,14 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+/// <summary>An action that counts its runs and then calls onRun, when set.</summary>
+public class CountingAction : AC.Action
+{
+	public int count;
+	public System.Action onRun;
+	public override float Run() { count++; onRun?.Invoke(); return 0f; }
+}
+
 /// <summary>Each test starts a new run of the game: no objects, no variables, no saved prefs.</summary>
 public abstract class EngineTest
 {

@@ -5,9 +5,8 @@ using Xunit;
 
 public class TerminalTests : EngineTest
 {
-	public class N : Action { public int n; public override float Run() { n++; return 0f; } }
 
-	static ActionList Sfx(out N n) { var l = Make<ActionList>("Sfx"); l.actions.Add(n = new N()); return l; }
+	static ActionList Sfx(out CountingAction n) { var l = Make<ActionList>("Sfx"); l.actions.Add(n = new CountingAction()); return l; }
 
 	static Text T(string name) { return GameObject.Find(name).GetComponent<Text>(); }
 
@@ -23,7 +22,7 @@ public class TerminalTests : EngineTest
 	{
 		Screen("", "ChatTextLine");
 		var c = Make<ChatEventListener>("Chat");
-		c.StartTypingSFXActionlist = c.MessageSentSFXActionlist = c.MessageReceivedSFXActionlist = Sfx(out N n);
+		c.StartTypingSFXActionlist = c.MessageSentSFXActionlist = c.MessageReceivedSFXActionlist = Sfx(out var n);
 		Line("TerminalIntroInitChatSystem", "Init\nChat");
 		Line("TerminalIntroYourPartnerIsOnline", "On");
 		Line("NpcNameSam", "Sam"); Line("NPCSamHiThereDialogueLine", "Hi");
@@ -71,8 +70,8 @@ public class TerminalTests : EngineTest
 	{
 		Screen("Pizza", "PizzaCheckoutTextLine");
 		var p = Make<PizzaCheckoutEventListener>("Pizza");
-		p.StartTypingSFXActionlist = Sfx(out N typing);
-		p.MessageReceivedSFXActionlist = Sfx(out N got);
+		p.StartTypingSFXActionlist = Sfx(out var typing);
+		p.MessageReceivedSFXActionlist = Sfx(out var got);
 		Line("PizzaTerminal4PizzaChoiceDialogueLine", "Pizza:");
 		Line("PizzaTerminal5DeliveryAddressDialogueLine", "To:");
 		Line("PizzaTerminalAddressDowntown", "Down");
@@ -84,14 +83,14 @@ public class TerminalTests : EngineTest
 		EngineHost.RunSeconds(10);
 		Assert.Equal("Pizza: Tuna", T("PizzaTextLine2").text);
 		Assert.Equal("To: Down", T("PizzaTextLine3").text);
-		Assert.Equal(5, got.n);
+		Assert.Equal(5, got.count);
 		Assert.False(LocalVariables.GetBooleanValue(7));
 		p.SendMessage("KeyboardType", 0);
 		EngineHost.RunSeconds(0.06f);
 		Assert.True(LocalVariables.GetBooleanValue(22));
 		EngineHost.RunSeconds(0.5f);
 		Assert.Equal("Home", T("PizzaTextLine5").text);
-		Assert.Equal(1, typing.n);
+		Assert.Equal(1, typing.count);
 		p.SendMessage("TypeOrderAlreadyPlacedMessage");
 		EngineHost.RunSeconds(8);
 		Assert.Equal("To: Road", T("PizzaTextLine10").text);

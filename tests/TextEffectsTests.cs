@@ -26,7 +26,7 @@ public class TextEffectsTests : EngineTest
 		return t.GetComponent<Text>() ?? t.gameObject.AddComponent<Text>();
 	}
 
-	static T R<T>(string name) where T : Component
+	static T MakeWithRect<T>(string name) where T : Component
 	{
 		var c = Make<T>(name);
 		c.gameObject.AddComponent<RectTransform>();
@@ -60,7 +60,7 @@ public class TextEffectsTests : EngineTest
 		Label("CreditsText");
 		Line("CreditsDialogueLine", "Thanks", 4, "Merci");
 		Options.SetLanguage(1);
-		var s = R<EndingCreditsScroller>("Credits");
+		var s = MakeWithRect<EndingCreditsScroller>("Credits");
 		s.AutoStart = true;
 		s.speed = 25;
 		EngineHost.Flush();
@@ -76,7 +76,7 @@ public class TextEffectsTests : EngineTest
 	[Fact]
 	public void CrackIntroTextScrollsLeft()
 	{
-		var s = R<TextMeshScroller>("Scroller");
+		var s = MakeWithRect<TextMeshScroller>("Scroller");
 		var t = s.gameObject.AddComponent<Text>();
 		s.CrackIntroText = Line("Intro", "Hi", 7, "Salut").gameObject;
 		s.speed = 60;

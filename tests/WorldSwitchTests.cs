@@ -6,7 +6,6 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 {
 	public void Dispose() { Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception") || l.StartsWith("Error")); }
 
-	class Mark : Action { public int n; public override float Run() { n++; return 0f; } }
 
 	static SpriteRenderer SR(string n, float x = 0, float y = 0)
 	{
@@ -17,14 +16,14 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 
 	static T On<T>(Component c) where T : Component { return c.gameObject.AddComponent<T>(); }
 
-	static ActionListAsset Asset(Mark m)
+	static ActionListAsset Asset(CountingAction m)
 	{
 		var a = ScriptableObject.CreateInstance<ActionListAsset>();
 		a.actions.Add(m);
 		return a;
 	}
 
-	static Cutscene Cut(Mark m)
+	static Cutscene Cut(CountingAction m)
 	{
 		var c = Make<Cutscene>("cut");
 		c.actions.Add(m);
@@ -120,7 +119,7 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 		ss.fatGuyMarker = Make<Transform>("fat").gameObject;
 		ss.fatGuyMarker.transform.position = new Vector3(0.25f, 0, 0);
 		ss.thinGuyMarker = Make<Transform>("thin").gameObject;
-		var m = new Mark();
+		var m = new CountingAction();
 		ss.fatGuyPickUpCutscene = Cut(m);
 		LocalVariables.SetBooleanValue(3, true);
 		LocalVariables.SetIntegerValue(0, 9);
@@ -136,7 +135,7 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 		Assert.Equal(1.0625f, plates[1].transform.position.x, 4);
 		EngineHost.RunFrames(3, 0.1f);
 		Assert.Equal(0, LocalVariables.GetIntegerValue(0));
-		Assert.Equal(1, m.n);
+		Assert.Equal(1, m.count);
 		Assert.False(plates[0].GetComponent<SpriteRenderer>().enabled);
 		EngineHost.RunFrames(13, 0.1f);
 		Assert.Equal(0.0625f, plates[1].transform.position.x, 4);
@@ -172,7 +171,7 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 		var marker = Make<Transform>("SmugglerMarker");
 		var prefab = Make<Smuggler>("Smuggler");
 		prefab.smugglerCamera = sc.gameObject;
-		var m = new Mark();
+		var m = new CountingAction();
 		prefab.walkCutscene = Asset(m);
 		prefab.currentXOffset = 0.25f;
 		EngineHost.MakeTemplate(prefab);
@@ -185,7 +184,7 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 		s.SendMessage("SetPosition");
 		Assert.Equal(Vector3.zero, sc.transform.position);
 		Assert.Equal(-0.8f, marker.position.x, 3);
-		Assert.Equal(1, m.n);
+		Assert.Equal(1, m.count);
 
 		player.position = new Vector3(-5, 0, 0);
 		GlobalVariables.SetBooleanValue(101, true);
@@ -350,12 +349,12 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 	public void PlayerSpriteSettingsRunsListAndSetsSpeeds()
 	{
 		var p = Make<Player>("Player");
-		var m = new Mark();
+		var m = new CountingAction();
 		Resources.Register("PlayerSpriteSettings/PlayerSpriteSettings_NathanSetSmallSprites", Asset(m));
 		var s = Make<PlayerSpriteSettings>("s");
 		s.UseSmallSprites = true;
 		s.SendMessage("InitPlayerSprites");
-		Assert.Equal(1, m.n);
+		Assert.Equal(1, m.count);
 		Assert.True(GlobalVariables.GetBooleanValue(316));
 		Assert.Equal(4.75f, p.walkSpeedScale);
 		Assert.Equal(4.75f, p.runSpeedScale);

@@ -6,10 +6,9 @@ using E = UnityEngine.EngineHost;
 
 public class WorldTests : EngineTest
 {
-	class Hit : Action { public int n; public System.Action f; public override float Run() { n++; f?.Invoke(); return 0f; } }
 	const float P = PixelTools.PIXEL_SIZE;
 	static GameObject Go(string n, float x = 0, float y = 0) { var g = new GameObject(n); g.transform.position = new Vector3(x, y, 0); return g; }
-	static Cutscene Cs(out Hit h) { var c = Make<Cutscene>("cs"); c.actions.Add(h = new Hit()); return c; }
+	static Cutscene Cs(out CountingAction h) { var c = Make<Cutscene>("cs"); c.actions.Add(h = new CountingAction()); return c; }
 	static RuntimeAnimatorController Rac() { return new RuntimeAnimatorController(); }
 	static Vector3 Pos(Component c) { return c.transform.position; }
 	static Vector3 Pos(GameObject g) { return g.transform.position; }
@@ -88,7 +87,7 @@ public class WorldTests : EngineTest
 		f.FishStartMark = s[0]; f.FishEndMark = s[1]; g.GarbageStartMark = s[2]; g.GarbageEndMark = s[3];
 		f.MoveFishCutscene = Cs(out var h); g.MoveGarbageCutscene = Cs(out var h2);
 		E.RunFrames(3);
-		Assert.Equal(2, h.n + h2.n);
+		Assert.Equal(2, h.count + h2.count);
 		Assert.Equal("a", gr.sprite.name);
 		for (int i = 0; i < 4; i += 2)
 		{
@@ -100,8 +99,8 @@ public class WorldTests : EngineTest
 		}
 		f.SendMessage("FinishedMoving"); g.SendMessage("FinishedMoving");
 		E.Step();
-		Assert.Equal(2, h.n);
-		Assert.Equal(2, h2.n);
+		Assert.Equal(2, h.count);
+		Assert.Equal(2, h2.count);
 		Assert.Equal(-3f, Pos(s[0]).x);
 		Assert.Equal(-3f, Pos(s[2]).x);
 	}
@@ -146,7 +145,7 @@ public class WorldTests : EngineTest
 		d.minDelay = 5; d.maxDelay = 8;
 		int ran = -1, prev = -1;
 		var t = Make<ActionList>("t");
-		t.actions.Add(new Hit { f = () => ran = GlobalVariables.GetIntegerValue(66) });
+		t.actions.Add(new CountingAction { onRun = () => ran = GlobalVariables.GetIntegerValue(66) });
 		d.StartTimerActionList = t;
 		for (int i = 0; i < 4; i++)
 		{
@@ -184,7 +183,7 @@ public class WorldTests : EngineTest
 		w.spriteChild = an.gameObject; w.landingMarker = m;
 		var pc = new[] { Rac(), Rac(), Rac(), Rac() };
 		w.p0Controller = pc[0]; w.p1Controller = pc[1]; w.p2Controller = pc[2]; w.p3Controller = pc[3];
-		var st = new Hit[4]; var tk = new Hit[4];
+		var st = new CountingAction[4]; var tk = new CountingAction[4];
 		w.footstepSoundsCutscenes = Enumerable.Range(0, 4).Select(i => Cs(out st[i])).ToArray();
 		w.conversations = Enumerable.Range(0, 4).Select(i => Cs(out tk[i])).ToArray();
 		w.transform.localPosition = V(1, 10);
@@ -195,14 +194,14 @@ public class WorldTests : EngineTest
 			int id = LocalVariables.GetIntegerValue(7);
 			Assert.NotEqual(prev, id);
 			Assert.Same(pc[id], an.runtimeAnimatorController);
-			Assert.Equal(i + 1, st.Sum(h => h.n));
-			Assert.NotEqual(0, st[id].n);
+			Assert.Equal(i + 1, st.Sum(h => h.count));
+			Assert.NotEqual(0, st[id].count);
 			prev = id;
 		}
 		w.SendMessage("PlaceMarker");
 		Assert.Equal(V(LocalVariables.GetBooleanValue(6) ? -4 : 6, 5), m.transform.localPosition);
 		w.SendMessage("StartConversation");
-		Assert.Equal(1, tk[prev].n);
+		Assert.Equal(1, tk[prev].count);
 	}
 
 	[Fact]
