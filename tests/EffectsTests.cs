@@ -10,10 +10,10 @@ public class EffectsTests : EngineTest
 	const float P = PixelTools.PIXEL_SIZE;
 
 	static GameObject SpriteObject(string name, GameObject parent = null) { return Make<SpriteRenderer>(name, parent).gameObject; }
-	static Color Col(GameObject g) { return g.GetComponent<SpriteRenderer>().color; }
+	static Color SpriteColor(GameObject spriteObject) { return spriteObject.GetComponent<SpriteRenderer>().color; }
 	static GameObject Clip(string n, bool on = false) { var g = Make<Animator>(n).gameObject; g.SetActive(on); return g; }
 	static void Music() { var a = Make<AudioSource>("MusicEngine"); a.clip = new AudioClip(); a.Play(); }
-	static Cutscene Cut(CountingAction c) { var l = Make<Cutscene>("cut"); l.actions.Add(c); return l; }
+	static Cutscene CountingCutscene(CountingAction counter) { var cutscene = Make<Cutscene>("cut"); cutscene.actions.Add(counter); return cutscene; }
 	static void NoErr() { Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception") || l.StartsWith("Error")); }
 
 	[Fact]
@@ -24,7 +24,7 @@ public class EffectsTests : EngineTest
 		c.clips = new[] { Clip("a", true), Clip("b"), Clip("c") };
 		c.timings = new[] { 0f, 0.5f, 1f };
 		var n = new CountingAction();
-		c.cutscenes = new ActionList[] { null, Cut(n), null };
+		c.cutscenes = new ActionList[] { null, CountingCutscene(n), null };
 		c.SendMessage("InitController");
 		EngineHost.RunSeconds(0.45f);
 		Assert.False(c.clips[1].activeSelf);
@@ -50,7 +50,7 @@ public class EffectsTests : EngineTest
 		var clips = new[] { Clip("a", true), Clip("b") };
 		var n = new CountingAction();
 		if (t != typeof(CinematicControllerCrackIntro)) c.clips = clips;
-		if (t != typeof(CountdownTicker)) c.cutscenes = new ActionList[] { null, Cut(n) };
+		if (t != typeof(CountdownTicker)) c.cutscenes = new ActionList[] { null, CountingCutscene(n) };
 		c.timings = new[] { 0.2f, 0.5f };
 		c.InitController();
 		EngineHost.RunSeconds(0.45f);
@@ -67,7 +67,7 @@ public class EffectsTests : EngineTest
 		var a = SpriteObject("load").AddComponent<AmigaLoading>();
 		a.loadingColors = new[] { Color.black, Color.red };
 		a.SendMessage("SetColor", 1);
-		Assert.Equal(Color.red, Col(a.gameObject));
+		Assert.Equal(Color.red, SpriteColor(a.gameObject));
 	}
 
 	[Fact]
@@ -93,11 +93,11 @@ public class EffectsTests : EngineTest
 		f.speed = 1; f.colorShift = 0.5f; f.fadeSpeed = 0.05f; f.destroyAfterFade = true;
 		f.base1 = new Color(0.2f, 0.3f, 0.4f, 1f);
 		EngineHost.Step();
-		Assert.Equal(0f, Col(k[0]).a);
-		Assert.NotEqual(Col(k[0]).r, Col(k[1]).r);
+		Assert.Equal(0f, SpriteColor(k[0]).a);
+		Assert.NotEqual(SpriteColor(k[0]).r, SpriteColor(k[1]).r);
 		f.SendMessage("FadeInFx");
 		EngineHost.RunFrames(12);
-		Assert.True(Col(k[1]).a > 0.5f && !f.isFadingIn);
+		Assert.True(SpriteColor(k[1]).a > 0.5f && !f.isFadingIn);
 		f.SendMessage("FadeOutFx");
 		EngineHost.RunFrames(8);
 		Assert.True(f == null && k[0] == null);
@@ -115,7 +115,7 @@ public class EffectsTests : EngineTest
 		EngineHost.RunSeconds(0.5f);
 		float t = Time.time;
 		Assert.Equal(0.6f + 0.4f * Mathf.Abs(Mathf.Cos(t)), c.transform.localScale.x, 3);
-		Assert.Equal(Mathf.PingPong(t, 1), Col(c.gameObject).r, 3);
+		Assert.Equal(Mathf.PingPong(t, 1), SpriteColor(c.gameObject).r, 3);
 		Assert.Equal(2 * Mathf.Sin(t), c.transform.position.x, 3);
 		Assert.Equal(Mathf.Sin(t), c.transform.position.y, 3);
 		Assert.Equal(45f, c.transform.eulerAngles.z, 1);
@@ -155,8 +155,8 @@ public class EffectsTests : EngineTest
 		float x0 = b1.position.x;
 		EngineHost.Step();
 		Assert.Equal(Mathf.Sin(0.5f + Time.time), b1.position.x, 4);
-		Assert.Equal(x0 < b1.position.x ? Color.blue : Color.red, Col(b1.gameObject));
-		Assert.Equal(Color.green, Col(b1.GetChild(0).gameObject));
+		Assert.Equal(x0 < b1.position.x ? Color.blue : Color.red, SpriteColor(b1.gameObject));
+		Assert.Equal(Color.green, SpriteColor(b1.GetChild(0).gameObject));
 		k.SendMessage("FadeFx");
 		EngineHost.RunFrames(45);
 		Assert.Equal(0, k.transform.childCount);
@@ -172,12 +172,12 @@ public class EffectsTests : EngineTest
 		EngineHost.Step();
 		Assert.Equal(12, r.transform.childCount);
 		Assert.Equal(-3 * P, r.rasterLines[3].transform.position.y, 4);
-		Assert.Equal(0.25f, Col(r.rasterLines[1]).g, 4);
-		Assert.Equal(new Color(1 / 3f, 0, 0), Col(r.rasterLines[8]));
+		Assert.Equal(0.25f, SpriteColor(r.rasterLines[1]).g, 4);
+		Assert.Equal(new Color(1 / 3f, 0, 0), SpriteColor(r.rasterLines[8]));
 		EngineHost.RunSeconds(0.12f);
 		Assert.Equal(1, r.baseOffset);
 		EngineHost.Step();
-		Assert.Equal(0.25f, Col(r.rasterLines[2]).g, 4);
+		Assert.Equal(0.25f, SpriteColor(r.rasterLines[2]).g, 4);
 		NoErr();
 	}
 
@@ -197,11 +197,11 @@ public class EffectsTests : EngineTest
 		r.goAwayMarker = new GameObject("away"); r.goAwaySpeed = 100;
 		EngineHost.Step();
 		Assert.Equal(2 * P, r.rasterLines[2].transform.localPosition.y, 4);
-		Assert.Equal(Color.white, Col(r.rasterLines[2]));
+		Assert.Equal(Color.white, SpriteColor(r.rasterLines[2]));
 		Assert.Equal(7, r.rasterLines[2].GetComponent<SpriteRenderer>().sortingOrder);
 		Assert.Equal(2 * Mathf.Sin(Time.time), r.transform.position.y, 4);
 		EngineHost.RunSeconds(0.12f);
-		Assert.Equal(Color.red, Col(r.rasterLines[2]));
+		Assert.Equal(Color.red, SpriteColor(r.rasterLines[2]));
 		r.Disappear();
 		EngineHost.RunFrames(3);
 		Assert.True(r == null);
@@ -237,13 +237,13 @@ public class EffectsTests : EngineTest
 		f.flashColour = Color.green; f.fadeSpeed = 0.25f; f.flashDelay = 0.5f;
 		EngineHost.RunFrames(10, 0.02f);
 		Assert.False(f.isFading);
-		Assert.Equal(Color.red, Col(r.rasterLines[1]));
+		Assert.Equal(Color.red, SpriteColor(r.rasterLines[1]));
 		f.StartFlashing();
 		while (!f.isFading) EngineHost.Step(0.02f);
 		EngineHost.Step(0.02f);
-		Assert.Equal(Color.green, Col(r.rasterLines[1]));
+		Assert.Equal(Color.green, SpriteColor(r.rasterLines[1]));
 		EngineHost.RunFrames(3, 0.02f);
-		Assert.Equal(Color.Lerp(Color.green, Color.red, 0.75f), Col(r.rasterLines[1]));
+		Assert.Equal(Color.Lerp(Color.green, Color.red, 0.75f), SpriteColor(r.rasterLines[1]));
 		NoErr();
 	}
 
@@ -325,7 +325,7 @@ public class EffectsTests : EngineTest
 		Assert.Equal(7 + 3.5f * Mathf.Sin(Time.time), t.tokens[0].transform.position.x, 4);
 		Assert.Equal(-P, t.tokens[1].transform.localPosition.y, 4);
 		EngineHost.Step();
-		Assert.Equal(new Color(1, 0.5f, 0.5f), Col(t.tokens[0]));
+		Assert.Equal(new Color(1, 0.5f, 0.5f), SpriteColor(t.tokens[0]));
 		t.StopFx();
 		EngineHost.Step();
 		Assert.Equal(0, t.transform.childCount);
@@ -348,8 +348,8 @@ public class EffectsTests : EngineTest
 		Assert.Equal(0.1f, tm.characterSize, 5);
 	}
 
-	static Sprite Sp() { return new Sprite("s") { texture = new Texture2D(32, 32) }; }
-	static Material Mat(Component c) { return c.GetComponent<Renderer>().sharedMaterial; }
+	static Sprite SquareSprite() { return new Sprite("s") { texture = new Texture2D(32, 32) }; }
+	static Material SharedMaterial(Component component) { return component.GetComponent<Renderer>().sharedMaterial; }
 
 	[Theory]
 	[InlineData(typeof(Blur), "_Intensity")]
@@ -359,17 +359,17 @@ public class EffectsTests : EngineTest
 	public void FilterGivesSpriteItsShaderAndRestores(Type t, string key)
 	{
 		var r = Make<SpriteRenderer>("f");
-		r.sprite = Sp();
+		r.sprite = SquareSprite();
 		var old = r.sharedMaterial = new Material(Shader.Find("Sprites/Default"));
 		var f = (AFilter)r.gameObject.AddComponent(t);
 		EngineHost.Step();
-		Assert.Equal("Filters2D/Sprite/" + t.Name, Mat(r).shader.name);
-		Assert.True(Mat(r).HasProperty(key));
+		Assert.Equal("Filters2D/Sprite/" + t.Name, SharedMaterial(r).shader.name);
+		Assert.True(SharedMaterial(r).HasProperty(key));
 		f.enabled = false;
-		Assert.Same(old, Mat(r));
+		Assert.Same(old, SharedMaterial(r));
 		f.enabled = true;
 		EngineHost.Step();
-		Assert.Equal("Filters2D/Sprite/" + t.Name, Mat(r).shader.name);
+		Assert.Equal("Filters2D/Sprite/" + t.Name, SharedMaterial(r).shader.name);
 		NoErr();
 	}
 
@@ -377,7 +377,7 @@ public class EffectsTests : EngineTest
 	public void ColorMatrixFromAdjustmentsAndPreset()
 	{
 		var r = Make<SpriteRenderer>("cm");
-		r.sprite = Sp();
+		r.sprite = SquareSprite();
 		var c = r.gameObject.AddComponent<ColorMatrix>();
 		var pre = ScriptableObject.CreateInstance<ColorMatrixPreset>();
 		pre.Adjustments.Add(new ColorMatrixAdjustment { type = ColorMatrixAdjustmentType.BRIGHTNESS, floatValue = 0.2f });
@@ -385,8 +385,8 @@ public class EffectsTests : EngineTest
 		pre.Adjustments.Add(new ColorMatrixAdjustment { type = ColorMatrixAdjustmentType.INVERT, enabled = false });
 		c.SetPreset(pre);
 		EngineHost.Step();
-		Assert.Equal(new Vector4(0.3086f, 0.6094f, 0.082f, 0), Mat(r).GetVector("_MatG"));
-		Assert.Equal(0.2f, Mat(r).GetFloat("_Offset_B"), 5);
+		Assert.Equal(new Vector4(0.3086f, 0.6094f, 0.082f, 0), SharedMaterial(r).GetVector("_MatG"));
+		Assert.Equal(0.2f, SharedMaterial(r).GetFloat("_Offset_B"), 5);
 		NoErr();
 	}
 
@@ -394,21 +394,21 @@ public class EffectsTests : EngineTest
 	public void FilterUiCameraFormsAndCopy()
 	{
 		var img = Make<UnityEngine.UI.Image>("ui");
-		img.sprite = Sp();
+		img.sprite = SquareSprite();
 		var o = img.gameObject.AddComponent<Outline>();
 		var cam = Make<Camera>("cam").gameObject.AddComponent<Pixelate>();
 		cam.PixelSize = new Vector2(4, 4);
 		var from = Make<SpriteRenderer>("b1").gameObject.AddComponent<Blur>();
 		from.transform.localScale = new Vector3(2, 2, 1);
 		var to = Make<SpriteRenderer>("b2").gameObject.AddComponent<Blur>();
-		from.GetComponent<SpriteRenderer>().sprite = to.GetComponent<SpriteRenderer>().sprite = Sp();
+		from.GetComponent<SpriteRenderer>().sprite = to.GetComponent<SpriteRenderer>().sprite = SquareSprite();
 		to.CopyEffect(from);
 		EngineHost.Step();
 		Assert.Equal("Filters2D/UI/Outline", img.material.shader.name);
 		Assert.Equal(8f, img.material.GetFloat("_StencilComp"));
 		Assert.Equal("Filters2D/Camera/Pixelate", Graphics.lastMaterial.shader.name);
 		Assert.Equal(new Vector4(4, 4, 0, 0), Graphics.lastMaterial.GetVector("_PixelSize"));
-		Assert.Equal(0.6f, Mat(to).GetFloat("_Intensity"), 5);
+		Assert.Equal(0.6f, SharedMaterial(to).GetFloat("_Intensity"), 5);
 		o.enabled = false;
 		Assert.Equal("UI/Default", img.material.shader.name);
 		NoErr();

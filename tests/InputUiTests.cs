@@ -8,39 +8,39 @@ using Xunit;
 
 public class InputUiTests : EngineTest
 {
-	static ActionListAsset A(out CountingAction h) { var a = ScriptableObject.CreateInstance<ActionListAsset>(); a.actions.Add(h = new CountingAction()); return a; }
+	static ActionListAsset CountingAsset(out CountingAction counter) { var asset = ScriptableObject.CreateInstance<ActionListAsset>(); asset.actions.Add(counter = new CountingAction()); return asset; }
 	static T CountingList<T>(string name, out CountingAction counter) where T : ActionList { var list = Make<T>(name); list.actions.Add(counter = new CountingAction()); return list; }
-	static Button B(string n, out CountingAction h, GameObject p = null) { var b = Make<Button>(n, p); var x = h = new CountingAction(); b.onClick.AddListener(() => x.count++); return b; }
+	static Button CountingButton(string name, out CountingAction counter, GameObject parent = null) { var button = Make<Button>(name, parent); var clicks = counter = new CountingAction(); button.onClick.AddListener(() => clicks.count++); return button; }
 	static void Direct() { KickStarter.settingsManager.movementMethod = MovementMethod.Direct; }
-	static Rewired.Player P { get { return ReInput.players.GetPlayer(0); } }
+	static Rewired.Player FirstPlayer { get { return ReInput.players.GetPlayer(0); } }
 	static void Step(int n = 1) { EngineHost.RunFrames(n); }
-	static EventSystem Es() { return EventSystem.current = Make<EventSystem>("ES"); }
-	static Menu M(string t, params MenuElement[] e) { var m = new Menu(t, e); PlayerMenus.menus.Add(m); return m; }
-	static Color32 C(Graphic g) { return g.color; }
+	static EventSystem MakeEventSystem() { return EventSystem.current = Make<EventSystem>("ES"); }
+	static Menu AddMenu(string title, params MenuElement[] elements) { var menu = new Menu(title, elements); PlayerMenus.menus.Add(menu); return menu; }
+	static Color32 GraphicColor(Graphic graphic) { return graphic.color; }
 
 	[Fact]
 	public void HotswapSwitchesOnOtherDevice()
 	{
 		var h = Make<HotswapInputMethod>("h");
-		h.EnableMouse = A(out var m); h.EnableJoystick = A(out var j);
+		h.EnableMouse = CountingAsset(out var m); h.EnableJoystick = CountingAsset(out var j);
 		KickStarter.settingsManager.inputMethod = InputMethod.KeyboardOrController;
 		Step();
 		Assert.Equal(0, m.count);
 		Input.SetAxis("MouseAxis1", 1); Step();
 		Assert.Equal(1, m.count);
 		KickStarter.settingsManager.inputMethod = InputMethod.MouseAndKeyboard;
-		P.SetAxis("Cursor Horizontal", .4f); Step();
+		FirstPlayer.SetAxis("Cursor Horizontal", .4f); Step();
 		Assert.Equal(0, j.count);
-		P.SetAxis("Cursor Horizontal", .5f); Step();
-		P.SetAxis("Cursor Horizontal", 0); P.SetButtonDown("Journal", true); Step();
+		FirstPlayer.SetAxis("Cursor Horizontal", .5f); Step();
+		FirstPlayer.SetAxis("Cursor Horizontal", 0); FirstPlayer.SetButtonDown("Journal", true); Step();
 		Assert.Equal(2, j.count);
 	}
 
 	[Fact]
 	public void PauseAndConversationForceJoypadUnderDirect()
 	{
-		var p = Make<PauseForceJoypadControl>("p"); p.ForceJoypadControlActionList = A(out var h);
-		var c = Make<ConversationMenuBrowse>("c"); var g = c.gameObject.AddComponent<CanvasGroup>(); c.forceDirectControlActionList = A(out var f);
+		var p = Make<PauseForceJoypadControl>("p"); p.ForceJoypadControlActionList = CountingAsset(out var h);
+		var c = Make<ConversationMenuBrowse>("c"); var g = c.gameObject.AddComponent<CanvasGroup>(); c.forceDirectControlActionList = CountingAsset(out var f);
 		Step(); c.SendMessage("CheckForJoypad");
 		Assert.Equal(0, h.count + f.count);
 		Direct(); p.gameObject.SetActive(false); p.gameObject.SetActive(true); Step(); c.SendMessage("CheckForJoypad");
@@ -50,14 +50,14 @@ public class InputUiTests : EngineTest
 	[Fact]
 	public void InteractionMenuBrowsesWithJoypad()
 	{
-		var es = Es(); Direct();
-		var menu = M("Interaction", new MenuElement("Use"), new MenuElement("Look") { isVisible = false }, new MenuElement("Talk"));
+		var es = MakeEventSystem(); Direct();
+		var menu = AddMenu("Interaction", new MenuElement("Use"), new MenuElement("Look") { isVisible = false }, new MenuElement("Talk"));
 		var br = Make<InteractionMenuBrowse>("InteractionCanvas"); var g = br.gameObject.AddComponent<CanvasGroup>();
 		var bs = new List<GameObject>(); var hits = new List<CountingAction>();
 		foreach (string n in new[] { "Look", "Use", "Talk", "Give" })
-		{ var b = B(n, out var h, br.gameObject); b.gameObject.AddComponent<InteractionSelectableButton>(); bs.Add(b.gameObject); hits.Add(h); }
+		{ var b = CountingButton(n, out var h, br.gameObject); b.gameObject.AddComponent<InteractionSelectableButton>(); bs.Add(b.gameObject); hits.Add(h); }
 		br.ButtonsList = bs.ToArray();
-		br.forceDirectControlActionList = A(out var fo); br.disableDirectControlActionList = A(out var di);
+		br.forceDirectControlActionList = CountingAsset(out var fo); br.disableDirectControlActionList = CountingAsset(out var di);
 		Step();
 		Assert.Equal(new[] { bs[1], bs[2] }, br.ActiveButtonsList);
 		Assert.Same(bs[1], es.currentSelectedGameObject);
@@ -80,33 +80,33 @@ public class InputUiTests : EngineTest
 	[Fact]
 	public void DialogueListScrollsColoursAndResets()
 	{
-		var es = Es(); Direct();
+		var es = MakeEventSystem(); Direct();
 		var cv = Make<DialogueListJoypadScroller>("DC");
 		cv.UpButton = "Up"; cv.DownButton = "Down"; cv.waitForNextScrollTime = .5f;
-		B("Up", out var up); B("Down", out var dn); B("RefreshDialogueLinesButton", out var rf);
-		var su = B("ShiftUpButton", out _); su.interactable = false;
+		CountingButton("Up", out var up); CountingButton("Down", out var dn); CountingButton("RefreshDialogueLinesButton", out var rf);
+		var su = CountingButton("ShiftUpButton", out _); su.interactable = false;
 		var ls = new List<DialogueLineTextHoverColor>(); var hs = new List<CountingAction>();
 		for (int i = 0; i < 4; i++)
 		{
-			var b = B("ButtonDialogueOption" + i, out var h); Label("t", b.gameObject); hs.Add(h);
+			var b = CountingButton("ButtonDialogueOption" + i, out var h); Label("t", b.gameObject); hs.Add(h);
 			var d = b.gameObject.AddComponent<DialogueLineTextHoverColor>(); d.ParentCanvas = cv.gameObject; ls.Add(d);
 		}
 		cv.FirstDialogueLineButton = ls[0].gameObject; cv.LastDialogueLineButton = ls[3].gameObject;
 		Text t = ls[1].GetComponentInChildren<Text>();
 		ls[1].OnPointerEnter(null);
-		Assert.Equal(new Color32(35, 169, 188, 255), C(t));
+		Assert.Equal(new Color32(35, 169, 188, 255), GraphicColor(t));
 		ls[1].setChosen(true); ls[1].OnPointerExit(null);
-		Assert.Equal(new Color32(115, 115, 115, 255), C(t));
+		Assert.Equal(new Color32(115, 115, 115, 255), GraphicColor(t));
 		ls[2].OnPointerEnter(null);
 		Make<RestoreDialogueLineColours>("R"); Step();
 		Assert.Equal(Color.white, ls[2].GetComponentInChildren<Text>().color);
 		Assert.Equal(2, rf.count); Assert.True(su.interactable);
 		Assert.Same(ls[0].gameObject, es.currentSelectedGameObject);
-		P.SetAxis("Move Vertical", 1); Step(10);
+		FirstPlayer.SetAxis("Move Vertical", 1); Step(10);
 		Assert.Equal(1, up.count);
 		EngineHost.RunSeconds(.5f);
 		Assert.Equal(2, up.count);
-		P.SetAxis("Move Vertical", 0); Step(); es.SetSelectedGameObject(ls[3].gameObject); P.SetAxis("Move Vertical", -1); Step();
+		FirstPlayer.SetAxis("Move Vertical", 0); Step(); es.SetSelectedGameObject(ls[3].gameObject); FirstPlayer.SetAxis("Move Vertical", -1); Step();
 		Assert.Equal(1, dn.count);
 		Input.Press("InteractionA"); Step();
 		Assert.Equal(1, hs[3].count);
@@ -118,7 +118,7 @@ public class InputUiTests : EngineTest
 		Direct();
 		for (int i = 0; i < 12; i++) KickStarter.runtimeInventory.Add(i);
 		var box = new MenuInventoryBox("InventoryBox");
-		M("Inventory", new MenuButton("Shift Left") { inventoryBoxTitle = "InventoryBox", shiftInventory = AC_ShiftInventory.ShiftPrevious }, new MenuButton("Shift Right"), box);
+		AddMenu("Inventory", new MenuButton("Shift Left") { inventoryBoxTitle = "InventoryBox", shiftInventory = AC_ShiftInventory.ShiftPrevious }, new MenuButton("Shift Right"), box);
 		var grid = Make<ShiftDownButtonDisabler>("InventoryGrid"); grid.ShiftDownButton = new GameObject("SD");
 		var slot = Make<Image>("s", grid.gameObject); slot.sprite = new Sprite("Item");
 		var s = Make<MousewheelInventoryScroll>("Inv"); s.gameObject.AddComponent<InventoryJoypadScroller>();
@@ -127,9 +127,9 @@ public class InputUiTests : EngineTest
 		Input.SetAxis("Mouse ScrollWheel", 1); Step();
 		Assert.Equal(3, box.offset);
 		s.OnPointerExit(null); Input.SetAxis("Mouse ScrollWheel", 0);
-		P.SetAxis("Move Vertical", -1); Step();
+		FirstPlayer.SetAxis("Move Vertical", -1); Step();
 		Assert.Equal(7, box.offset);
-		slot.sprite = new Sprite("EmptySlot"); P.SetAxis("Move Vertical", 0); Step(); P.SetAxis("Move Vertical", -1); Step();
+		slot.sprite = new Sprite("EmptySlot"); FirstPlayer.SetAxis("Move Vertical", 0); Step(); FirstPlayer.SetAxis("Move Vertical", -1); Step();
 		Assert.Equal(7, box.offset); Assert.False(grid.ShiftDownButton.activeSelf);
 		var c = Make<InventoryJoypadClicker>("c"); c.OnPointerEnter(null);
 		Assert.True(c.isSelected);
@@ -140,14 +140,14 @@ public class InputUiTests : EngineTest
 	{
 		Direct();
 		var j = Make<JournalJoypadScroller>("j");
-		j.scrollLeftButton = B("L", out var l).gameObject; j.scrollRightButton = B("R", out var r).gameObject;
+		j.scrollLeftButton = CountingButton("L", out var l).gameObject; j.scrollRightButton = CountingButton("R", out var r).gameObject;
 		var bk = Make<BikeMenuScrollWheelScroller>("b");
-		bk.UpButton = B("U", out var u).gameObject; bk.DownButton = B("D", out var d).gameObject;
-		var w = Make<ScrollWheelScroller>("w"); w.UpButton = "U2"; w.DownButton = "D2"; B("U2", out var u2); B("D2", out var d2);
-		P.SetAxis("Move Horizontal", 1); Input.SetAxis("Mouse ScrollWheel", 1); Step();
+		bk.UpButton = CountingButton("U", out var u).gameObject; bk.DownButton = CountingButton("D", out var d).gameObject;
+		var w = Make<ScrollWheelScroller>("w"); w.UpButton = "U2"; w.DownButton = "D2"; CountingButton("U2", out var u2); CountingButton("D2", out var d2);
+		FirstPlayer.SetAxis("Move Horizontal", 1); Input.SetAxis("Mouse ScrollWheel", 1); Step();
 		Assert.Equal(new[] { 1, 0, 1 }, new[] { r.count, u.count, u2.count });
 		GlobalVariables.SetBooleanValue(38, true);
-		P.SetAxis("Move Horizontal", -1); Input.SetAxis("Mouse ScrollWheel", -1); Step();
+		FirstPlayer.SetAxis("Move Horizontal", -1); Input.SetAxis("Mouse ScrollWheel", -1); Step();
 		Assert.Equal(new[] { 1, 1, 1 }, new[] { l.count, d.count, d2.count });
 	}
 
@@ -160,7 +160,7 @@ public class InputUiTests : EngineTest
 		m.openConfirmQuitActionList = CountingList<ActionList>("e", out var e);
 		foreach (string s in new[] { "StartGame", "LoadGame", "OpenPreferences", "OpenLanguage", "QuitGame" }) m.SendMessage(s);
 		Assert.Equal(new[] { 1, 1, 1, 1, 1 }, new[] { a.count, b.count, c.count, d.count, e.count });
-		m.forceJoypadActionList = A(out var f); m.releaseJoypadActionList = A(out var r);
+		m.forceJoypadActionList = CountingAsset(out var f); m.releaseJoypadActionList = CountingAsset(out var r);
 		Direct(); Step(3);
 		Assert.True(m.JoypadControl); Assert.Equal(new[] { 1, 0 }, new[] { f.count, r.count });
 		KickStarter.settingsManager.movementMethod = MovementMethod.PointAndClick; Step(3);
@@ -178,21 +178,21 @@ public class InputUiTests : EngineTest
 	[Fact]
 	public void MenuHelpersActOnMenus()
 	{
-		var es = Es();
-		var im = M("Interaction"); im.TurnOn();
+		var es = MakeEventSystem();
+		var im = AddMenu("Interaction"); im.TurnOn();
 		Make<CloseMenuOnMouseOut>("c").OnPointerExit(null);
 		Assert.False(im.IsOn());
 		var a = Make<HighlightFix>("a"); var b = Make<HighlightFix>("b");
 		a.OnPointerEnter(null); b.OnPointerEnter(null);
 		Assert.Same(b.gameObject, es.currentSelectedGameObject);
-		var inv = M("Inventory"); var gh = M("DisableInventoryGhost"); gh.TurnOn();
+		var inv = AddMenu("Inventory"); var gh = AddMenu("DisableInventoryGhost"); gh.TurnOn();
 		Make<InventoryGhostDisabler>("g"); Step();
 		Assert.True(gh.IsOn());
 		inv.isLocked = true; Step();
 		Assert.False(gh.IsOn()); Assert.True(gh.isLocked);
 		var ci = new GameObject("CloseInventory"); var gc = Make<InventoryCloseGarbageCollector>("gc"); Step();
 		Assert.True(ci == null && gc == null);
-		var gm = M("Hud"); gm.appearType = AppearType.DuringGameplay;
+		var gm = AddMenu("Hud"); gm.appearType = AppearType.DuringGameplay;
 		var me = Make<MenuEnabler>("me"); me.SendMessage("EnableMenus");
 		Assert.True(gm.IsOn()); Assert.True(me == null);
 	}
@@ -218,7 +218,7 @@ public class InputUiTests : EngineTest
 		var conv = Make<Conversation>("C1");
 		for (int i = 0; i < 8; i++) conv.options.Add(new ButtonDialog { ID = i });
 		KickStarter.playerInput.activeConversation = conv;
-		var dl = new MenuDialogList("DialogList"); M("Conversation (UI)", dl);
+		var dl = new MenuDialogList("DialogList"); AddMenu("Conversation (UI)", dl);
 		var r = Make<ScrollPositionRetainer>("r"); Step();
 		Assert.Equal("C1", r.CurrentConversation);
 		r.ScrollDown(); r.ScrollDown(); r.gameObject.SetActive(false); r.gameObject.SetActive(true); Step();

@@ -23,7 +23,7 @@ public class PlatformTests : EngineTest
 		o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(o, v);
 	}
 
-	static SettingsManager S { get { return KickStarter.settingsManager; } }
+	static SettingsManager Settings { get { return KickStarter.settingsManager; } }
 
 	// The boot scene, as example/ builds it.
 	static PlatformConnector Boot(PlatformConnector.MarketPlace market)
@@ -59,8 +59,8 @@ public class PlatformTests : EngineTest
 		Assert.Equal(1f, Options.optionsData.sfxVolume);
 		Assert.Equal(12.29585f, PlayerPrefs.GetFloat("subtitles_speed"));
 		Assert.Equal(0.1229585f, KickStarter.speechManager.screenTimeFactor, 5);
-		Assert.Equal(InputMethod.KeyboardOrController, S.inputMethod);
-		Assert.Equal(MovementMethod.Direct, S.movementMethod);
+		Assert.Equal(InputMethod.KeyboardOrController, Settings.inputMethod);
+		Assert.Equal(MovementMethod.Direct, Settings.movementMethod);
 		Assert.Equal(1920, Screen.width);
 		Assert.Equal("Boot", SceneManager.GetActiveScene().name);
 		EngineHost.RunSeconds(1f);
@@ -94,7 +94,7 @@ public class PlatformTests : EngineTest
 	{
 		Run(new ActionChangeInputMethod { inputMethod = "joystick" });
 
-		Assert.Equal(InputMethod.KeyboardOrController, S.inputMethod);
+		Assert.Equal(InputMethod.KeyboardOrController, Settings.inputMethod);
 		EngineHost.Reset();
 		Assert.Equal("joystick", PlayerPrefs.GetString("inputMethodOverride"));
 		Assert.Equal("direct", PlayerPrefs.GetString("movementMethodOverride"));
@@ -104,22 +104,22 @@ public class PlatformTests : EngineTest
 	public void RestoreInputMethodReadsWhatChangeSaved()
 	{
 		Run(new ActionRestoreInputMethod());
-		Assert.Equal(InputMethod.MouseAndKeyboard, S.inputMethod);
-		Assert.Equal(MovementMethod.PointAndClick, S.movementMethod);
+		Assert.Equal(InputMethod.MouseAndKeyboard, Settings.inputMethod);
+		Assert.Equal(MovementMethod.PointAndClick, Settings.movementMethod);
 
 		Run(new ActionChangeInputMethod { inputMethod = "mouse" });
 		EngineHost.Reset();
-		S.inputMethod = InputMethod.KeyboardOrController;
+		Settings.inputMethod = InputMethod.KeyboardOrController;
 		Run(new ActionRestoreInputMethod());
-		Assert.Equal(InputMethod.MouseAndKeyboard, S.inputMethod);
-		Assert.Equal(MovementMethod.StraightToCursor, S.movementMethod);
+		Assert.Equal(InputMethod.MouseAndKeyboard, Settings.inputMethod);
+		Assert.Equal(MovementMethod.StraightToCursor, Settings.movementMethod);
 
-		S.movementMethod = MovementMethod.Direct;
+		Settings.movementMethod = MovementMethod.Direct;
 		Run(new ActionChangeInputMethod { inputMethod = "touch" }, new ActionRestoreInputMethod());
 		Assert.Equal("", PlayerPrefs.GetString("movementMethodOverride"));
 		Assert.Equal("touch", PlayerPrefs.GetString("inputMethodOverride"));
-		Assert.Equal(InputMethod.MouseAndKeyboard, S.inputMethod);
-		Assert.Equal(MovementMethod.Direct, S.movementMethod);
+		Assert.Equal(InputMethod.MouseAndKeyboard, Settings.inputMethod);
+		Assert.Equal(MovementMethod.Direct, Settings.movementMethod);
 	}
 
 	[Fact]

@@ -8,37 +8,37 @@ public class PuzzleTests : EngineTest
 {
 	class Off270 : Action { public override float Run() { GlobalVariables.SetBooleanValue(270, false); return 0f; } }
 
-	static Cutscene C(out CountingAction n) { var l = Make<Cutscene>("C"); l.actions.Add(n = new CountingAction()); return l; }
-	static void B(int id, bool v) { LocalVariables.SetBooleanValue(id, v); }
-	static int G(int id) { return GlobalVariables.GetIntegerValue(id); }
-	static string S(int id) { return LocalVariables.GetStringValue(id); }
+	static Cutscene CountingCutscene(out CountingAction counter) { var cutscene = Make<Cutscene>("C"); cutscene.actions.Add(counter = new CountingAction()); return cutscene; }
+	static void SetLocalBool(int id, bool value) { LocalVariables.SetBooleanValue(id, value); }
+	static int GlobalInteger(int id) { return GlobalVariables.GetIntegerValue(id); }
+	static string LocalString(int id) { return LocalVariables.GetStringValue(id); }
 
 	[Fact]
 	public void DroneJumpersMatchA90MhzBoard()
 	{
 		var d = Make<DroneJumpers>("D");
-		d.initSwitches = d.addJumperToInventoryCutscene = d.removeJumperFromInventoryCutscene = C(out _);
-		d.playPlaceSoundCutscene = C(out var place); d.playRemoveSoundCutscene = C(out var remove);
-		d.noMoreJumpersLeft = C(out var none);
-		d.warnAboutOverheatCutscene = C(out var warn);
-		B(0, true); B(2, true); B(12, true);
+		d.initSwitches = d.addJumperToInventoryCutscene = d.removeJumperFromInventoryCutscene = CountingCutscene(out _);
+		d.playPlaceSoundCutscene = CountingCutscene(out var place); d.playRemoveSoundCutscene = CountingCutscene(out var remove);
+		d.noMoreJumpersLeft = CountingCutscene(out var none);
+		d.warnAboutOverheatCutscene = CountingCutscene(out var warn);
+		SetLocalBool(0, true); SetLocalBool(2, true); SetLocalBool(12, true);
 		GlobalVariables.SetIntegerValue(90, 2);
 		LocalVariables.SetIntegerValue(13, 3);
 		foreach (int j in new[] { 4, 7, 7 }) { LocalVariables.SetIntegerValue(6, j); d.SendMessage("ToggleSwitch"); }
-		Assert.Equal(new[] { 1, 0, 5 }, new[] { G(92), G(90), LocalVariables.GetIntegerValue(13) });
+		Assert.Equal(new[] { 1, 0, 5 }, new[] { GlobalInteger(92), GlobalInteger(90), LocalVariables.GetIntegerValue(13) });
 		Assert.True(LocalVariables.GetBooleanValue(8));
 		Assert.Equal(new[] { 3, 0 }, new[] { place.count, remove.count });
 		LocalVariables.SetIntegerValue(6, 5);
 		d.SendMessage("ToggleSwitch");
 		Assert.Equal(1, none.count);
-		Assert.Equal(1, G(92));
+		Assert.Equal(1, GlobalInteger(92));
 		LocalVariables.SetIntegerValue(6, 7);
 		d.SendMessage("ToggleSwitch");
-		Assert.Equal(new[] { -1, 1, 4 }, new[] { G(92), G(90), LocalVariables.GetIntegerValue(13) });
+		Assert.Equal(new[] { -1, 1, 4 }, new[] { GlobalInteger(92), GlobalInteger(90), LocalVariables.GetIntegerValue(13) });
 		GlobalVariables.SetBooleanValue(111, true);
 		d.SendMessage("ToggleSwitch");
 		Assert.Equal(1, warn.count);
-		Assert.Equal(1, G(90));
+		Assert.Equal(1, GlobalInteger(90));
 	}
 
 	[Fact]
@@ -48,8 +48,8 @@ public class PuzzleTests : EngineTest
 		var r = Make<RuneKeyboardDisplay>("R");
 		r.slots = new GameObject[4];
 		for (int i = 0; i < 4; i++) r.slots[i] = Make<SpriteRenderer>("S" + i).gameObject;
-		r.CorrectCombinationCutscene = C(out var ok);
-		r.WrongCombinationCutscene = C(out var bad);
+		r.CorrectCombinationCutscene = CountingCutscene(out var ok);
+		r.WrongCombinationCutscene = CountingCutscene(out var bad);
 		for (int i = 1; i < 5; i++) LocalVariables.SetIntegerValue(i, 5 - i);
 		EngineHost.Step();
 		Assert.Equal("rune0", r.slots[3].GetComponent<SpriteRenderer>().sprite.name);
@@ -66,9 +66,9 @@ public class PuzzleTests : EngineTest
 	public void TouchPanelWiresGivePowerVideoAndWarnings()
 	{
 		var t = Make<TouchPanelConnectionValidator>("T");
-		t.turnOffCutscene = t.videoOffCutscene = C(out var off);
-		t.noPowerCutscene = C(out var noPower);
-		t.CallbackCutscene = C(out var back);
+		t.turnOffCutscene = t.videoOffCutscene = CountingCutscene(out var off);
+		t.noPowerCutscene = CountingCutscene(out var noPower);
+		t.CallbackCutscene = CountingCutscene(out var back);
 		t.maxTriesBeforeWarningForPower = 1;
 		t.SendMessage("ValidateConnection");
 		Assert.Equal(2, off.count);
@@ -91,8 +91,8 @@ public class PuzzleTests : EngineTest
 		r.floor0Markers[1].transform.position = new Vector3(4, 0, 0);
 		r.RobotNextMoveMarker = new GameObject("Next");
 		r.maxMovesPerFloor = new[] { 1, 9 };
-		r.moveCutscene = C(out var move);
-		r.moveFromFloor0To1Cutscene = C(out var up);
+		r.moveCutscene = CountingCutscene(out var move);
+		r.moveFromFloor0To1Cutscene = CountingCutscene(out var up);
 		r.SendMessage("InitToRandomPoint");
 		Assert.Equal(r.currentMarker.transform.position, r.transform.position);
 		r.SendMessage("MoveToNextMarker");
@@ -100,7 +100,7 @@ public class PuzzleTests : EngineTest
 		Assert.Equal(1, move.count);
 		r.SendMessage("MoveToNextMarker");
 		Assert.Equal(new[] { 0, 1, 1 }, new[] { r.currentMoves, move.count, up.count });
-		B(15, true);
+		SetLocalBool(15, true);
 		r.SendMessage("MoveToNextMarker");
 		Assert.Equal(2, up.count);
 	}
@@ -122,7 +122,7 @@ public class PuzzleTests : EngineTest
 		m.SendMessage("PreviousSkin");
 		m.SendMessage("PreviousSkin");
 		m.SendMessage("ApplyChanges");
-		Assert.Equal(1, G(77));
+		Assert.Equal(1, GlobalInteger(77));
 		GlobalVariables.SetBooleanValue(114, true);
 		m.SendMessage("RefreshSkins");
 		Assert.Equal(3, LocalVariables.GetIntegerValue(0));
@@ -140,7 +140,7 @@ public class PuzzleTests : EngineTest
 		b.buttonUp.gameObject.AddComponent<CanvasGroup>(); b.buttonDown.gameObject.AddComponent<CanvasGroup>();
 		b.textDestination0 = Label("D0"); b.textDistance0 = Label("K0"); b.textDescription0 = Label("E0");
 		b.textDestination1 = Label("D1"); b.textDistance1 = Label("K1"); b.textDescription1 = Label("E1");
-		b.GoToDestinationActionList = C(out var go);
+		b.GoToDestinationActionList = CountingCutscene(out var go);
 		Line("Label_Apartment0", "Home");
 		GlobalVariables.SetStringValue(39, "PillStreet");
 		EngineHost.Step();
@@ -148,12 +148,12 @@ public class PuzzleTests : EngineTest
 		Assert.Same(apt, b.buttonSlot0.GetComponent<Animator>().runtimeAnimatorController);
 		Assert.Equal(0f, b.buttonUp.GetComponent<CanvasGroup>().alpha);
 		b.SendMessage("GoToDestination1");
-		Assert.Equal("PillStreet", S(0));
+		Assert.Equal("PillStreet", LocalString(0));
 		Assert.True(GlobalVariables.GetBooleanValue(32));
 		b.SendMessage("ScrollDown");
 		Assert.Equal("3.3km", b.textDistance0.text);
 		b.SendMessage("GoToDestination0");
-		Assert.Equal("Slums", S(0));
+		Assert.Equal("Slums", LocalString(0));
 		Assert.Equal(2, go.count);
 	}
 
@@ -161,9 +161,9 @@ public class PuzzleTests : EngineTest
 	public void RouteHandlerGoesToSlums()
 	{
 		var r = Make<RouteHandler>("R");
-		r.GoToDestinationActionList = C(out var go);
+		r.GoToDestinationActionList = CountingCutscene(out var go);
 		r.SendMessage("GotoSlums");
-		Assert.Equal("Slums", S(0));
+		Assert.Equal("Slums", LocalString(0));
 		Assert.Equal(1, go.count);
 	}
 
@@ -182,7 +182,7 @@ public class PuzzleTests : EngineTest
 		var h = o.gameObject.AddComponent<Hotspot>();
 		var anim = Make<Animator>("Pic");
 		o.AVRObjects = new[] { anim.gameObject };
-		o.CutsceneOnDisappear = C(out var gone);
+		o.CutsceneOnDisappear = CountingCutscene(out var gone);
 		var c = Make<DiscoverableAVRObjectController>("Ctl");
 		c.AVRObjects = new GameObject[0];
 		EngineHost.Step();

@@ -139,7 +139,7 @@ public class StoryStateTests : EngineTest
 		Assert.Equal(1, LocalVariables.GetIntegerValue(8));
 	}
 
-	static Cutscene Cut(string name) { return Make<Cutscene>(name); }
+	static Cutscene NewCutscene(string name) { return Make<Cutscene>(name); }
 
 	static Sprite Cell(int r, int c)
 	{
@@ -155,10 +155,10 @@ public class StoryStateTests : EngineTest
 			for (int c = 0; c < 5; c++) Make<SpriteRenderer>("R" + r + "_C" + c, grid).sprite = new Sprite("old");
 		var box = Make<AVRTextbox>("Textbox");
 		box.rowLength = 5; box.maxRows = 4; box.cellHeight = 8; box.lettersDelay = 0.1f;
-		box.talkAnimCutscene = Cut("Talk").gameObject;
-		box.FXLettersCutscenes = new[] { Cut("FX1"), Cut("FX2") };
-		box.FXMoveCutscene = Cut("Move");
-		box.FXMoveStopCutscene = Cut("Stop");
+		box.talkAnimCutscene = NewCutscene("Talk").gameObject;
+		box.FXLettersCutscenes = new[] { NewCutscene("FX1"), NewCutscene("FX2") };
+		box.FXMoveCutscene = NewCutscene("Move");
+		box.FXMoveStopCutscene = NewCutscene("Stop");
 		var m0 = new GameObject("M0"); m0.transform.position = new Vector3(2, 0, 0);
 		var m1 = new GameObject("M1"); m1.transform.position = new Vector3(0, 3, 0);
 		box.positionMarkers = new[] { m0, m1 };

@@ -6,9 +6,9 @@ using Xunit;
 public class TerminalTests : EngineTest
 {
 
-	static ActionList Sfx(out CountingAction n) { var l = Make<ActionList>("Sfx"); l.actions.Add(n = new CountingAction()); return l; }
+	static ActionList SoundEffectList(out CountingAction counter) { var list = Make<ActionList>("Sfx"); list.actions.Add(counter = new CountingAction()); return list; }
 
-	static Text T(string name) { return GameObject.Find(name).GetComponent<Text>(); }
+	static Text FindText(string name) { return GameObject.Find(name).GetComponent<Text>(); }
 
 	static void Screen(string pre, string tag)
 	{
@@ -22,7 +22,7 @@ public class TerminalTests : EngineTest
 	{
 		Screen("", "ChatTextLine");
 		var c = Make<ChatEventListener>("Chat");
-		c.StartTypingSFXActionlist = c.MessageSentSFXActionlist = c.MessageReceivedSFXActionlist = Sfx(out var n);
+		c.StartTypingSFXActionlist = c.MessageSentSFXActionlist = c.MessageReceivedSFXActionlist = SoundEffectList(out var n);
 		Line("TerminalIntroInitChatSystem", "Init\nChat");
 		Line("TerminalIntroYourPartnerIsOnline", "On");
 		Line("NpcNameSam", "Sam"); Line("NPCSamHiThereDialogueLine", "Hi");
@@ -32,25 +32,25 @@ public class TerminalTests : EngineTest
 		Assert.True(LocalVariables.GetBooleanValue(7));
 		EngineHost.RunSeconds(7);
 		Assert.False(LocalVariables.GetBooleanValue(7));
-		Assert.Equal("Chat", T("TextLine1").text);
-		Assert.Equal("On", T("TextLine4").text);
+		Assert.Equal("Chat", FindText("TextLine1").text);
+		Assert.Equal("On", FindText("TextLine4").text);
 		c.SendMessage("TypeNpcLine", 0);
 		EngineHost.RunSeconds(0.2f);
-		Assert.Equal("", T("TextLine6").text);
+		Assert.Equal("", FindText("TextLine6").text);
 		EngineHost.RunSeconds(0.1f);
-		Assert.Equal("<Sam> Hi", T("TextLine6").text);
+		Assert.Equal("<Sam> Hi", FindText("TextLine6").text);
 		c.SendMessage("KeyboardType", 0);
 		EngineHost.RunSeconds(0.06f);
 		Assert.True(LocalVariables.GetBooleanValue(22));
-		Assert.StartsWith("H", T("KeyboardTextInput").text);
+		Assert.StartsWith("H", FindText("KeyboardTextInput").text);
 		EngineHost.RunSeconds(0.5f);
 		Assert.False(LocalVariables.GetBooleanValue(22));
-		Assert.Equal("", T("KeyboardTextInput").text);
-		Assert.Equal("<Jay> Hey", T("TextLine7").text);
-		Assert.Equal(Color.magenta, T("TextLine7").color);
+		Assert.Equal("", FindText("KeyboardTextInput").text);
+		Assert.Equal("<Jay> Hey", FindText("TextLine7").text);
+		Assert.Equal(Color.magenta, FindText("TextLine7").color);
 		Line("X", "1\n2\n3\n4\n5\n6");
 		c.TypeSystemLine("X");
-		Assert.Equal(new[] { "5", "6", "" }, new[] { T("TextLine10").text, T("TextLine11").text, T("TextLine12").text });
+		Assert.Equal(new[] { "5", "6", "" }, new[] { FindText("TextLine10").text, FindText("TextLine11").text, FindText("TextLine12").text });
 		Assert.Equal("Npc: undefined line", c.npcLines(40));
 		Assert.Equal("Player: undefined line", c.playerLines(45));
 		Line("TerminalIntroRandomIntroDialogueOption8", "R8");
@@ -60,7 +60,7 @@ public class TerminalTests : EngineTest
 			c.ClearScreen();
 			c.SendMessage("TypeIntroMessage", 0);
 			EngineHost.RunSeconds(7);
-			typed = T("TextLine2").text == "R8";
+			typed = FindText("TextLine2").text == "R8";
 		}
 		Assert.True(typed);
 	}
@@ -70,8 +70,8 @@ public class TerminalTests : EngineTest
 	{
 		Screen("Pizza", "PizzaCheckoutTextLine");
 		var p = Make<PizzaCheckoutEventListener>("Pizza");
-		p.StartTypingSFXActionlist = Sfx(out var typing);
-		p.MessageReceivedSFXActionlist = Sfx(out var got);
+		p.StartTypingSFXActionlist = SoundEffectList(out var typing);
+		p.MessageReceivedSFXActionlist = SoundEffectList(out var got);
 		Line("PizzaTerminal4PizzaChoiceDialogueLine", "Pizza:");
 		Line("PizzaTerminal5DeliveryAddressDialogueLine", "To:");
 		Line("PizzaTerminalAddressDowntown", "Down");
@@ -81,24 +81,24 @@ public class TerminalTests : EngineTest
 		GlobalVariables.SetBooleanValue(10, true);
 		p.SendMessage("TypeThankYouMessage");
 		EngineHost.RunSeconds(10);
-		Assert.Equal("Pizza: Tuna", T("PizzaTextLine2").text);
-		Assert.Equal("To: Down", T("PizzaTextLine3").text);
+		Assert.Equal("Pizza: Tuna", FindText("PizzaTextLine2").text);
+		Assert.Equal("To: Down", FindText("PizzaTextLine3").text);
 		Assert.Equal(5, got.count);
 		Assert.False(LocalVariables.GetBooleanValue(7));
 		p.SendMessage("KeyboardType", 0);
 		EngineHost.RunSeconds(0.06f);
 		Assert.True(LocalVariables.GetBooleanValue(22));
 		EngineHost.RunSeconds(0.5f);
-		Assert.Equal("Home", T("PizzaTextLine5").text);
+		Assert.Equal("Home", FindText("PizzaTextLine5").text);
 		Assert.Equal(1, typing.count);
 		p.SendMessage("TypeOrderAlreadyPlacedMessage");
 		EngineHost.RunSeconds(8);
-		Assert.Equal("To: Road", T("PizzaTextLine10").text);
+		Assert.Equal("To: Road", FindText("PizzaTextLine10").text);
 		p.SendMessage("TypeNpcLine", 0);
 		EngineHost.RunSeconds(2.9f);
-		Assert.Equal("", T("PizzaTextLine11").text);
+		Assert.Equal("", FindText("PizzaTextLine11").text);
 		EngineHost.RunSeconds(0.2f);
-		Assert.Equal("No NPC lines defined", T("PizzaTextLine11").text);
+		Assert.Equal("No NPC lines defined", FindText("PizzaTextLine11").text);
 	}
 
 	[Fact]
@@ -114,7 +114,7 @@ public class TerminalTests : EngineTest
 		Line("BankingTerminal1ScanningDialogueLine", "Scan");
 		GlobalVariables.SetIntegerValue(27, 100);
 		m.SendMessage("TurnOnWorkingCanvas");
-		Assert.Equal("Balance 100,00 C", T("BankingTitleLine1").text);
+		Assert.Equal("Balance 100,00 C", FindText("BankingTitleLine1").text);
 		foreach (int i in new[] { 0, 1, 2 })
 		{
 			m.SendMessage("ShowWithdrawed", i);
@@ -123,17 +123,17 @@ public class TerminalTests : EngineTest
 		}
 		Assert.Equal(new[] { 10, 90, 90 }, new[] { GlobalVariables.GetIntegerValue(27), GlobalVariables.GetIntegerValue(28), LocalVariables.GetIntegerValue(8) });
 		Assert.False(LocalVariables.GetBooleanValue(9));
-		Assert.Equal("Max", T("CreditLine0").text);
-		Assert.Equal("Balance 10,00 C", T("BankingTitleLine1").text);
+		Assert.Equal("Max", FindText("CreditLine0").text);
+		Assert.Equal("Balance 10,00 C", FindText("BankingTitleLine1").text);
 		m.SendMessage("ReadCard");
 		int blinks = 0;
 		for (int f = 0; f < 200; f++)
 		{
-			string was = T("CardScannerLine2").text;
+			string was = FindText("CardScannerLine2").text;
 			EngineHost.Step();
-			if (was == "" && T("CardScannerLine2").text == "Scan") blinks++;
+			if (was == "" && FindText("CardScannerLine2").text == "Scan") blinks++;
 		}
 		Assert.Equal(2, blinks);
-		Assert.Equal("", T("CardScannerLine2").text);
+		Assert.Equal("", FindText("CardScannerLine2").text);
 	}
 }

@@ -6,24 +6,24 @@ using Xunit;
 
 public class TextEffectsTests : EngineTest
 {
-	static ActionListAsset A(string text, int id = -1)
+	static ActionListAsset SpeechAsset(string text, int lineID = -1)
 	{
-		var a = ScriptableObject.CreateInstance<ActionListAsset>();
-		a.actions.Add(new ActionSpeech { messageText = text, lineID = id });
-		return a;
+		var asset = ScriptableObject.CreateInstance<ActionListAsset>();
+		asset.actions.Add(new ActionSpeech { messageText = text, lineID = lineID });
+		return asset;
 	}
 
 	// Text at path under root, each part made when missing
-	static Text T(GameObject root, string path)
+	static Text TextAt(GameObject root, string path)
 	{
-		Transform t = root.transform;
-		foreach (string n in path.Split('/'))
+		Transform node = root.transform;
+		foreach (string part in path.Split('/'))
 		{
-			Transform c = t.Find(n);
-			if (c == null) (c = new GameObject(n).transform).SetParent(t, false);
-			t = c;
+			Transform child = node.Find(part);
+			if (child == null) (child = new GameObject(part).transform).SetParent(node, false);
+			node = child;
 		}
-		return t.GetComponent<Text>() ?? t.gameObject.AddComponent<Text>();
+		return node.GetComponent<Text>() ?? node.gameObject.AddComponent<Text>();
 	}
 
 	static T MakeWithRect<T>(string name) where T : Component
@@ -93,7 +93,7 @@ public class TextEffectsTests : EngineTest
 		var c = Make<LogoSubtitleCanvas>("Sub");
 		var t = c.gameObject.AddComponent<Text>();
 		c.LogoColor = Color.red;
-		c.LogoSubtitleActionList = A("Logo", 3);
+		c.LogoSubtitleActionList = SpeechAsset("Logo", 3);
 		KickStarter.runtimeLanguages.AddTranslation(3, 8, "L8");
 		KickStarter.runtimeLanguages.AddTranslation(3, 9, "L9");
 		var h = Make<LogoSubtitleHoverEnabler>("Logo");
@@ -119,7 +119,7 @@ public class TextEffectsTests : EngineTest
 	{
 		var tr = Make<ControlMapperTranslator>("InterfaceTranslator");
 		foreach (var f in typeof(ControlMapperTranslator).GetFields())
-			if (f.FieldType == typeof(ActionListAsset)) f.SetValue(tr, A(f.Name));
+			if (f.FieldType == typeof(ActionListAsset)) f.SetValue(tr, SpeechAsset(f.Name));
 		return tr;
 	}
 
@@ -129,7 +129,7 @@ public class TextEffectsTests : EngineTest
 		foreach (Transform c in content.transform) Object.DestroyImmediate(c.gameObject);
 		var r = new Text[s.Length];
 		for (int i = 0; i < s.Length; i++)
-			(r[i] = T(content, i < 2 ? "T" + i : "B" + i + "/L")).text = s[i];
+			(r[i] = TextAt(content, i < 2 ? "T" + i : "B" + i + "/L")).text = s[i];
 		tr.ChangePopUpState();
 		EngineHost.RunFrames(2);
 		return r;
@@ -143,11 +143,11 @@ public class TextEffectsTests : EngineTest
 		var tr = Translator();
 		var cm = new GameObject("ControlMapper");
 		foreach (var n in new[] { "DoneButton", "RestoreDefaultsButton", "AssignedControllersGroup", "RemoveButton", "CalibrateButton", "AssignControllerButton", "ActionsHeader", "ControllerHeader" })
-			T(cm, "Canvas/Main/" + n + "/L");
-		var cl = T(cm, "Canvas/Main/ControllerLabel");
+			TextAt(cm, "Canvas/Main/" + n + "/L");
+		var cl = TextAt(cm, "Canvas/Main/ControllerLabel");
 		var rows = new Text[25];
-		for (int i = 0; i < 25; i++) rows[i] = T(cm, "Canvas/Main/ActionLabelColumn/R" + i);
-		T(cm, "Canvas/Main2");
+		for (int i = 0; i < 25; i++) rows[i] = TextAt(cm, "Canvas/Main/ActionLabelColumn/R" + i);
+		TextAt(cm, "Canvas/Main2");
 		EngineHost.Step();
 
 		tr.TranslateMainPanel();
@@ -155,9 +155,9 @@ public class TextEffectsTests : EngineTest
 		EngineHost.RunFrames(2);
 		Assert.Equal(1, tr.PopupState);
 		Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception"));
-		T(cm, "Canvas/Popup/Bg");
-		var content = T(cm, "Canvas/Popup/Content").gameObject;
-		Assert.Equal("ButtonDoneLabel", T(cm, "Canvas/Main/DoneButton/L").text);
+		TextAt(cm, "Canvas/Popup/Bg");
+		var content = TextAt(cm, "Canvas/Popup/Content").gameObject;
+		Assert.Equal("ButtonDoneLabel", TextAt(cm, "Canvas/Main/DoneButton/L").text);
 		Assert.Equal("LabelControllerLabel", cl.text);
 		Assert.Equal("LabelMoveHorizontalLabel", rows[0].text);
 		Assert.Equal("LabelMoveCursorRightLabel", rows[7].text);
@@ -179,11 +179,11 @@ public class TextEffectsTests : EngineTest
 	{
 		var tr = Translator();
 		var cm = new GameObject("ControlMapper");
-		var w = T(cm, "Canvas/CalibrationWindow").gameObject;
+		var w = TextAt(cm, "Canvas/CalibrationWindow").gameObject;
 		string b = "Content/InnerContent/", g = b + "WindowButtonGroup/";
-		var texts = new[] { T(w, "Title Text"), T(w, "DeadzoneSlider/L"), T(w, "ZeroSlider/L"), T(w, "SensitivitySlider/L"),
-			T(w, "InvertToggle/Box"), T(w, "InvertToggle/L"), T(w, b + "RightGroup/ButtonGroup/CalibrateButton/Text"),
-			T(w, g + "DoneButton/Text"), T(w, g + "CancelButton/Text"), T(w, g + "DefaultButton/Text") };
+		var texts = new[] { TextAt(w, "Title Text"), TextAt(w, "DeadzoneSlider/L"), TextAt(w, "ZeroSlider/L"), TextAt(w, "SensitivitySlider/L"),
+			TextAt(w, "InvertToggle/Box"), TextAt(w, "InvertToggle/L"), TextAt(w, b + "RightGroup/ButtonGroup/CalibrateButton/Text"),
+			TextAt(w, g + "DoneButton/Text"), TextAt(w, g + "CancelButton/Text"), TextAt(w, g + "DefaultButton/Text") };
 		var sig = Make<CalibrationConsoleSignaler>("Signaler");
 		sig.enabled = false;
 		tr.ChangePopUpState();
@@ -192,10 +192,10 @@ public class TextEffectsTests : EngineTest
 			"CalibrationWindow_SensitivityLabel", "", "CalibrationWindow_InvertLabel", "CalibrationWindow_CalibrateLabel",
 			"CalibrationWindow_DoneLabel", "CalibrationWindow_CancelLabel", "CalibrationWindow_DefaultLabel" }, Texts(texts));
 
-		var pop = T(cm, "Canvas/Window").gameObject;
-		T(pop, "Bg");
-		var title = T(pop, "Box/Title");
-		var msg = T(pop, "Box/Msg");
+		var pop = TextAt(cm, "Canvas/Window").gameObject;
+		TextAt(pop, "Bg");
+		var title = TextAt(pop, "Box/Title");
+		var msg = TextAt(pop, "Box/Msg");
 		title.text = "Calibrate Zero";
 		EngineHost.Step();
 		Assert.Equal("Calibrate Zero", title.text);

@@ -22,7 +22,7 @@ public class TranslatedScreensTests : EngineTest
 
 	string Of(string l) { return lb[l] is Text t ? t.text : ((TMP_Text)lb[l]).text; }
 	static GameObject Canvas(string n, bool on = false) { var g = new GameObject(n); g.SetActive(on); return g; }
-	static void De() { Options.SetLanguage(1); }
+	static void SwitchToGerman() { Options.SetLanguage(1); }
 
 	[Fact]
 	public void TranslationToolsReadsFirstSpeechLineByLanguage()
@@ -37,7 +37,7 @@ public class TranslatedScreensTests : EngineTest
 		TranslationTools.TranslateLabel("A", "ALine");
 		Assert.Equal("en ALine", Of("A"));
 		Assert.Equal("hi", TranslationTools.GetTranslatedStringFromActionListAsset(asset));
-		De();
+		SwitchToGerman();
 		TranslationTools.TranslateLabel("A", "ALine");
 		TranslationTools.TranslateLabel("B", "BLine", true);
 		Assert.Equal("de ALine", Of("A"));
@@ -58,7 +58,7 @@ public class TranslatedScreensTests : EngineTest
 		var m = Make<MainMenuCanvasManager>("M");
 		m.TranslateLabels();
 		foreach (string s in p) Assert.Equal("en " + s + "DialogueLine", Of(s + "Label"));
-		De();
+		SwitchToGerman();
 		m.gameObject.SendMessage("TranslateLabels");
 		foreach (string s in p) Assert.Equal("de " + s + "DialogueLine", Of(s + "Label"));
 	}
@@ -75,7 +75,7 @@ public class TranslatedScreensTests : EngineTest
 			"LabLabel", "LabDialogueLine", "ServerLabel", "ServerDialogueLine", "ServerStatusLabel", "StatusErrorDialogueLine",
 			"BridgeStatusLabel", "StatusOpenDialogueLine", "LabStatusLabel", "StatusCloseDialogueLine", "GpuTypeLabel", "GpuType_PrimaryGpuDialogueLine");
 		Scene(null, false, "x", "GpuType_SecondaryGpuDialogueLine", "y", "GpuType_UnavailableDialogueLine");
-		De();
+		SwitchToGerman();
 		m.EnableLogin();
 		Assert.True(m.LoginCanvas.activeSelf); Assert.False(m.MainMenuCanvas.activeSelf);
 		Assert.Equal("de IdentificationDialogueLine", Of("IdentificationNumberLabel"));
@@ -104,7 +104,7 @@ public class TranslatedScreensTests : EngineTest
 	{
 		for (int i = 0; i < 6; i++) Scene(null, false, "Row" + i + "Text", "BBSTextDialogueOptionRow" + i);
 		var m = Make<BBSCanvasManager>("BBS");
-		De();
+		SwitchToGerman();
 		m.TranslateMiddle();
 		for (int i = 0; i < 6; i++) Assert.Equal(i >= 2 && i <= 4 ? "de BBSTextDialogueOptionRow" + i : "", Of("Row" + i + "Text"));
 		m.TranslateTop(); m.TranslateBottom();
@@ -118,7 +118,7 @@ public class TranslatedScreensTests : EngineTest
 		c.CreditsCanvas = Canvas("Credits");
 		Scene(c.CreditsCanvas, false, "CreditsText", "Credits_ValranorDialogueLine");
 		Scene(null, false, "a", "Credits_LanratoDialogueLine", "b", "Credits_BELSADEXDialogueLine", "c", "CreditsTextDialogueLine");
-		De();
+		SwitchToGerman();
 		c.DisplayValranor();
 		Assert.True(c.CreditsCanvas.activeSelf);
 		Assert.Equal("de Credits_ValranorDialogueLine", Of("CreditsText"));
@@ -146,7 +146,7 @@ public class TranslatedScreensTests : EngineTest
 		Assert.Equal("en ChangeDrawingDialogueLine", Of("ChangeDrawingLabel"));
 		Assert.DoesNotContain(EngineHost.Log, l => l.Contains("LogoutLabel"));
 		Scene(m.LogoutCanvas, true, "LogoutLabel", "LogoutDialogueLine");
-		De();
+		SwitchToGerman();
 		m.DisableAllCanvas();
 		Assert.False(m.MainMenuCanvas.activeSelf || m.LogoutCanvas.activeSelf);
 		m.EnableAllCanvas();
@@ -164,7 +164,7 @@ public class TranslatedScreensTests : EngineTest
 		m.ReadyLabel = lb["ReadyLabel"].gameObject;
 		m.PleaseConnectLabel = lb["PleaseConnectLabel"].gameObject;
 		m.ReadyLabel.SetActive(false);
-		De();
+		SwitchToGerman();
 		m.ShowMainMenu();
 		Assert.True(m.ReadyLabel.activeSelf); Assert.False(m.PleaseConnectLabel.activeSelf);
 		Assert.Equal("de ReadyDialogueLine", Of("ReadyLabel"));
@@ -177,7 +177,7 @@ public class TranslatedScreensTests : EngineTest
 	[Fact]
 	public void TerminalMenusShowAndTranslate()
 	{
-		De();
+		SwitchToGerman();
 		var mm = Make<TerminalMainMenuCanvasManager>("TM");
 		mm.MainMenuCanvas = Canvas("MC");
 		string[] t = { "Money", "Support", "News", "Concerts", "Shop", "Travel", "Dating", "Maps", "Movie", "TouristInfo", "Food", "Email" };
@@ -226,7 +226,7 @@ public class TranslatedScreensTests : EngineTest
 		Scene(m.NewsMenuCanvas, false, "News1Title", "NewsTitle1DialogueLine", "News2Title", "NewsTitle2DialogueLine",
 			"News3Title", "NewsTitle3DialogueLine", "NewsLogout", "NewsLogoutDialogueLine");
 		for (int i = 4; i < 10; i++) Line("NewsTitle" + i + "DialogueLine", "en " + i, 100 + i, "de " + i);
-		De();
+		SwitchToGerman();
 		LocalVariables.SetIntegerValue(25, 1);
 		m.EnableNewsMenu();
 		Assert.True(m.NewsMenuCanvas.activeSelf);
@@ -253,7 +253,7 @@ public class TranslatedScreensTests : EngineTest
 		for (int i = 0; i < 16; i++) typeof(ChatCanvasHandler).GetField("avatar" + i).SetValue(h, sprites[i] = new Sprite("a" + i));
 		Scene(h.DatingMenuCanvas, false, "DatingLogout", "DatingLogoutDialogueLine");
 		Scene(h.menu, false, "PrintLabel", "DatingPrintDialogueLine");
-		De();
+		SwitchToGerman();
 		h.TurnOnDatingMenu();
 		Assert.Equal("de DatingLogoutDialogueLine", Of("DatingLogout"));
 		h.gameObject.SendMessage("TurnOnChat");
@@ -276,7 +276,7 @@ public class TranslatedScreensTests : EngineTest
 		Line("IcelandRandomNumberDialogueOption (3)", "three", 7, "drei");
 		Assert.Equal("Three", m.GetNumberString(3, true));
 		Assert.Equal("", m.GetNumberString(4, true));
-		De();
+		SwitchToGerman();
 		Assert.Equal("Drei", m.GetNumberString(3, true));
 		Assert.Equal("drei", m.GetNumberString(3));
 	}
@@ -290,7 +290,7 @@ public class TranslatedScreensTests : EngineTest
 		GlobalVariables.GetVariable(56).SetStringValue("Los", 1);
 		w.gameObject.SendMessage("SetElementText");
 		Assert.Equal("Go", w.textElement.GetComponent<Text>().text);
-		De();
+		SwitchToGerman();
 		w.gameObject.SendMessage("SetElementText");
 		Assert.Equal("Los", w.textElement.GetComponent<Text>().text);
 	}

@@ -7,14 +7,14 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 	public void Dispose() { Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception") || l.StartsWith("Error")); }
 
 
-	static SpriteRenderer SR(string n, float x = 0, float y = 0)
+	static SpriteRenderer SpriteRendererAt(string name, float x = 0, float y = 0)
 	{
-		var r = Make<SpriteRenderer>(n);
-		r.transform.position = new Vector3(x, y, 0);
-		return r;
+		var spriteRenderer = Make<SpriteRenderer>(name);
+		spriteRenderer.transform.position = new Vector3(x, y, 0);
+		return spriteRenderer;
 	}
 
-	static T On<T>(Component c) where T : Component { return c.gameObject.AddComponent<T>(); }
+	static T AddTo<T>(Component component) where T : Component { return component.gameObject.AddComponent<T>(); }
 
 	static ActionListAsset Asset(CountingAction m)
 	{
@@ -23,20 +23,20 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 		return a;
 	}
 
-	static Cutscene Cut(CountingAction m)
+	static Cutscene CountingCutscene(CountingAction counter)
 	{
-		var c = Make<Cutscene>("cut");
-		c.actions.Add(m);
-		return c;
+		var cutscene = Make<Cutscene>("cut");
+		cutscene.actions.Add(counter);
+		return cutscene;
 	}
 
 	[Fact]
 	public void DynamicOrderingFollowsRelativeSpriteY()
 	{
-		var rel = SR("rel");
+		var rel = SpriteRendererAt("rel");
 		rel.sortingOrder = 5;
-		var me = SR("me", 0, -1);
-		var d = On<DynamicOrderingUsingSprite>(me);
+		var me = SpriteRendererAt("me", 0, -1);
+		var d = AddTo<DynamicOrderingUsingSprite>(me);
 		d.RelativeSprite = rel.gameObject;
 		EngineHost.Step();
 		Assert.Equal(7, me.sortingOrder);
@@ -48,7 +48,7 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 	[Fact]
 	public void HoleFollowsSpriteWithOffset()
 	{
-		var s = SR("s", 2, 3);
+		var s = SpriteRendererAt("s", 2, 3);
 		var h = Make<HoleFollowSprite>("h");
 		h.SpriteToFollow = s.gameObject;
 		h.offset = new Vector3(1, 0, 0);
@@ -61,10 +61,10 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 	[Fact]
 	public void ClubLightTakesColourOfPanelFrame()
 	{
-		var panel = SR("panel");
+		var panel = SpriteRendererAt("panel");
 		panel.sprite = new Sprite("ground_lights0002");
 		var l = Make<Light>("light");
-		var c = On<ClubLight>(l);
+		var c = AddTo<ClubLight>(l);
 		c.lightPanel = panel.gameObject;
 		c.colors = new[] { Color.red, Color.green, Color.blue, Color.white, Color.black, Color.yellow };
 		EngineHost.Step();
@@ -77,8 +77,8 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 	[Fact]
 	public void RuneSpinsAboutYAndShowsHides()
 	{
-		var r = SR("rune");
-		var rr = On<RuneRotator>(r);
+		var r = SpriteRendererAt("rune");
+		var rr = AddTo<RuneRotator>(r);
 		rr.RotationSpeed = 90;
 		EngineHost.RunFrames(10, 0.1f);
 		Assert.Equal(90f, r.transform.eulerAngles.y, 2);
@@ -109,9 +109,9 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 		var plates = new SushiPlate[2];
 		for (int i = 0; i < 2; i++)
 		{
-			var r = SR("plate" + i);
+			var r = SpriteRendererAt("plate" + i);
 			r.sprite = new Sprite("sushi1");
-			plates[i] = On<SushiPlate>(r);
+			plates[i] = AddTo<SushiPlate>(r);
 		}
 		plates[0].PlateType = "fat";
 		ss.sushiPlates = new[] { plates[0].gameObject, plates[1].gameObject };
@@ -120,12 +120,12 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 		ss.fatGuyMarker.transform.position = new Vector3(0.25f, 0, 0);
 		ss.thinGuyMarker = Make<Transform>("thin").gameObject;
 		var m = new CountingAction();
-		ss.fatGuyPickUpCutscene = Cut(m);
+		ss.fatGuyPickUpCutscene = CountingCutscene(m);
 		LocalVariables.SetBooleanValue(3, true);
 		LocalVariables.SetIntegerValue(0, 9);
 
 		var tm = Make<ScrollingThreadmill>("tm");
-		var pieces = new[] { SR("p0"), SR("p1") };
+		var pieces = new[] { SpriteRendererAt("p0"), SpriteRendererAt("p1") };
 		tm.threadPieces = new[] { pieces[0].gameObject, pieces[1].gameObject };
 		tm.tableSize = 16; tm.xSpeed = 5; tm.ScrollingSushi = ss.gameObject;
 
@@ -149,7 +149,7 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 		Resources.Register("SushiPlates/sushi3", new Sprite("sushi3"));
 		var ss = Make<ScrollingSushi>("Scrolling Sushi");
 		ss.enabled = false;
-		var plate = On<SushiPlate>(SR("plate"));
+		var plate = AddTo<SushiPlate>(SpriteRendererAt("plate"));
 		plate.GetComponent<SpriteRenderer>().sprite = new Sprite("sushi1");
 		EngineHost.Step();
 		for (int i = 0; i < 40; i++)
@@ -197,7 +197,7 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 	[Fact]
 	public void PriorityChangersSetSortingOrders()
 	{
-		var a = SR("a");
+		var a = SpriteRendererAt("a");
 		var spc = Make<SpritePriorityChanger>("spc");
 		spc.spritesList = new[] { a.gameObject };
 		spc.lowPrioritySortOrder = new[] { 1 };
@@ -207,12 +207,12 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 		spc.SendMessage("SetHighPriority");
 		Assert.Equal(8, a.sortingOrder);
 
-		var c = On<ClimbingAnimPriorityChanger>(SR("c"));
+		var c = AddTo<ClimbingAnimPriorityChanger>(SpriteRendererAt("c"));
 		c.HighPriority = 4;
 		c.SendMessage("SetHighPriority");
 		Assert.Equal(4, c.GetComponent<SpriteRenderer>().sortingOrder);
 
-		var b = On<BikePriorityEnabler>(SR("b"));
+		var b = AddTo<BikePriorityEnabler>(SpriteRendererAt("b"));
 		b.LowPriorityOrder = -3;
 		b.SendMessage("SetLowPriority");
 		Assert.Equal(-3, b.GetComponent<SpriteRenderer>().sortingOrder);
@@ -222,7 +222,7 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 	public void BikeSlowdownAndRestore()
 	{
 		var b = Make<BikeSlowdown>("b");
-		b.BikeAnimator = On<Animator>(b);
+		b.BikeAnimator = AddTo<Animator>(b);
 		b.SendMessage("SlowDown");
 		Assert.Equal(0.4f, b.BikeAnimator.speed);
 		b.SendMessage("RestoreSpeed");
@@ -232,8 +232,8 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 	[Fact]
 	public void BrokerGlitchSwapsMaterial()
 	{
-		var r = SR("broker");
-		var o = On<OnlineServicesBrokerController>(r);
+		var r = SpriteRendererAt("broker");
+		var o = AddTo<OnlineServicesBrokerController>(r);
 		o.StandardMaterial = new Material(Shader.Find("std"));
 		o.GlitchMaterial = new Material(Shader.Find("glitch"));
 		o.SendMessage("GlitchOn");
@@ -246,8 +246,8 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 	public void QrCodeShowsCurrentTattoo()
 	{
 		for (int i = 0; i < 3; i++) Resources.Register("QrCodes/qr" + i, new Sprite("qr" + i));
-		var r = SR("qr");
-		var q = On<QrCodeChanger>(r);
+		var r = SpriteRendererAt("qr");
+		var q = AddTo<QrCodeChanger>(r);
 		EngineHost.Step();
 		GlobalVariables.SetIntegerValue(51, 2);
 		q.SendMessage("SetTattoo");
@@ -264,28 +264,28 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 	public void HotspotCollidersSwitch()
 	{
 		var beg = Make<BeggarHotspotSwitcher>("beg");
-		var bp = On<PolygonCollider2D>(beg);
-		var bb = On<BoxCollider2D>(beg);
+		var bp = AddTo<PolygonCollider2D>(beg);
+		var bb = AddTo<BoxCollider2D>(beg);
 		beg.SendMessage("SetAlternativeCollider");
 		Assert.True(bb.enabled && !bp.enabled);
 		beg.SendMessage("SetDefaultCollider");
 		Assert.True(bp.enabled && !bb.enabled);
 
 		var clo = Make<ClosetHotspotSelector>("closet");
-		var c0 = On<PolygonCollider2D>(clo);
-		var c1 = On<PolygonCollider2D>(clo);
+		var c0 = AddTo<PolygonCollider2D>(clo);
+		var c1 = AddTo<PolygonCollider2D>(clo);
 		LocalVariables.SetIntegerValue(3, 1);
 		clo.SendMessage("InitCollider");
 		Assert.True(c1.enabled && !c0.enabled);
 
 		var hole = Make<HoleDisabler>("hole");
-		var hp = On<PolygonCollider2D>(hole);
+		var hp = AddTo<PolygonCollider2D>(hole);
 		hole.SendMessage("DisableHole");
 		Assert.False(hp.enabled);
 
 		var ped = Make<PedestrianPolygonCollider>("ped");
-		var pp = On<PolygonCollider2D>(ped);
-		var pb = On<BoxCollider2D>(ped);
+		var pp = AddTo<PolygonCollider2D>(ped);
+		var pb = AddTo<BoxCollider2D>(ped);
 		EngineHost.Step();
 		ped.SendMessage("EnableBoxCollider2D");
 		Assert.True(pb.enabled && !pp.enabled);
@@ -293,8 +293,8 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 		Assert.True(pp.enabled && !pb.enabled);
 
 		var wb = Make<WorkbenchHotspotHoleEnabler>("wb");
-		var w0 = On<PolygonCollider2D>(wb);
-		var w1 = On<PolygonCollider2D>(wb);
+		var w0 = AddTo<PolygonCollider2D>(wb);
+		var w1 = AddTo<PolygonCollider2D>(wb);
 		w0.enabled = w1.enabled = false;
 		wb.SendMessage("EnablePolygonColliders2D");
 		Assert.True(w0.enabled && w1.enabled);
@@ -304,7 +304,7 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 	public void KeepOutToggles()
 	{
 		var k = Make<KeepOutDisabler>("k");
-		var npc = On<NPC>(k);
+		var npc = AddTo<NPC>(k);
 		k.SendMessage("EnableKeepOut");
 		Assert.True(npc.moveOutOfPlayersWay);
 		k.SendMessage("DisableKeepOut");
@@ -315,8 +315,8 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 	public void PlayerColliderOffWhileDisablerEnabled()
 	{
 		var p = Make<Player>("Player");
-		var stop = On<PlayerWalkAnimationStopper>(p);
-		var col = On<CircleCollider2D>(p);
+		var stop = AddTo<PlayerWalkAnimationStopper>(p);
+		var col = AddTo<CircleCollider2D>(p);
 		var d = Make<PlayerColliderDisabler>("d");
 		EngineHost.Step();
 		Assert.True(stop.ForceDisableCollider);

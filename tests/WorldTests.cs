@@ -7,12 +7,12 @@ using E = UnityEngine.EngineHost;
 public class WorldTests : EngineTest
 {
 	const float P = PixelTools.PIXEL_SIZE;
-	static GameObject Go(string n, float x = 0, float y = 0) { var g = new GameObject(n); g.transform.position = new Vector3(x, y, 0); return g; }
-	static Cutscene Cs(out CountingAction h) { var c = Make<Cutscene>("cs"); c.actions.Add(h = new CountingAction()); return c; }
-	static RuntimeAnimatorController Rac() { return new RuntimeAnimatorController(); }
-	static Vector3 Pos(Component c) { return c.transform.position; }
-	static Vector3 Pos(GameObject g) { return g.transform.position; }
-	static Vector3 V(float x, float y, float z = 0) { return new Vector3(x, y, z); }
+	static GameObject ObjectAt(string name, float x = 0, float y = 0) { var gameObject = new GameObject(name); gameObject.transform.position = new Vector3(x, y, 0); return gameObject; }
+	static Cutscene CountingCutscene(out CountingAction counter) { var cutscene = Make<Cutscene>("cs"); cutscene.actions.Add(counter = new CountingAction()); return cutscene; }
+	static RuntimeAnimatorController NewAnimatorController() { return new RuntimeAnimatorController(); }
+	static Vector3 Position(Component component) { return component.transform.position; }
+	static Vector3 Position(GameObject gameObject) { return gameObject.transform.position; }
+	static Vector3 Vector(float x, float y, float z = 0) { return new Vector3(x, y, z); }
 
 	[Fact]
 	public void FaceFollowsPlayerWithinMargins()
@@ -20,12 +20,12 @@ public class WorldTests : EngineTest
 		var p = Make<Player>("Player");
 		var f = Make<AVRFaceFollowPlayer>("f");
 		f.rightMargin = 5; f.leftPadding = 1;
-		p.transform.position = V(9, 0);
+		p.transform.position = Vector(9, 0);
 		E.Step();
-		Assert.Equal(4f, Pos(f).x);
-		p.transform.position = V(2, 0);
+		Assert.Equal(4f, Position(f).x);
+		p.transform.position = Vector(2, 0);
 		E.Step();
-		Assert.Equal(1f, Pos(f).x);
+		Assert.Equal(1f, Position(f).x);
 	}
 
 	[Fact]
@@ -46,7 +46,7 @@ public class WorldTests : EngineTest
 	{
 		var s = Make<AVRAnimatorSwitcher>("s");
 		var an = s.gameObject.AddComponent<Animator>();
-		s.AVRAnimator = Rac(); s.NonAVRAnimator = Rac();
+		s.AVRAnimator = NewAnimatorController(); s.NonAVRAnimator = NewAnimatorController();
 		s.SendMessage("SetAnimator");
 		Assert.Same(s.NonAVRAnimator, an.runtimeAnimatorController);
 		GlobalVariables.SetBooleanValue(25, true);
@@ -57,43 +57,43 @@ public class WorldTests : EngineTest
 	[Fact]
 	public void CloudsDriftWrapAndStartSlave()
 	{
-		var l = Go("l", -15.45f); var r = Go("r");
+		var l = ObjectAt("l", -15.45f); var r = ObjectAt("r");
 		var sl = Make<BackgroundClouds>("s"); var m = Make<BackgroundClouds>("m");
 		foreach (var c in new[] { sl, m }) { c.leftMarker = l; c.rightMarker = r; }
 		m.SlaveCloud = sl.gameObject;
 		E.Step();
-		Assert.Equal(0f, Pos(sl).x);
-		Assert.InRange(Pos(m).x, -15.39f, 0f);
-		m.transform.position = V(-15.375f, 0);
+		Assert.Equal(0f, Position(sl).x);
+		Assert.InRange(Position(m).x, -15.39f, 0f);
+		m.transform.position = Vector(-15.375f, 0);
 		m.SendMessage("StartMove");
 		E.RunSeconds(1.01f);
-		Assert.Equal(-15.4375f, Pos(m).x);
-		Assert.Equal(0f, Pos(sl).x);
+		Assert.Equal(-15.4375f, Position(m).x);
+		Assert.Equal(0f, Position(sl).x);
 		E.RunSeconds(1f);
-		Assert.Equal(0f, Pos(m).x);
-		Assert.Equal(-P, Pos(sl).x);
+		Assert.Equal(0f, Position(m).x);
+		Assert.Equal(-P, Position(sl).x);
 	}
 
 	[Fact]
 	public void FishAndGarbageCrossAtRandomHeights()
 	{
-		var t = Go("t", -3, 2); var b = Go("b", 3, -2);
+		var t = ObjectAt("t", -3, 2); var b = ObjectAt("b", 3, -2);
 		var f = Make<FishRandomizer>("f");
 		var g = Make<GarbageRandomizer>("g");
 		var gr = g.gameObject.AddComponent<SpriteRenderer>();
 		Resources.Register("garbage_sprites/a", new Sprite("a"));
 		f.MarkerTop = g.MarkerTop = t; f.MarkerBottom = g.MarkerBottom = b;
-		var s = new[] { Go("1"), Go("2"), Go("3"), Go("4") };
+		var s = new[] { ObjectAt("1"), ObjectAt("2"), ObjectAt("3"), ObjectAt("4") };
 		f.FishStartMark = s[0]; f.FishEndMark = s[1]; g.GarbageStartMark = s[2]; g.GarbageEndMark = s[3];
-		f.MoveFishCutscene = Cs(out var h); g.MoveGarbageCutscene = Cs(out var h2);
+		f.MoveFishCutscene = CountingCutscene(out var h); g.MoveGarbageCutscene = CountingCutscene(out var h2);
 		E.RunFrames(3);
 		Assert.Equal(2, h.count + h2.count);
 		Assert.Equal("a", gr.sprite.name);
 		for (int i = 0; i < 4; i += 2)
 		{
-			Assert.Equal(V(3, -3), V(Pos(s[i]).x, Pos(s[i + 1]).x));
-			float y = Pos(s[i]).y;
-			Assert.Equal(y, Pos(s[i + 1]).y);
+			Assert.Equal(Vector(3, -3), Vector(Position(s[i]).x, Position(s[i + 1]).x));
+			float y = Position(s[i]).y;
+			Assert.Equal(y, Position(s[i + 1]).y);
 			Assert.InRange(y, -2, 2);
 			Assert.Equal(0f, y % P);
 		}
@@ -101,16 +101,16 @@ public class WorldTests : EngineTest
 		E.Step();
 		Assert.Equal(2, h.count);
 		Assert.Equal(2, h2.count);
-		Assert.Equal(-3f, Pos(s[0]).x);
-		Assert.Equal(-3f, Pos(s[2]).x);
+		Assert.Equal(-3f, Position(s[0]).x);
+		Assert.Equal(-3f, Position(s[2]).x);
 	}
 
 	[Fact]
 	public void FlyingCarsTakeTurnsUpToLocal6()
 	{
-		var l = Go("l"); var r = Go("r", 2);
+		var l = ObjectAt("l"); var r = ObjectAt("r", 2);
 		var ctl = Make<FlyingCarController>("c");
-		ctl.animators = new[] { Rac(), Rac() };
+		ctl.animators = new[] { NewAnimatorController(), NewAnimatorController() };
 		LocalVariables.SetIntegerValue(6, 1);
 		var cars = new[] { Make<FlyingCar>("a"), Make<FlyingCar>("b") };
 		foreach (var c in cars)
@@ -124,7 +124,7 @@ public class WorldTests : EngineTest
 			E.Step();
 			max = System.Math.Max(max, LocalVariables.GetIntegerValue(7));
 			foreach (var c in cars)
-				if (Pos(c).x > 0 && Pos(c).x < 2)
+				if (Position(c).x > 0 && Position(c).x < 2)
 				{
 					moved[c.name == "a" ? 0 : 1] = true;
 					Assert.Equal(Quaternion.Euler(0, c.isMovingLeft ? 0 : 180, 0), c.transform.localRotation);
@@ -141,7 +141,7 @@ public class WorldTests : EngineTest
 		var an = Make<Animator>("s", d.gameObject);
 		d.spriteChild = an.gameObject;
 		d.excludedDronesId = Enumerable.Range(0, 17).ToArray();
-		d.d17Controller = Rac(); d.d18Controller = Rac();
+		d.d17Controller = NewAnimatorController(); d.d18Controller = NewAnimatorController();
 		d.minDelay = 5; d.maxDelay = 8;
 		int ran = -1, prev = -1;
 		var t = Make<ActionList>("t");
@@ -165,7 +165,7 @@ public class WorldTests : EngineTest
 	{
 		var n = Make<NormieRandomizer>("n");
 		var an = n.gameObject.AddComponent<Animator>();
-		n.animators = new[] { Rac(), Rac() };
+		n.animators = new[] { NewAnimatorController(), NewAnimatorController() };
 		foreach (int e in new[] { 1, 0, 1 })
 		{
 			n.SendMessage("RandomizeNormie");
@@ -179,14 +179,14 @@ public class WorldTests : EngineTest
 	{
 		var w = Make<PeopleWalker>("w");
 		var an = Make<Animator>("s", w.gameObject);
-		var m = Go("m");
+		var m = ObjectAt("m");
 		w.spriteChild = an.gameObject; w.landingMarker = m;
-		var pc = new[] { Rac(), Rac(), Rac(), Rac() };
+		var pc = new[] { NewAnimatorController(), NewAnimatorController(), NewAnimatorController(), NewAnimatorController() };
 		w.p0Controller = pc[0]; w.p1Controller = pc[1]; w.p2Controller = pc[2]; w.p3Controller = pc[3];
 		var st = new CountingAction[4]; var tk = new CountingAction[4];
-		w.footstepSoundsCutscenes = Enumerable.Range(0, 4).Select(i => Cs(out st[i])).ToArray();
-		w.conversations = Enumerable.Range(0, 4).Select(i => Cs(out tk[i])).ToArray();
-		w.transform.localPosition = V(1, 10);
+		w.footstepSoundsCutscenes = Enumerable.Range(0, 4).Select(i => CountingCutscene(out st[i])).ToArray();
+		w.conversations = Enumerable.Range(0, 4).Select(i => CountingCutscene(out tk[i])).ToArray();
+		w.transform.localPosition = Vector(1, 10);
 		int prev = -1;
 		for (int i = 0; i < 3; i++)
 		{
@@ -199,7 +199,7 @@ public class WorldTests : EngineTest
 			prev = id;
 		}
 		w.SendMessage("PlaceMarker");
-		Assert.Equal(V(LocalVariables.GetBooleanValue(6) ? -4 : 6, 5), m.transform.localPosition);
+		Assert.Equal(Vector(LocalVariables.GetBooleanValue(6) ? -4 : 6, 5), m.transform.localPosition);
 		w.SendMessage("StartConversation");
 		Assert.Equal(1, tk[prev].count);
 	}
@@ -222,9 +222,9 @@ public class WorldTests : EngineTest
 	public void DesertElementGetsSnappedRandomHeight()
 	{
 		var d = Make<RandomDesertElement>("d");
-		d.MarkerTop = Go("t", 0, 3); d.MarkerBottom = Go("b", 0, 1);
+		d.MarkerTop = ObjectAt("t", 0, 3); d.MarkerBottom = ObjectAt("b", 0, 1);
 		d.SendMessage("RandomizePos");
-		float y = Pos(d).y;
+		float y = Position(d).y;
 		Assert.InRange(y, 1, 3);
 		Assert.Equal(0f, y % P);
 	}
@@ -234,14 +234,14 @@ public class WorldTests : EngineTest
 	{
 		var o = Make<ObjectGravityFloat>("o");
 		o.gameObject.AddComponent<Rigidbody2D>();
-		o.transform.position = V(1, 1);
+		o.transform.position = Vector(1, 1);
 		E.RunFrames(2, 1f);
-		Assert.Equal(1 - P, Pos(o).y);
+		Assert.Equal(1 - P, Position(o).y);
 		E.RunFrames(2, 1f);
-		Assert.Equal(1f, Pos(o).y);
-		o.transform.position = V(5, 5);
+		Assert.Equal(1f, Position(o).y);
+		o.transform.position = Vector(5, 5);
 		E.RunFrames(1, 1f);
-		Assert.Equal(5f, Pos(o).y);
+		Assert.Equal(5f, Position(o).y);
 	}
 
 	[Fact]
@@ -252,10 +252,10 @@ public class WorldTests : EngineTest
 		var k = s.gameObject.AddComponent<PixelShrinkSprite>();
 		s.EffectSpeed = 1; s.XSpeed = 2; s.YSpeed = 1; s.ShrinkAmount = 0.1f; s.shrinkSpeedIncrement = 2;
 		E.RunFrames(1, 1f);
-		Assert.Equal(Vector3.zero, Pos(s));
+		Assert.Equal(Vector3.zero, Position(s));
 		s.SendMessage("StartDrift");
 		E.RunFrames(2, 1f);
-		Assert.Equal(V(-4 * P, 2 * P), Pos(s));
+		Assert.Equal(Vector(-4 * P, 2 * P), Position(s));
 		Assert.Equal(1.3f, k.shrink, 4);
 	}
 
@@ -289,11 +289,11 @@ public class WorldTests : EngineTest
 	[Fact]
 	public void RopeChainsNodesToPlayer()
 	{
-		Go("The Player (Submarine)", 3, 4);
+		ObjectAt("The Player (Submarine)", 3, 4);
 		var np = new GameObject("node", typeof(Rigidbody2D), typeof(SpringJoint2D), typeof(DistanceJoint2D), typeof(FixedJoint2D), typeof(SpriteRenderer));
 		var rc = Make<RopeController>("r");
 		rc.NodesNumber = 3; rc.NodePrefab = E.MakeTemplate(np);
-		rc.RopeStart = Go("s"); rc.RopeAnchor = Go("a"); rc.FadeStart = Go("f", 0, -2);
+		rc.RopeStart = ObjectAt("s"); rc.RopeAnchor = ObjectAt("a"); rc.FadeStart = ObjectAt("f", 0, -2);
 		rc.RopeStart.AddComponent<Rigidbody2D>(); rc.RopeAnchor.AddComponent<Rigidbody2D>();
 		rc.XDistance = 1; rc.YDistance = -1; rc.GravityShift = 0.5f; rc.SubmarineAttachPointOffset = Vector2.up;
 		rc.ColorA = Color.white; rc.ColorB = Color.black; rc.FadeStep = 1;
@@ -306,8 +306,8 @@ public class WorldTests : EngineTest
 		var hook = n[2].GetComponent<FixedJoint2D>();
 		Assert.Same(B(rc.RopeAnchor), hook.connectedBody);
 		Assert.Equal(Vector2.up, hook.anchor);
-		Assert.Equal(V(3, 4), rc.RopeAnchor.transform.position);
-		Assert.Equal(V(4, 3), rc.RopeStart.transform.position);
+		Assert.Equal(Vector(3, 4), rc.RopeAnchor.transform.position);
+		Assert.Equal(Vector(4, 3), rc.RopeStart.transform.position);
 		Assert.Equal(Color.Lerp(Color.white, Color.black, 0.5f), n[0].GetComponent<SpriteRenderer>().color);
 	}
 
@@ -315,15 +315,15 @@ public class WorldTests : EngineTest
 	public void FakeShadowFollowsGuyWithGlobal75()
 	{
 		var guy = Make<SpriteRenderer>("Guy");
-		guy.sprite = new Sprite("w1"); guy.transform.position = V(2, 1);
+		guy.sprite = new Sprite("w1"); guy.transform.position = Vector(2, 1);
 		var sh = new Sprite("w1");
 		Resources.Register("ThePlayer_walking_shadows/w1", sh);
 		var f = Make<FakeShadow>("f");
 		var fr = f.gameObject.AddComponent<SpriteRenderer>();
-		f.isPlayer = f.useAlternativeShadows = true; f.shiftOffset = V(0, -1);
+		f.isPlayer = f.useAlternativeShadows = true; f.shiftOffset = Vector(0, -1);
 		GlobalVariables.SetBooleanValue(75, true);
 		E.Step();
-		Assert.Equal(V(2, 0), Pos(f));
+		Assert.Equal(Vector(2, 0), Position(f));
 		Assert.Same(sh, fr.sprite);
 		guy.sprite = new Sprite("x");
 		E.Step();
@@ -336,7 +336,7 @@ public class WorldTests : EngineTest
 	[Fact]
 	public void MoveableShadowsFollowPlayer()
 	{
-		Make<Player>("Player").transform.localPosition = V(2, 3);
+		Make<Player>("Player").transform.localPosition = Vector(2, 3);
 		var guy = Make<SpriteRenderer>("Guy");
 		guy.sprite = new Sprite("g");
 		GlobalVariables.SetBooleanValue(75, true);
@@ -348,18 +348,18 @@ public class WorldTests : EngineTest
 			m.isPlayer = true;
 			((dynamic)m).yDirection = 1; ((dynamic)m).yCompensation = 1f;
 			m.xCompensation = 1; m.zCompensation = 2; m.zOnXInfluence = 3; m.zMultiplier = 4; m.xMultiplier = 5; m.xDirection = -1;
-			m.offsetCorrection = V(1, 2, 3); m.offsetFineTuning = V(10, 0);
+			m.offsetCorrection = Vector(1, 2, 3); m.offsetFineTuning = Vector(10, 0);
 		}
-		ap.shrinkSpeed = 60; ap.shrinkedSize = V(0.5f, 0.5f, 1);
+		ap.shrinkSpeed = 60; ap.shrinkedSize = Vector(0.5f, 0.5f, 1);
 		by.rotationSpeed = 6000; by.xRotation = 90;
 		ap.SendMessage("TriggerShrink"); by.SendMessage("TriggerRotation");
 		E.Step();
 		for (int i = 0; i < 5; i++)
 		{
-			Assert.Equal(V(i < 3 ? 9 : 8, 2, -11), all[i].transform.localPosition);
+			Assert.Equal(Vector(i < 3 ? 9 : 8, 2, -11), all[i].transform.localPosition);
 			Assert.Same(guy.sprite, all[i].GetComponent<SpriteRenderer>().sprite);
 		}
-		Assert.Equal(V(0.5f, 0.5f, 1), ap.transform.localScale);
+		Assert.Equal(Vector(0.5f, 0.5f, 1), ap.transform.localScale);
 		Assert.True(Quaternion.Angle(Quaternion.Euler(90, 0, 0), by.transform.rotation) < 0.1f);
 	}
 }
