@@ -295,8 +295,8 @@ public class ControlMapperTranslator : MonoBehaviour {
     private void DetectCalibrationPopupState() {
         Debug.Log("[DETECTOR] Detecting calibration window popup state...");
         GameObject window = GameObject.Find("Window");        
-        if(window == null && Translated_CalibrationPopupZero == true && Translated_CalibrationPopupRange == true) {
-                //if the calibration window is closed and calibration popups are translated, reset the flags
+        if(window == null && (Translated_CalibrationPopupZero == true || Translated_CalibrationPopupRange == true)) {
+                //if the calibration popup is closed and any of its popups was translated, reset the flags
                 Debug.Log("Calibration zero/range popup has been closed");
                 Translated_CalibrationPopupZero = false;
                 Translated_CalibrationPopupRange = false;

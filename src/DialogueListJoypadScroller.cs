@@ -19,6 +19,7 @@ public class DialogueListJoypadScroller : MonoBehaviour
 	public float scrollTime;
 	public float waitForNextScrollTime;
 	public GameObject selectedButton;
+	private int clickFrame = -1;
 	
 	//Rewired support
 	private Player player;
@@ -31,7 +32,8 @@ public class DialogueListJoypadScroller : MonoBehaviour
 	
 	public void OnGUI()
 	{
-		// Scrolling runs before click handling, and both run on every GUI event.
+		// Scrolling runs before click handling, and both run on every GUI event. A press clicks once a
+		// frame, though OnGUI runs several times in it.
 		HandleScroll();
 		
 		//Handle joypad click (selected button click)
@@ -52,8 +54,9 @@ public class DialogueListJoypadScroller : MonoBehaviour
         // selectedButton is set by DialogueLineTextHoverColor.OnSelect.
         if (AC.KickStarter.settingsManager.movementMethod == AC.MovementMethod.Direct && selectedButton != null)
         {
-            if (AC.KickStarter.playerInput.InputGetButtonDown("InteractionA"))
+            if (AC.KickStarter.playerInput.InputGetButtonDown("InteractionA") && clickFrame != Time.frameCount)
             {
+                clickFrame = Time.frameCount;
                 selectedButton.transform.GetComponent<Button>().onClick.Invoke();
             }
         }

@@ -15,6 +15,7 @@ public class InteractionMenuBrowse : MonoBehaviour
 	public List<GameObject> ActiveButtonsList;
     public AC.ActionListAsset forceDirectControlActionList;
     public AC.ActionListAsset disableDirectControlActionList;
+    private int submitFrame = -1;
 
     /// <summary>
     /// Pressing InteractionB force-closes the menu from a gamepad.
@@ -107,8 +108,10 @@ public class InteractionMenuBrowse : MonoBehaviour
 
                 //Any joypad can be used also, Simulates "submit" ("A") button
                 //LogitechG920Wheel / Xbox 360 Controller AButton_Win XInput
-                if (AC.KickStarter.playerInput.InputGetButtonDown("InteractionA"))
+                //OnGUI runs several times a frame: one press submits once
+                if (AC.KickStarter.playerInput.InputGetButtonDown("InteractionA") && submitFrame != Time.frameCount)
                 {
+                    submitFrame = Time.frameCount;
                     // The selected object must carry a Button.
                     selectedItem.transform.GetComponent<Button>().onClick.Invoke();
                 }

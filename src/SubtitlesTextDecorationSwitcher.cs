@@ -24,7 +24,7 @@ public class SubtitlesTextDecorationSwitcher : MonoBehaviour
     {
         if (Input.GetKeyUp(KeyCode.S))
         {
-            decorationState++;
+            decorationState = (decorationState + 1) % 3;
             switch (decorationState)
             {
                 case 0:
@@ -38,7 +38,6 @@ public class SubtitlesTextDecorationSwitcher : MonoBehaviour
                 case 2:
                     shadowComponent.enabled = false;
                     outlineComponent.enabled = true;
-                    decorationState = 0;
                     break;
             }
         }

@@ -266,8 +266,8 @@ public class InputUiTests : EngineTest
 		Input.Press(KeyCode.O); Input.Release(KeyCode.O); Step();
 		Assert.Equal("S", st(0)); Assert.Equal("S", st(1));
 		var seq = "";
-		for (int i = 0; i < 3; i++) { Input.Press(KeyCode.S); Input.Release(KeyCode.S); Step(); seq += st(2) + ","; }
-		Assert.Equal("S,O,S,", seq);
+		for (int i = 0; i < 4; i++) { Input.Press(KeyCode.S); Input.Release(KeyCode.S); Step(); seq += st(2) + ","; }
+		Assert.Equal("S,O,,S,", seq);
 	}
 
 	[Fact]

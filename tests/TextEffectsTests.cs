@@ -203,6 +203,8 @@ public class TextEffectsTests : EngineTest
 		EngineHost.Step();
 		Assert.Equal("CalibrationWindowPopup_CalibrateZeroTitleLabel", title.text);
 		Assert.Equal("CalibrationWindowPopup_CalibrateZeroMessageLabel", msg.text);
+		pop.SetActive(false); EngineHost.Step(); pop.SetActive(true); title.text = "Calibrate Zero"; EngineHost.Step();
+		Assert.Equal("CalibrationWindowPopup_CalibrateZeroTitleLabel", title.text); // closed before the range popup: the next zero popup is translated too
 		title.text = "Calibrate Range";
 		EngineHost.Step();
 		Assert.Equal("CalibrationWindowPopup_CalibrateRangeMessageLabel", msg.text);

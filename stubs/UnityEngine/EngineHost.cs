@@ -1,6 +1,7 @@
 // Stand-in for the Unity player loop: the host (a test or example/) builds objects and calls Step to run a
 // frame. A frame runs, in the engine's order: Awake/OnEnable of new objects, Start, FixedUpdate, Update,
-// coroutines, LateUpdate, OnWillRenderObject/OnRenderImage (nothing drawn), OnGUI, end-of-frame
+// coroutines, LateUpdate, OnWillRenderObject/OnRenderImage (nothing drawn), OnGUI (twice:
+// for a Layout event, then for the next queued event or a Repaint), end-of-frame
 // coroutines, deferred destroys and scene loads. Messages are found by name whatever their visibility.
 using System;
 using System.Collections;
@@ -80,6 +81,8 @@ namespace UnityEngine
 					if (render != null && mb.isActiveAndEnabled && mb.GetComponent<Camera>() != null)
 						Call(render, mb, new object[] { new RenderTexture(Screen.width, Screen.height, 0), null });
 				}
+				Event.current = new Event { type = EventType.Layout };
+				Broadcast("OnGUI");
 				Event.current = Event.Next();
 				Broadcast("OnGUI");
 				Event.current = null;
