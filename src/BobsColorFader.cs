@@ -20,7 +20,7 @@ public class BobsColorFader : MonoBehaviour {
 	{	
 		base1.a = 0;
 		fadeInColor = base1;
-		fadeInColor.a = 255;
+		fadeInColor.a = 1;
 		
 	}
 	

@@ -24,7 +24,7 @@ public class CinematicControllerSpaceTravel : MonoBehaviour
             clips[currentClip].SetActive(true);
         }
 
-        if (currentClip >= 0)
+        if (clips[currentClip])
         {
             clips[currentClip].transform.GetComponent<Animator>().Play("start");
         }

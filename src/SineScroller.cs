@@ -130,7 +130,7 @@ public class SineScroller : MonoBehaviour
 					{
 						// Wrapped letters show only if startAppear is set. After StopFx, letters
 						// are destroyed at the left edge instead.
-						pos.x = transform.position.x + lineLength;
+						pos.x += lineLength + PixelTools.PIXEL_SIZE * charSpacing;
 						child.transform.GetComponent<SpriteRenderer>().enabled = startAppear;
 					}
 					else
@@ -144,7 +144,7 @@ public class SineScroller : MonoBehaviour
 				sinWaver = sinCorrection * (transform.position.y - pos.y);
 				pMarker ++;
 				child.transform.GetComponent<SpriteRenderer>().sortingOrder = minimumSortOrder + pMarker;
-				child.transform.Rotate(sinWaver * rotationMagnitude, 0f, 0f, Space.Self);
+				child.transform.localRotation = Quaternion.Euler(sinWaver * rotationMagnitude, 0f, 0f);
 			}
 		}
 	}

@@ -84,8 +84,7 @@ public class TechTech : MonoBehaviour
 	{
 		string name = "tech_tech_logo";
 		// Row i gets sprite i from this Resources path. Rows with no matching sprite keep the
-		// prefab sprite and stay at the scene root, outside this transform's children, so StopFx
-		// and Fade never reach them.
+		// prefab sprite.
 		tokenSprites = Resources.LoadAll<Sprite>(name);
 
 		tokens = new GameObject[linesNumber];
@@ -99,8 +98,8 @@ public class TechTech : MonoBehaviour
 			tokens[i].transform.position = tokenPosition;
 			try
 			{
-				tokens[i].transform.GetComponent<SpriteRenderer>().sprite = tokenSprites[i];
 				tokens[i].transform.parent = transform;
+				tokens[i].transform.GetComponent<SpriteRenderer>().sprite = tokenSprites[i];
 			}
 			catch (IndexOutOfRangeException)
 			{

@@ -97,7 +97,8 @@ public class EffectsTests : EngineTest
 		Assert.NotEqual(SpriteColor(k[0]).r, SpriteColor(k[1]).r);
 		f.SendMessage("FadeInFx");
 		EngineHost.RunFrames(12);
-		Assert.True(SpriteColor(k[1]).a > 0.5f && !f.isFadingIn);
+		Assert.InRange(SpriteColor(k[1]).a, 0.5f, 1f); // a float colour fades in to alpha 1, so the fade out shows
+		Assert.False(f.isFadingIn);
 		f.SendMessage("FadeOutFx");
 		EngineHost.RunFrames(8);
 		Assert.True(f == null && k[0] == null);
@@ -265,6 +266,7 @@ public class EffectsTests : EngineTest
 		s.scrollSpeed = 0.01f; s.scrollDelay = 0.03f;
 		EngineHost.RunSeconds(1f, 1f / 30);
 		Assert.Equal(0.75f, Child(s, 3).position.x, 4); // 25 steps a second on the fixed clock, not one a frame
+		Assert.Equal(0.5f, Child(s, 1).position.x - Child(s, 0).position.x, 4); // a wrapped letter keeps its spacing
 		s.scrollSpeed = 0.5f; s.scrollDelay = 0f;
 		s.StopFx();
 		EngineHost.RunFrames(4, 0.02f);
@@ -319,8 +321,8 @@ public class EffectsTests : EngineTest
 		t.wobAmount = new[] { 1f }; t.fadeDirection = true; t.fadeInColor = Color.red;
 		t.SendMessage("StartFx");
 		EngineHost.Step();
-		Assert.Equal(3, t.transform.childCount);
-		Assert.Null(t.tokens[3].transform.parent);
+		Assert.Equal(4, t.transform.childCount);
+		Assert.Same(t.transform, t.tokens[3].transform.parent);
 		Assert.Equal("r1", t.tokens[1].GetComponent<SpriteRenderer>().sprite.name);
 		Assert.Equal(7 + 3.5f * Mathf.Sin(Time.time), t.tokens[0].transform.position.x, 4);
 		Assert.Equal(-P, t.tokens[1].transform.localPosition.y, 4);
@@ -387,6 +389,20 @@ public class EffectsTests : EngineTest
 		EngineHost.Step();
 		Assert.Equal(new Vector4(0.3086f, 0.6094f, 0.082f, 0), SharedMaterial(r).GetVector("_MatG"));
 		Assert.Equal(0.2f, SharedMaterial(r).GetFloat("_Offset_B"), 5);
+		c.ApplyContrast(1f);
+		EngineHost.Step();
+		Assert.Equal(new Vector4(0.6172f, 1.2188f, 0.164f, 0), SharedMaterial(r).GetVector("_MatG"));
+		Assert.Equal(-0.1f, SharedMaterial(r).GetFloat("_Offset_B"), 5);
+		c.ApplyHue(0.5f);
+		EngineHost.Step();
+		Assert.NotEqual(new Vector4(0.6172f, 1.2188f, 0.164f, 0), SharedMaterial(r).GetVector("_MatG"));
+		var copy = Make<SpriteRenderer>("cm2").gameObject.AddComponent<ColorMatrix>();
+		copy.CopyEffect(c);
+		c.Clear();
+		Assert.Equal(5, copy.adjustments.Count);
+		var grey = ColorMatrix4x5.createGreyscaleMatrix(true, ColorMatrix4x5.Identity());
+		Assert.Equal(ColorMatrix4x5.GetRowNoOffset(grey, 0), ColorMatrix4x5.GetRowNoOffset(grey, 2));
+		Assert.Equal(new Vector4(0.3086f, 0.6094f, 0.082f, 0), ColorMatrix4x5.GetRowNoOffset(grey, 1));
 		NoErr();
 	}
 

@@ -64,7 +64,7 @@ namespace TORTEVIO.Filters2D
             var hueMat = ColorMatrix4x5.Identity();
             ColorMatrix4x5.createHueMatrix(value, hueMat);
 
-            ColorMatrix4x5.Multiply(hueMat, colorMatrix, null);
+            adjustments.Add(new ColorMatrixAdjustment { type = ColorMatrixAdjustmentType.USER, colorMatrix = hueMat });
             _isDirty = true;
         }
 
@@ -73,7 +73,7 @@ namespace TORTEVIO.Filters2D
             var contrastMat = ColorMatrix4x5.Identity();
             ColorMatrix4x5.createContrastMatrix(value, contrastMat);
 
-            ColorMatrix4x5.Multiply(contrastMat, colorMatrix, null);
+            adjustments.Add(new ColorMatrixAdjustment { type = ColorMatrixAdjustmentType.USER, colorMatrix = contrastMat });
             _isDirty = true;
         }
 
@@ -178,7 +178,8 @@ namespace TORTEVIO.Filters2D
 
         public override void CopyEffect(AFilter from)
         {
-            adjustments = ((ColorMatrix)from).adjustments;
+            adjustments = new List<ColorMatrixAdjustment>();
+            ColorMatrixPreset.CloneAdjustmentsList(((ColorMatrix)from).adjustments, adjustments);
 
             stencilID = ((ColorMatrix)from).stencilID;
             stencilComparaison = ((ColorMatrix)from).stencilComparaison;

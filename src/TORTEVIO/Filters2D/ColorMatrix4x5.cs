@@ -370,18 +370,18 @@ namespace TORTEVIO.Filters2D
 			matrix.ToIdentity();
 			if (active)
 			{
-				matrix.matArray[0] = 0.3f;
-				matrix.matArray[1] = 0.3f;
-				matrix.matArray[2] = 0.3f;
-				matrix.matArray[3] = 0.3f;
-				matrix.matArray[5] = 0.5f;
-				matrix.matArray[6] = 0.5f;
-				matrix.matArray[7] = 0.5f;
-				matrix.matArray[8] = 0.5f;
-				matrix.matArray[10] = 0.5f;
-				matrix.matArray[11] = 0.5f;
-				matrix.matArray[12] = 0.5f;
-				matrix.matArray[13] = 0.5f;
+				matrix.matArray[0] = LUMA_R;
+				matrix.matArray[1] = LUMA_G;
+				matrix.matArray[2] = LUMA_B;
+				matrix.matArray[3] = 0.0f;
+				matrix.matArray[5] = LUMA_R;
+				matrix.matArray[6] = LUMA_G;
+				matrix.matArray[7] = LUMA_B;
+				matrix.matArray[8] = 0.0f;
+				matrix.matArray[10] = LUMA_R;
+				matrix.matArray[11] = LUMA_G;
+				matrix.matArray[12] = LUMA_B;
+				matrix.matArray[13] = 0.0f;
 				matrix.matArray[15] = 0.0f;
 				matrix.matArray[16] = 0.0f;
 				matrix.matArray[17] = 0.0f;
