@@ -38,7 +38,7 @@ public class AVRTextbox : MonoBehaviour
 
     void Start()
     {   
-        cellSpace = PixelTools.PIXEL_SIZE * this.cellHeight + this.cellPadding;
+        cellSpace = PixelTools.PIXEL_SIZE * (this.cellHeight + this.cellPadding);
         letterSprites = Resources.LoadAll<Sprite>("AvrLetters");
         this.ClearScreen();
 
@@ -82,7 +82,7 @@ public class AVRTextbox : MonoBehaviour
         for(int x = 0; x < 2; x++){
             if(this.canWrite == true){yield return new WaitForSeconds (lettersDelay);};
         }
-        for(int x = 0; x <= UnityEngine.Random.Range(5,18); x++){ // should be in time with sound cycle
+        for(int x = 0, letters = UnityEngine.Random.Range(5,18); x <= letters; x++){ // should be in time with sound cycle
             this.PrintChar();
             if(this.canWrite == true){yield return new WaitForSeconds (lettersDelay);};
         }

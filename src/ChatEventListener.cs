@@ -326,7 +326,7 @@ public class ChatEventListener : MonoBehaviour
         {
             npcName = "<" + TranslationTools.GetTextString("NpcNameSam") + "> ";
         }
-        if (lineId == 27) {
+        if (lineId == 27 || lineId == 37 || lineId == 38) {
             npcName = "<" + TranslationTools.GetTextString("NpcNameNaty") + "> ";
         }
         if ((lineId > 27) && (lineId <= 31))

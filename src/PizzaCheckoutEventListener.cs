@@ -103,8 +103,8 @@ public class PizzaCheckoutEventListener : MonoBehaviour
         TypeSystemLine("PizzaTerminal8ErrorYouAlreadyDialogueLine",false);
         TypeSystemLine("PizzaTerminal9ErrorYouAlreadyDialogueLine",false);
         yield return new WaitForSeconds (1f);
-        var selectedPizza  = LocalVariables.GetStringValue(19, 0);
-        var selectedAddress= LocalVariables.GetStringValue(20, 0);
+        var selectedPizza  = LocalVariables.GetStringValue(19, Options.GetLanguage());
+        var selectedAddress= LocalVariables.GetStringValue(20, Options.GetLanguage());
         var myTranslation  = this.GetTextString("PizzaTerminal4PizzaChoiceDialogueLine");
         this.TypeSystemLine(myTranslation+" "+selectedPizza,true);
         myTranslation      = this.GetTextString("PizzaTerminal5DeliveryAddressDialogueLine");

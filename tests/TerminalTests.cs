@@ -99,6 +99,8 @@ public class TerminalTests : EngineTest
 		Assert.Equal("", FindText("PizzaTextLine11").text);
 		EngineHost.RunSeconds(0.2f);
 		Assert.Equal("No NPC lines defined", FindText("PizzaTextLine11").text);
+		p.TypeSystemLine("Full", true); // the last row is written, then the screen scrolls
+		Assert.Equal(new[] { "Full", "" }, new[] { FindText("PizzaTextLine11").text, FindText("PizzaTextLine12").text });
 	}
 
 	[Fact]
