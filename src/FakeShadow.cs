@@ -47,8 +47,9 @@ public class FakeShadow : MonoBehaviour
     void Update()
     {
         // Global boolean 75 turns shadows on. When it is off, the renderer is hidden and no sprite
-        // is copied.
+        // is copied; when it is back on, the renderer shows again.
         if(GlobalVariables.GetBooleanValue(75,true)){
+            this.transform.GetComponent<SpriteRenderer>().enabled = true;
             transform.position   = spriteObject.transform.position + this.shiftOffset;
             this.CopySprite();
         }else{

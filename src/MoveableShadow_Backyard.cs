@@ -39,7 +39,7 @@ public class MoveableShadow_Backyard : MoveableShadow
 
     public void RotateForElevator()
     {
-        Vector3 target = new Vector3(xRotation, this.transform.rotation.y, this.transform.rotation.z);
+        Vector3 target = new Vector3(xRotation, this.transform.eulerAngles.y, this.transform.eulerAngles.z);
         
         float directionalPower = rotationSpeed * Time.deltaTime;
         this.transform.rotation = Quaternion.RotateTowards(this.transform.rotation, Quaternion.Euler(target), directionalPower);

@@ -7,10 +7,10 @@ public class NormieRandomizer : MonoBehaviour
     public void RandomizeNormie()
     {
         // Local variable 8 holds the last pick; rerolling until the index differs keeps the same
-        // animator from appearing twice running.
+        // animator from appearing twice running, unless there is only one.
         int previousNormieAnimator = LocalVariables.GetIntegerValue(8);
         int randomNormieAnimator = Random.Range(0, animators.Length);
-        while(randomNormieAnimator == previousNormieAnimator)
+        while(randomNormieAnimator == previousNormieAnimator && animators.Length > 1)
         {
             randomNormieAnimator = Random.Range(0, animators.Length);
         }

@@ -30,7 +30,7 @@ public class PlayerSpriteSettings : MonoBehaviour
     }
 
     private void setPlayerSprites(string actionListName, float walkSpeed, float runSpeed) {
-        GameObject player = KickStarter.player.gameObject;
+        GameObject player = KickStarter.player != null ? KickStarter.player.gameObject : null;
         if (player != null) {
             ActionListAsset actionList = (ActionListAsset)Resources.Load("PlayerSpriteSettings/" + actionListName);
             actionList.Interact();

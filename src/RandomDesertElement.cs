@@ -21,7 +21,7 @@ public class RandomDesertElement : MonoBehaviour
 
     void RandomizePos() {
         float newY = Random.Range(MarkerTop.transform.position.y, MarkerBottom.transform.position.y);
-        Vector3 newPos = new Vector3(0f, newY, 0f);
+        Vector3 newPos = new Vector3(transform.position.x, newY, transform.position.z);
         this.transform.position = PixelTools.SnapVector(newPos, true);
     }
 }

@@ -172,6 +172,10 @@ public class WorldTests : EngineTest
 			Assert.Equal(e, LocalVariables.GetIntegerValue(8));
 			Assert.Same(n.animators[e], an.runtimeAnimatorController);
 		}
+		n.animators = new[] { n.animators[0] };
+		LocalVariables.SetIntegerValue(8, 0);
+		Assert.True(System.Threading.Tasks.Task.Run(() => n.SendMessage("RandomizeNormie")).Wait(5000)); // one animator: picked again, no endless reroll
+		Assert.Same(n.animators[0], an.runtimeAnimatorController);
 	}
 
 	[Fact]
@@ -331,6 +335,9 @@ public class WorldTests : EngineTest
 		GlobalVariables.SetBooleanValue(75, false);
 		E.Step();
 		Assert.False(fr.enabled);
+		GlobalVariables.SetBooleanValue(75, true);
+		E.Step();
+		Assert.True(fr.enabled);
 	}
 
 	[Fact]
