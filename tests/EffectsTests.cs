@@ -11,10 +11,10 @@ public class EffectsTests : EngineTest
 
 	static GameObject SpriteObject(string name, GameObject parent = null) { return Make<SpriteRenderer>(name, parent).gameObject; }
 	static Color SpriteColor(GameObject spriteObject) { return spriteObject.GetComponent<SpriteRenderer>().color; }
-	static GameObject Clip(string n, bool on = false) { var g = Make<Animator>(n).gameObject; g.SetActive(on); return g; }
-	static void Music() { var a = Make<AudioSource>("MusicEngine"); a.clip = new AudioClip(); a.Play(); }
+	static GameObject Clip(string name, bool on = false) { var clip = Make<Animator>(name).gameObject; clip.SetActive(on); return clip; }
+	static void Music() { var source = Make<AudioSource>("MusicEngine"); source.clip = new AudioClip(); source.Play(); }
 	static Cutscene CountingCutscene(CountingAction counter) { var cutscene = Make<Cutscene>("cut"); cutscene.actions.Add(counter); return cutscene; }
-	static void NoErr() { Assert.DoesNotContain(EngineHost.Log, l => l.StartsWith("Exception") || l.StartsWith("Error")); }
+	static void NoErrors() { Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("Exception") || line.StartsWith("Error")); }
 
 	[Fact]
 	public void CinematicClipsStartWithMusicTime()
@@ -34,7 +34,7 @@ public class EffectsTests : EngineTest
 		Assert.Equal(1, n.count);
 		EngineHost.RunSeconds(0.5f);
 		Assert.True(c.clips[2].activeSelf && !c.clips[1].activeSelf);
-		NoErr();
+		NoErrors();
 	}
 
 	[Theory]
@@ -58,7 +58,7 @@ public class EffectsTests : EngineTest
 		EngineHost.RunSeconds(0.1f);
 		Assert.Equal(t != typeof(CinematicControllerCrackIntro), clips[1].activeSelf);
 		Assert.Equal(t == typeof(CountdownTicker) ? 0 : 1, n.count);
-		NoErr();
+		NoErrors();
 	}
 
 	[Fact]
@@ -102,7 +102,7 @@ public class EffectsTests : EngineTest
 		f.SendMessage("FadeOutFx");
 		EngineHost.RunFrames(8);
 		Assert.True(f == null && k[0] == null);
-		NoErr();
+		NoErrors();
 	}
 
 	[Fact]
@@ -161,7 +161,7 @@ public class EffectsTests : EngineTest
 		k.SendMessage("FadeFx");
 		EngineHost.RunFrames(45);
 		Assert.Equal(0, k.transform.childCount);
-		NoErr();
+		NoErrors();
 	}
 
 	[Fact]
@@ -179,15 +179,15 @@ public class EffectsTests : EngineTest
 		Assert.Equal(1, r.baseOffset);
 		EngineHost.Step();
 		Assert.Equal(0.25f, SpriteColor(r.rasterLines[2]).g, 4);
-		NoErr();
+		NoErrors();
 	}
 
-	static Rasterbar Bar(string n, int lines = 3)
+	static Rasterbar Bar(string name, int lines = 3)
 	{
-		var r = Make<Rasterbar>(n);
-		r.rasterLine = Template(); r.lineCount = lines; r.wobDelay = 0.1f;
-		r.palette = new[] { Color.black, Color.red, Color.white }; r.lineColors = new[] { 0, 1, 2, 1 };
-		return r;
+		var bar = Make<Rasterbar>(name);
+		bar.rasterLine = Template(); bar.lineCount = lines; bar.wobDelay = 0.1f;
+		bar.palette = new[] { Color.black, Color.red, Color.white }; bar.lineColors = new[] { 0, 1, 2, 1 };
+		return bar;
 	}
 
 	[Fact]
@@ -206,7 +206,7 @@ public class EffectsTests : EngineTest
 		r.Disappear();
 		EngineHost.RunFrames(3);
 		Assert.True(r == null);
-		NoErr();
+		NoErrors();
 	}
 
 	[Fact]
@@ -227,7 +227,7 @@ public class EffectsTests : EngineTest
 		a.SendMessage("Disappear");
 		EngineHost.RunSeconds(0.3f);
 		Assert.True(a == null);
-		NoErr();
+		NoErrors();
 	}
 
 	[Fact]
@@ -245,7 +245,7 @@ public class EffectsTests : EngineTest
 		Assert.Equal(Color.green, SpriteColor(r.rasterLines[1]));
 		EngineHost.RunFrames(3, 0.02f);
 		Assert.Equal(Color.Lerp(Color.green, Color.red, 0.75f), SpriteColor(r.rasterLines[1]));
-		NoErr();
+		NoErrors();
 	}
 
 	[Fact]
@@ -271,7 +271,7 @@ public class EffectsTests : EngineTest
 		s.StopFx();
 		EngineHost.RunFrames(4, 0.02f);
 		Assert.Equal(0, s.transform.childCount);
-		NoErr();
+		NoErrors();
 	}
 
 	[Fact]
@@ -287,7 +287,7 @@ public class EffectsTests : EngineTest
 		m.StopFx();
 		EngineHost.Step();
 		Assert.Equal(0, m.transform.childCount);
-		NoErr();
+		NoErrors();
 	}
 
 	[Fact]
@@ -309,7 +309,7 @@ public class EffectsTests : EngineTest
 		m.StopFx();
 		EngineHost.Step();
 		Assert.Equal(0, m.transform.childCount);
-		NoErr();
+		NoErrors();
 	}
 
 	[Fact]
@@ -331,7 +331,7 @@ public class EffectsTests : EngineTest
 		t.StopFx();
 		EngineHost.Step();
 		Assert.Equal(0, t.transform.childCount);
-		NoErr();
+		NoErrors();
 	}
 
 	[Fact]
@@ -372,7 +372,7 @@ public class EffectsTests : EngineTest
 		f.enabled = true;
 		EngineHost.Step();
 		Assert.Equal("Filters2D/Sprite/" + t.Name, SharedMaterial(r).shader.name);
-		NoErr();
+		NoErrors();
 	}
 
 	[Fact]
@@ -403,7 +403,7 @@ public class EffectsTests : EngineTest
 		var grey = ColorMatrix4x5.createGreyscaleMatrix(true, ColorMatrix4x5.Identity());
 		Assert.Equal(ColorMatrix4x5.GetRowNoOffset(grey, 0), ColorMatrix4x5.GetRowNoOffset(grey, 2));
 		Assert.Equal(new Vector4(0.3086f, 0.6094f, 0.082f, 0), ColorMatrix4x5.GetRowNoOffset(grey, 1));
-		NoErr();
+		NoErrors();
 	}
 
 	[Fact]
@@ -427,7 +427,7 @@ public class EffectsTests : EngineTest
 		Assert.Equal(0.6f, SharedMaterial(to).GetFloat("_Intensity"), 5);
 		o.enabled = false;
 		Assert.Equal("UI/Default", img.material.shader.name);
-		NoErr();
+		NoErrors();
 	}
 
 	[Fact]
@@ -470,6 +470,6 @@ public class EffectsTests : EngineTest
 		GUILayout.Click("Scene 1");
 		EngineHost.Step();
 		Assert.False(GUILayout.Button("Scene 1"));
-		NoErr();
+		NoErrors();
 	}
 }
