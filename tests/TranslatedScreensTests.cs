@@ -8,20 +8,20 @@ using Xunit;
 public class TranslatedScreensTests : EngineTest
 {
 	int id;
-	readonly Dictionary<string, Component> lb = new Dictionary<string, Component>();
+	readonly Dictionary<string, Component> labels = new Dictionary<string, Component>();
 
 	// label/option pairs; option text "en X", language 1 "de X"
-	void Scene(GameObject parent, bool tmp, params string[] p)
+	void Scene(GameObject parent, bool tmp, params string[] pairs)
 	{
-		for (int i = 0; i < p.Length; i += 2)
+		for (int i = 0; i < pairs.Length; i += 2)
 		{
-			lb[p[i]] = tmp ? Make<TMP_Text>(p[i], parent) : Label(p[i], parent);
-			if (GameObject.Find(p[i + 1]) == null) Line(p[i + 1], "en " + p[i + 1], ++id, "de " + p[i + 1]);
+			labels[pairs[i]] = tmp ? Make<TMP_Text>(pairs[i], parent) : Label(pairs[i], parent);
+			if (GameObject.Find(pairs[i + 1]) == null) Line(pairs[i + 1], "en " + pairs[i + 1], ++id, "de " + pairs[i + 1]);
 		}
 	}
 
-	string Of(string l) { return lb[l] is Text t ? t.text : ((TMP_Text)lb[l]).text; }
-	static GameObject Canvas(string n, bool on = false) { var g = new GameObject(n); g.SetActive(on); return g; }
+	string TextOf(string label) { return labels[label] is Text text ? text.text : ((TMP_Text)labels[label]).text; }
+	static GameObject Canvas(string name, bool on = false) { var canvas = new GameObject(name); canvas.SetActive(on); return canvas; }
 	static void SwitchToGerman() { Options.SetLanguage(1); }
 
 	[Fact]
@@ -35,13 +35,13 @@ public class TranslatedScreensTests : EngineTest
 		KickStarter.runtimeLanguages.AddTranslation(50, 1, "hallo");
 
 		TranslationTools.TranslateLabel("A", "ALine");
-		Assert.Equal("en ALine", Of("A"));
+		Assert.Equal("en ALine", TextOf("A"));
 		Assert.Equal("hi", TranslationTools.GetTranslatedStringFromActionListAsset(asset));
 		SwitchToGerman();
 		TranslationTools.TranslateLabel("A", "ALine");
 		TranslationTools.TranslateLabel("B", "BLine", true);
-		Assert.Equal("de ALine", Of("A"));
-		Assert.Equal("de BLine", Of("B"));
+		Assert.Equal("de ALine", TextOf("A"));
+		Assert.Equal("de BLine", TextOf("B"));
 		Assert.Equal("plain", TranslationTools.GetTextString("Untranslated"));
 		Assert.Equal("hallo", TranslationTools.GetTranslatedStringFromActionListAsset(asset));
 		Assert.Equal("", TranslationTools.GetTextString("Nope"));
@@ -57,10 +57,10 @@ public class TranslatedScreensTests : EngineTest
 		foreach (string s in p) Scene(null, false, s + "Label", s + "DialogueLine");
 		var m = Make<MainMenuCanvasManager>("M");
 		m.TranslateLabels();
-		foreach (string s in p) Assert.Equal("en " + s + "DialogueLine", Of(s + "Label"));
+		foreach (string s in p) Assert.Equal("en " + s + "DialogueLine", TextOf(s + "Label"));
 		SwitchToGerman();
 		m.gameObject.SendMessage("TranslateLabels");
-		foreach (string s in p) Assert.Equal("de " + s + "DialogueLine", Of(s + "Label"));
+		foreach (string s in p) Assert.Equal("de " + s + "DialogueLine", TextOf(s + "Label"));
 	}
 
 	[Fact]
@@ -78,24 +78,24 @@ public class TranslatedScreensTests : EngineTest
 		SwitchToGerman();
 		m.EnableLogin();
 		Assert.True(m.LoginCanvas.activeSelf); Assert.False(m.MainMenuCanvas.activeSelf);
-		Assert.Equal("de IdentificationDialogueLine", Of("IdentificationNumberLabel"));
+		Assert.Equal("de IdentificationDialogueLine", TextOf("IdentificationNumberLabel"));
 		m.EnableMainMenu();
 		Assert.False(m.LoginCanvas.activeSelf); Assert.True(m.MainMenuCanvas.activeSelf);
-		Assert.Equal("de ServerDialogueLine", Of("ServerLabel"));
-		Assert.Equal("de StatusErrorDialogueLine", Of("ServerStatusLabel"));
+		Assert.Equal("de ServerDialogueLine", TextOf("ServerLabel"));
+		Assert.Equal("de StatusErrorDialogueLine", TextOf("ServerStatusLabel"));
 		m.StatusBridgeOpen(); m.StatusLabClose();
-		Assert.Equal("de StatusOpenDialogueLine", Of("BridgeStatusLabel"));
-		Assert.Equal(Color.green, ((Graphic)lb["BridgeStatusLabel"]).color);
-		Assert.Equal("de StatusCloseDialogueLine", Of("LabStatusLabel"));
-		Assert.Equal(Color.red, ((Graphic)lb["LabStatusLabel"]).color);
+		Assert.Equal("de StatusOpenDialogueLine", TextOf("BridgeStatusLabel"));
+		Assert.Equal(Color.green, ((Graphic)labels["BridgeStatusLabel"]).color);
+		Assert.Equal("de StatusCloseDialogueLine", TextOf("LabStatusLabel"));
+		Assert.Equal(Color.red, ((Graphic)labels["LabStatusLabel"]).color);
 		m.StatusBridgeClose(); m.StatusLabOpen();
-		Assert.Equal(Color.red, ((Graphic)lb["BridgeStatusLabel"]).color);
-		Assert.Equal("de StatusOpenDialogueLine", Of("LabStatusLabel"));
+		Assert.Equal(Color.red, ((Graphic)labels["BridgeStatusLabel"]).color);
+		Assert.Equal("de StatusOpenDialogueLine", TextOf("LabStatusLabel"));
 		string[] g = { "PrimaryGpu", "SecondaryGpu", "Unavailable" };
 		for (int i = 0; i < 3; i++)
 		{
 			m.TranslateGpuLabel(i);
-			Assert.Equal("de GpuType_" + g[i] + "DialogueLine", Of("GpuTypeLabel"));
+			Assert.Equal("de GpuType_" + g[i] + "DialogueLine", TextOf("GpuTypeLabel"));
 		}
 	}
 
@@ -106,9 +106,9 @@ public class TranslatedScreensTests : EngineTest
 		var m = Make<BBSCanvasManager>("BBS");
 		SwitchToGerman();
 		m.TranslateMiddle();
-		for (int i = 0; i < 6; i++) Assert.Equal(i >= 2 && i <= 4 ? "de BBSTextDialogueOptionRow" + i : "", Of("Row" + i + "Text"));
+		for (int i = 0; i < 6; i++) Assert.Equal(i >= 2 && i <= 4 ? "de BBSTextDialogueOptionRow" + i : "", TextOf("Row" + i + "Text"));
 		m.TranslateTop(); m.TranslateBottom();
-		for (int i = 0; i < 6; i++) Assert.Equal("de BBSTextDialogueOptionRow" + i, Of("Row" + i + "Text"));
+		for (int i = 0; i < 6; i++) Assert.Equal("de BBSTextDialogueOptionRow" + i, TextOf("Row" + i + "Text"));
 	}
 
 	[Fact]
@@ -121,17 +121,17 @@ public class TranslatedScreensTests : EngineTest
 		SwitchToGerman();
 		c.DisplayValranor();
 		Assert.True(c.CreditsCanvas.activeSelf);
-		Assert.Equal("de Credits_ValranorDialogueLine", Of("CreditsText"));
+		Assert.Equal("de Credits_ValranorDialogueLine", TextOf("CreditsText"));
 		c.DisplayLanrato();
-		Assert.Equal("de Credits_LanratoDialogueLine", Of("CreditsText"));
+		Assert.Equal("de Credits_LanratoDialogueLine", TextOf("CreditsText"));
 		c.DisplayBELSADEX();
-		Assert.Equal("de Credits_BELSADEXDialogueLine", Of("CreditsText"));
+		Assert.Equal("de Credits_BELSADEXDialogueLine", TextOf("CreditsText"));
 		c.TurnOffCanvas();
 		Assert.False(c.CreditsCanvas.activeSelf);
 		c.CreditsCanvas.AddComponent<CreditsCanvasManager>();
 		c.CreditsCanvas.SetActive(true);
 		EngineHost.Step();
-		Assert.Equal("de CreditsTextDialogueLine", Of("CreditsText"));
+		Assert.Equal("de CreditsTextDialogueLine", TextOf("CreditsText"));
 	}
 
 	[Fact]
@@ -143,7 +143,7 @@ public class TranslatedScreensTests : EngineTest
 		Scene(m.MainMenuCanvas, true, "CurrentlyDrawingLabel", "CurrentlyDrawingDialogueLine", "ChangeDrawingLabel", "ChangeDrawingDialogueLine");
 		Scene(null, false, "x", "LogoutDialogueLine");
 		m.EnableMainMenu();
-		Assert.Equal("en ChangeDrawingDialogueLine", Of("ChangeDrawingLabel"));
+		Assert.Equal("en ChangeDrawingDialogueLine", TextOf("ChangeDrawingLabel"));
 		Assert.DoesNotContain(EngineHost.Log, l => l.Contains("LogoutLabel"));
 		Scene(m.LogoutCanvas, true, "LogoutLabel", "LogoutDialogueLine");
 		SwitchToGerman();
@@ -151,8 +151,8 @@ public class TranslatedScreensTests : EngineTest
 		Assert.False(m.MainMenuCanvas.activeSelf || m.LogoutCanvas.activeSelf);
 		m.EnableAllCanvas();
 		Assert.True(m.MainMenuCanvas.activeSelf && m.LogoutCanvas.activeSelf);
-		Assert.Equal("de CurrentlyDrawingDialogueLine", Of("CurrentlyDrawingLabel"));
-		Assert.Equal("de LogoutDialogueLine", Of("LogoutLabel"));
+		Assert.Equal("de CurrentlyDrawingDialogueLine", TextOf("CurrentlyDrawingLabel"));
+		Assert.Equal("de LogoutDialogueLine", TextOf("LogoutLabel"));
 	}
 
 	[Fact]
@@ -161,17 +161,17 @@ public class TranslatedScreensTests : EngineTest
 		var m = Make<WhoreMachineCanvasManager>("W");
 		Scene(null, true, "UploadLabel", "UploadDialogueLine", "CancelLabel", "CancelDialogueLine",
 			"ReadyLabel", "ReadyDialogueLine", "PleaseConnectLabel", "PleaseConnectDialogueLine");
-		m.ReadyLabel = lb["ReadyLabel"].gameObject;
-		m.PleaseConnectLabel = lb["PleaseConnectLabel"].gameObject;
+		m.ReadyLabel = labels["ReadyLabel"].gameObject;
+		m.PleaseConnectLabel = labels["PleaseConnectLabel"].gameObject;
 		m.ReadyLabel.SetActive(false);
 		SwitchToGerman();
 		m.ShowMainMenu();
 		Assert.True(m.ReadyLabel.activeSelf); Assert.False(m.PleaseConnectLabel.activeSelf);
-		Assert.Equal("de ReadyDialogueLine", Of("ReadyLabel"));
-		Assert.Equal("de CancelDialogueLine", Of("CancelLabel"));
+		Assert.Equal("de ReadyDialogueLine", TextOf("ReadyLabel"));
+		Assert.Equal("de CancelDialogueLine", TextOf("CancelLabel"));
 		m.ShowUploadMenu();
 		Assert.False(m.ReadyLabel.activeSelf);
-		Assert.Equal("de PleaseConnectDialogueLine", Of("PleaseConnectLabel"));
+		Assert.Equal("de PleaseConnectDialogueLine", TextOf("PleaseConnectLabel"));
 	}
 
 	[Fact]
@@ -184,8 +184,8 @@ public class TranslatedScreensTests : EngineTest
 		foreach (string s in t) Scene(mm.MainMenuCanvas, false, "MainMenu" + s + "Label", "MainMenuLabel" + s + "DialogueLine");
 		Scene(mm.MainMenuCanvas, false, "MainMenuPleaseSelectYourTopicLabel", "MainMenuLabelSelectYourTopicDialogueLine");
 		mm.EnableMainMenu();
-		foreach (string s in t) Assert.Equal("de MainMenuLabel" + s + "DialogueLine", Of("MainMenu" + s + "Label"));
-		Assert.Equal("de MainMenuLabelSelectYourTopicDialogueLine", Of("MainMenuPleaseSelectYourTopicLabel"));
+		foreach (string s in t) Assert.Equal("de MainMenuLabel" + s + "DialogueLine", TextOf("MainMenu" + s + "Label"));
+		Assert.Equal("de MainMenuLabelSelectYourTopicDialogueLine", TextOf("MainMenuPleaseSelectYourTopicLabel"));
 		mm.DisableMainMenu();
 		Assert.False(mm.MainMenuCanvas.activeSelf);
 
@@ -193,8 +193,8 @@ public class TranslatedScreensTests : EngineTest
 		c.ConcertsMenuCanvas = Canvas("CC");
 		Scene(c.ConcertsMenuCanvas, false, "ConcertsEventsArtistsVenues", "ConcertsEventsArtistsVenuesDialogueLine", "ConcertsLogout", "ConcertsLogoutDialogueLine");
 		c.EnableConcertsMenu();
-		Assert.Equal("de ConcertsEventsArtistsVenuesDialogueLine", Of("ConcertsEventsArtistsVenues"));
-		Assert.Equal("de ConcertsLogoutDialogueLine", Of("ConcertsLogout"));
+		Assert.Equal("de ConcertsEventsArtistsVenuesDialogueLine", TextOf("ConcertsEventsArtistsVenues"));
+		Assert.Equal("de ConcertsLogoutDialogueLine", TextOf("ConcertsLogout"));
 		c.DisableConcertsMenu();
 		Assert.False(c.ConcertsMenuCanvas.activeSelf);
 
@@ -202,7 +202,7 @@ public class TranslatedScreensTests : EngineTest
 		mv.MoviesMenuCanvas = Canvas("VC");
 		Scene(mv.MoviesMenuCanvas, false, "MoviesLogout", "MoviesLogoutDialogueLine");
 		mv.EnableMoviesMenu();
-		Assert.Equal("de MoviesLogoutDialogueLine", Of("MoviesLogout"));
+		Assert.Equal("de MoviesLogoutDialogueLine", TextOf("MoviesLogout"));
 		mv.DisableMoviesMenu();
 		Assert.False(mv.MoviesMenuCanvas.activeSelf);
 
@@ -212,8 +212,8 @@ public class TranslatedScreensTests : EngineTest
 			"PizzaPickyGourmetLabel", "PizzaMenuPizzaPickyGourmetDialogueLine", "PizzaSolidSalamiLabel", "PizzaMenuSolidSalamiDialogueLine",
 			"PizzaMadDogLabel", "PizzaMenuMadDogDialogueLine", "PizzaTropicalHeatLabel", "PizzaMenuTropicalHeatDialogueLine", "PizzaLogoutLabel", "PizzaMenuLogoutDialogueLine");
 		pz.EnablePizzaMenu();
-		Assert.Equal("de PizzaMenuPizzaCaptainDialgoueLine", Of("PizzaCaptainLabel"));
-		Assert.Equal("de PizzaMenuLogoutDialogueLine", Of("PizzaLogoutLabel"));
+		Assert.Equal("de PizzaMenuPizzaCaptainDialgoueLine", TextOf("PizzaCaptainLabel"));
+		Assert.Equal("de PizzaMenuLogoutDialogueLine", TextOf("PizzaLogoutLabel"));
 		pz.DisablePizzaMenu();
 		Assert.False(pz.PizzaMenuCanvas.activeSelf);
 	}
@@ -230,13 +230,13 @@ public class TranslatedScreensTests : EngineTest
 		LocalVariables.SetIntegerValue(25, 1);
 		m.EnableNewsMenu();
 		Assert.True(m.NewsMenuCanvas.activeSelf);
-		Assert.Equal("de NewsTitle3DialogueLine", Of("News3Title"));
-		Assert.Equal("de NewsLogoutDialogueLine", Of("NewsLogout"));
+		Assert.Equal("de NewsTitle3DialogueLine", TextOf("News3Title"));
+		Assert.Equal("de NewsLogoutDialogueLine", TextOf("NewsLogout"));
 		for (int pg = 2; pg <= 3; pg++)
 		{
 			LocalVariables.SetIntegerValue(25, pg);
 			m.TranslatePage();
-			for (int k = 1; k <= 3; k++) Assert.Equal("de " + (pg * 3 - 3 + k), Of("News" + k + "Title"));
+			for (int k = 1; k <= 3; k++) Assert.Equal("de " + (pg * 3 - 3 + k), TextOf("News" + k + "Title"));
 		}
 		m.DisableNewsMenu();
 		Assert.False(m.NewsMenuCanvas.activeSelf);
@@ -255,10 +255,10 @@ public class TranslatedScreensTests : EngineTest
 		Scene(h.menu, false, "PrintLabel", "DatingPrintDialogueLine");
 		SwitchToGerman();
 		h.TurnOnDatingMenu();
-		Assert.Equal("de DatingLogoutDialogueLine", Of("DatingLogout"));
+		Assert.Equal("de DatingLogoutDialogueLine", TextOf("DatingLogout"));
 		h.gameObject.SendMessage("TurnOnChat");
 		Assert.True(h.menu.activeSelf);
-		Assert.Equal("de DatingPrintDialogueLine", Of("PrintLabel"));
+		Assert.Equal("de DatingPrintDialogueLine", TextOf("PrintLabel"));
 		for (int i = 0; i < 16; i++)
 		{
 			h.gameObject.SendMessage("SetAvatar", i);
