@@ -28,12 +28,12 @@ public class TextEffectsTests : EngineTest
 
 	static T MakeWithRect<T>(string name) where T : Component
 	{
-		var c = Make<T>(name);
-		c.gameObject.AddComponent<RectTransform>();
-		return c;
+		var component = Make<T>(name);
+		component.gameObject.AddComponent<RectTransform>();
+		return component;
 	}
 
-	static void Lang(int l) { Options.SetLanguage(l); EngineHost.Step(); }
+	static void SwitchLanguage(int language) { Options.SetLanguage(language); EngineHost.Step(); }
 
 	[Fact]
 	public void FaderShowsCodeByAndFades()
@@ -41,7 +41,7 @@ public class TextEffectsTests : EngineTest
 		Line("CodeBy", "Code", 5, "Kod");
 		var f = Make<TextFader>("Fader");
 		var t = f.gameObject.AddComponent<Text>();
-		Lang(1);
+		SwitchLanguage(1);
 		f.SetTransparent();
 		f.SendMessage("FadeIn", 1);
 		Assert.Equal("Kod", t.text);
@@ -80,7 +80,7 @@ public class TextEffectsTests : EngineTest
 		var t = s.gameObject.AddComponent<Text>();
 		s.CrackIntroText = Line("Intro", "Hi", 7, "Salut").gameObject;
 		s.speed = 60;
-		Lang(1);
+		SwitchLanguage(1);
 		s.gameObject.SendMessage("StartFx");
 		EngineHost.RunSeconds(1f);
 		Assert.Equal("Salut", t.text);
@@ -99,17 +99,17 @@ public class TextEffectsTests : EngineTest
 		var h = Make<LogoSubtitleHoverEnabler>("Logo");
 		h.LogoSubtitle = c.gameObject;
 		var clear = new Color(0, 0, 0, 0);
-		Lang(8);
+		SwitchLanguage(8);
 		Assert.Equal(clear, t.color);
 		h.OnPointerEnter(null);
 		EngineHost.Step();
 		Assert.Equal(Color.red, t.color);
 		Assert.Equal("L8", t.text);
-		Lang(9);
+		SwitchLanguage(9);
 		Assert.Equal("L9", t.text);
-		Lang(2);
+		SwitchLanguage(2);
 		Assert.Equal(clear, t.color);
-		Lang(9);
+		SwitchLanguage(9);
 		h.OnPointerExit(null);
 		EngineHost.Step();
 		Assert.Equal(clear, t.color);
@@ -117,25 +117,25 @@ public class TextEffectsTests : EngineTest
 
 	static ControlMapperTranslator Translator()
 	{
-		var tr = Make<ControlMapperTranslator>("InterfaceTranslator");
-		foreach (var f in typeof(ControlMapperTranslator).GetFields())
-			if (f.FieldType == typeof(ActionListAsset)) f.SetValue(tr, SpeechAsset(f.Name));
-		return tr;
+		var translator = Make<ControlMapperTranslator>("InterfaceTranslator");
+		foreach (var field in typeof(ControlMapperTranslator).GetFields())
+			if (field.FieldType == typeof(ActionListAsset)) field.SetValue(translator, SpeechAsset(field.Name));
+		return translator;
 	}
 
 	// Popup content: title, message, then buttons with a text child
-	static Text[] Popup(ControlMapperTranslator tr, GameObject content, params string[] s)
+	static Text[] Popup(ControlMapperTranslator translator, GameObject content, params string[] texts)
 	{
-		foreach (Transform c in content.transform) Object.DestroyImmediate(c.gameObject);
-		var r = new Text[s.Length];
-		for (int i = 0; i < s.Length; i++)
-			(r[i] = TextAt(content, i < 2 ? "T" + i : "B" + i + "/L")).text = s[i];
-		tr.ChangePopUpState();
+		foreach (Transform child in content.transform) Object.DestroyImmediate(child.gameObject);
+		var labels = new Text[texts.Length];
+		for (int i = 0; i < texts.Length; i++)
+			(labels[i] = TextAt(content, i < 2 ? "T" + i : "B" + i + "/L")).text = texts[i];
+		translator.ChangePopUpState();
 		EngineHost.RunFrames(2);
-		return r;
+		return labels;
 	}
 
-	static string[] Texts(Text[] t) { return System.Array.ConvertAll(t, x => x.text); }
+	static string[] Texts(Text[] labels) { return System.Array.ConvertAll(labels, label => label.text); }
 
 	[Fact]
 	public void ControlMapperPanelAndPopupsAreTranslated()
@@ -225,12 +225,12 @@ public class TextEffectsTests : EngineTest
 		var sz = t.gameObject.AddComponent<LanguageFontSizeSwitcher>();
 		sz.ChineseFontSize = 20; sz.JapaneseFontSize = 22;
 		fs.ForceOnGUI = true;
-		Lang(8);
+		SwitchLanguage(8);
 		Assert.Same(fs.ChineseFont, t.font);
 		Assert.Equal(20, t.fontSize);
-		Lang(9);
+		SwitchLanguage(9);
 		Assert.Same(fs.JapaneseFont, t.font);
-		Lang(7);
+		SwitchLanguage(7);
 		Assert.Same(fs.DefaultFont, t.font);
 		Options.SetLanguage(9);
 		t.gameObject.SetActive(false); t.gameObject.SetActive(true);
@@ -246,7 +246,7 @@ public class TextEffectsTests : EngineTest
 		var t = Label("Alt", tmp.gameObject);
 		t.gameObject.AddComponent<FontSwitcher>().JapaneseFont = new Font();
 		t.gameObject.AddComponent<EasternFontAlternative>();
-		Lang(9);
+		SwitchLanguage(9);
 		Assert.Equal("Hello", t.text);
 		Assert.Equal(Color.red, t.color);
 		Assert.Equal(0f, tmp.color.a);
@@ -263,7 +263,7 @@ public class TextEffectsTests : EngineTest
 		chat.gameObject.AddComponent<ChatDynamicCellSpacing>();
 		var conv = Make<GridLayoutGroup>("Conv");
 		conv.gameObject.AddComponent<ConversationMenuDynamicCellSpacing>();
-		Lang(9);
+		SwitchLanguage(9);
 		Assert.Equal(new Vector2(186.54f, 6.8f), chat.cellSize);
 		Assert.Equal(new Vector2(100f, 8.3f), conv.cellSize);
 		Assert.Equal(new Vector2(0f, -1.89f), conv.spacing);
