@@ -2,7 +2,6 @@ using System.Linq;
 using AC;
 using UnityEngine;
 using Xunit;
-using E = UnityEngine.EngineHost;
 
 public class WorldTests : EngineTest
 {
@@ -21,10 +20,10 @@ public class WorldTests : EngineTest
 		var f = Make<AVRFaceFollowPlayer>("f");
 		f.rightMargin = 5; f.leftPadding = 1;
 		p.transform.position = Vector(9, 0);
-		E.Step();
+		EngineHost.Step();
 		Assert.Equal(4f, Position(f).x);
 		p.transform.position = Vector(2, 0);
-		E.Step();
+		EngineHost.Step();
 		Assert.Equal(1f, Position(f).x);
 	}
 
@@ -36,7 +35,7 @@ public class WorldTests : EngineTest
 		o.fadeLoopMin = o.fadeLoopMax = 1f;
 		foreach (float a in new[] { 0.5f, 0.73f, 0.5f, 0.27f })
 		{
-			E.RunSeconds(0.47f);
+			EngineHost.RunSeconds(0.47f);
 			Assert.InRange(r.color.a, a - 0.05f, a + 0.05f);
 		}
 	}
@@ -61,15 +60,15 @@ public class WorldTests : EngineTest
 		var sl = Make<BackgroundClouds>("s"); var m = Make<BackgroundClouds>("m");
 		foreach (var c in new[] { sl, m }) { c.leftMarker = l; c.rightMarker = r; }
 		m.SlaveCloud = sl.gameObject;
-		E.Step();
+		EngineHost.Step();
 		Assert.Equal(0f, Position(sl).x);
 		Assert.InRange(Position(m).x, -15.39f, 0f);
 		m.transform.position = Vector(-15.375f, 0);
 		m.SendMessage("StartMove");
-		E.RunSeconds(1.01f);
+		EngineHost.RunSeconds(1.01f);
 		Assert.Equal(-15.4375f, Position(m).x);
 		Assert.Equal(0f, Position(sl).x);
-		E.RunSeconds(1f);
+		EngineHost.RunSeconds(1f);
 		Assert.Equal(0f, Position(m).x);
 		Assert.Equal(-P, Position(sl).x);
 	}
@@ -86,7 +85,7 @@ public class WorldTests : EngineTest
 		var s = new[] { ObjectAt("1"), ObjectAt("2"), ObjectAt("3"), ObjectAt("4") };
 		f.FishStartMark = s[0]; f.FishEndMark = s[1]; g.GarbageStartMark = s[2]; g.GarbageEndMark = s[3];
 		f.MoveFishCutscene = CountingCutscene(out var h); g.MoveGarbageCutscene = CountingCutscene(out var h2);
-		E.RunFrames(3);
+		EngineHost.RunFrames(3);
 		Assert.Equal(2, h.count + h2.count);
 		Assert.Equal("a", gr.sprite.name);
 		for (int i = 0; i < 4; i += 2)
@@ -98,7 +97,7 @@ public class WorldTests : EngineTest
 			Assert.Equal(0f, y % P);
 		}
 		f.SendMessage("FinishedMoving"); g.SendMessage("FinishedMoving");
-		E.Step();
+		EngineHost.Step();
 		Assert.Equal(2, h.count);
 		Assert.Equal(2, h2.count);
 		Assert.Equal(-3f, Position(s[0]).x);
@@ -121,7 +120,7 @@ public class WorldTests : EngineTest
 		int max = 0; var moved = new bool[2];
 		for (int i = 0; i < 600; i++)
 		{
-			E.Step();
+			EngineHost.Step();
 			max = System.Math.Max(max, LocalVariables.GetIntegerValue(7));
 			foreach (var c in cars)
 				if (Position(c).x > 0 && Position(c).x < 2)
@@ -213,12 +212,12 @@ public class WorldTests : EngineTest
 	{
 		var a = Make<Animator>("w");
 		a.gameObject.AddComponent<RandomWaterSplash>();
-		E.RunSeconds(0.7f);
+		EngineHost.RunSeconds(0.7f);
 		Assert.Null(a.currentState);
-		E.RunSeconds(2.2f);
+		EngineHost.RunSeconds(2.2f);
 		Assert.Equal("splash", a.currentState);
 		a.currentState = null;
-		E.RunSeconds(2.9f);
+		EngineHost.RunSeconds(2.9f);
 		Assert.Equal("splash", a.currentState);
 	}
 
@@ -239,12 +238,12 @@ public class WorldTests : EngineTest
 		var o = Make<ObjectGravityFloat>("o");
 		o.gameObject.AddComponent<Rigidbody2D>();
 		o.transform.position = Vector(1, 1);
-		E.RunFrames(2, 1f);
+		EngineHost.RunFrames(2, 1f);
 		Assert.Equal(1 - P, Position(o).y);
-		E.RunFrames(2, 1f);
+		EngineHost.RunFrames(2, 1f);
 		Assert.Equal(1f, Position(o).y);
 		o.transform.position = Vector(5, 5);
-		E.RunFrames(1, 1f);
+		EngineHost.RunFrames(1, 1f);
 		Assert.Equal(5f, Position(o).y);
 	}
 
@@ -255,10 +254,10 @@ public class WorldTests : EngineTest
 		s.gameObject.AddComponent<Rigidbody2D>();
 		var k = s.gameObject.AddComponent<PixelShrinkSprite>();
 		s.EffectSpeed = 1; s.XSpeed = 2; s.YSpeed = 1; s.ShrinkAmount = 0.1f; s.shrinkSpeedIncrement = 2;
-		E.RunFrames(1, 1f);
+		EngineHost.RunFrames(1, 1f);
 		Assert.Equal(Vector3.zero, Position(s));
 		s.SendMessage("StartDrift");
-		E.RunFrames(2, 1f);
+		EngineHost.RunFrames(2, 1f);
 		Assert.Equal(Vector(-4 * P, 2 * P), Position(s));
 		Assert.Equal(1.3f, k.shrink, 4);
 	}
@@ -272,7 +271,7 @@ public class WorldTests : EngineTest
 		var k = r.gameObject.AddComponent<PixelShrinkSprite>();
 		k.shrink = 0.5f;
 		r.transform.rotation = Quaternion.Euler(0, 0, 30);
-		E.Step();
+		EngineHost.Step();
 		var q = k.rotationRenderer;
 		Assert.False(r.enabled);
 		Assert.True(q.enabled && q.flipX);
@@ -286,7 +285,7 @@ public class WorldTests : EngineTest
 		Assert.Equal(16f, b.GetFloat("_CenterY"));
 		Assert.Equal(0.5f, b.GetFloat("_Shrink"));
 		k.enabled = false;
-		E.Step();
+		EngineHost.Step();
 		Assert.True(q == null);
 	}
 
@@ -296,12 +295,12 @@ public class WorldTests : EngineTest
 		ObjectAt("The Player (Submarine)", 3, 4);
 		var np = new GameObject("node", typeof(Rigidbody2D), typeof(SpringJoint2D), typeof(DistanceJoint2D), typeof(FixedJoint2D), typeof(SpriteRenderer));
 		var rc = Make<RopeController>("r");
-		rc.NodesNumber = 3; rc.NodePrefab = E.MakeTemplate(np);
+		rc.NodesNumber = 3; rc.NodePrefab = EngineHost.MakeTemplate(np);
 		rc.RopeStart = ObjectAt("s"); rc.RopeAnchor = ObjectAt("a"); rc.FadeStart = ObjectAt("f", 0, -2);
 		rc.RopeStart.AddComponent<Rigidbody2D>(); rc.RopeAnchor.AddComponent<Rigidbody2D>();
 		rc.XDistance = 1; rc.YDistance = -1; rc.GravityShift = 0.5f; rc.SubmarineAttachPointOffset = Vector2.up;
 		rc.ColorA = Color.white; rc.ColorB = Color.black; rc.FadeStep = 1;
-		E.Step();
+		EngineHost.Step();
 		Rigidbody2D B(GameObject g) => g.GetComponent<Rigidbody2D>();
 		var n = rc.nodes;
 		Assert.Same(B(rc.RopeStart), n[0].GetComponent<FixedJoint2D>().connectedBody);
@@ -326,17 +325,17 @@ public class WorldTests : EngineTest
 		var fr = f.gameObject.AddComponent<SpriteRenderer>();
 		f.isPlayer = f.useAlternativeShadows = true; f.shiftOffset = Vector(0, -1);
 		GlobalVariables.SetBooleanValue(75, true);
-		E.Step();
+		EngineHost.Step();
 		Assert.Equal(Vector(2, 0), Position(f));
 		Assert.Same(sh, fr.sprite);
 		guy.sprite = new Sprite("x");
-		E.Step();
+		EngineHost.Step();
 		Assert.Same(sh, fr.sprite);
 		GlobalVariables.SetBooleanValue(75, false);
-		E.Step();
+		EngineHost.Step();
 		Assert.False(fr.enabled);
 		GlobalVariables.SetBooleanValue(75, true);
-		E.Step();
+		EngineHost.Step();
 		Assert.True(fr.enabled);
 	}
 
@@ -360,7 +359,7 @@ public class WorldTests : EngineTest
 		ap.shrinkSpeed = 60; ap.shrinkedSize = Vector(0.5f, 0.5f, 1);
 		by.rotationSpeed = 6000; by.xRotation = 90;
 		ap.SendMessage("TriggerShrink"); by.SendMessage("TriggerRotation");
-		E.Step();
+		EngineHost.Step();
 		for (int i = 0; i < 5; i++)
 		{
 			Assert.Equal(Vector(i < 3 ? 9 : 8, 2, -11), all[i].transform.localPosition);
