@@ -6,7 +6,7 @@ using Xunit;
 
 public class StoryStateTests : EngineTest
 {
-	static int[] Items() { return KickStarter.runtimeInventory.localItems.Select(i => i.id).ToArray(); }
+	static int[] Items() { return KickStarter.runtimeInventory.localItems.Select(item => item.id).ToArray(); }
 
 	static ActionListAsset Asset(string path)
 	{
@@ -82,24 +82,24 @@ public class StoryStateTests : EngineTest
 		Assert.Null(GameObject.Find("R"));
 	}
 
-	static Conversation Conv(int constantID)
+	static Conversation SyncedConversation(int constantID)
 	{
 		var sync = Make<SyncConversations>("Conv");
 		sync.GetComponent<RememberConversation>().constantID = constantID;
-		var conv = sync.gameObject.AddComponent<Conversation>();
-		conv.options.Add(new ButtonDialog { ID = 1 });
-		conv.options.Add(new ButtonDialog { ID = 2 });
-		return conv;
+		var conversation = sync.gameObject.AddComponent<Conversation>();
+		conversation.options.Add(new ButtonDialog { ID = 1 });
+		conversation.options.Add(new ButtonDialog { ID = 2 });
+		return conversation;
 	}
 
 	[Fact]
 	public void ConversationTakesPreviousSceneData()
 	{
-		Conversation a = Conv(5), b = null;
+		Conversation a = SyncedConversation(5), b = null;
 		EngineHost.Step();
 		a.options[1].isOn = false;
 		a.options[0].hasBeenChosen = true;
-		EngineHost.RegisterScene("Bar", () => b = Conv(5));
+		EngineHost.RegisterScene("Bar", () => b = SyncedConversation(5));
 		SceneManager.LoadScene("Bar");
 		Assert.False(b.options[1].isOn);
 		Assert.True(b.options[0].hasBeenChosen && b.options[0].isOn);
@@ -141,9 +141,9 @@ public class StoryStateTests : EngineTest
 
 	static Cutscene NewCutscene(string name) { return Make<Cutscene>(name); }
 
-	static Sprite Cell(int r, int c)
+	static Sprite Cell(int row, int column)
 	{
-		return GameObject.Find("R" + r + "_C" + c).GetComponent<SpriteRenderer>().sprite;
+		return GameObject.Find("R" + row + "_C" + column).GetComponent<SpriteRenderer>().sprite;
 	}
 
 	[Fact]
