@@ -13,7 +13,7 @@ public class InputUiTests : EngineTest
 	static Button CountingButton(string name, out CountingAction counter, GameObject parent = null) { var button = Make<Button>(name, parent); var clicks = counter = new CountingAction(); button.onClick.AddListener(() => clicks.count++); return button; }
 	static void Direct() { KickStarter.settingsManager.movementMethod = MovementMethod.Direct; }
 	static Rewired.Player FirstPlayer { get { return ReInput.players.GetPlayer(0); } }
-	static void Step(int n = 1) { EngineHost.RunFrames(n); }
+	static void Step(int frames = 1) { EngineHost.RunFrames(frames); }
 	static EventSystem MakeEventSystem() { return EventSystem.current = Make<EventSystem>("ES"); }
 	static Menu AddMenu(string title, params MenuElement[] elements) { var menu = new Menu(title, elements); PlayerMenus.menus.Add(menu); return menu; }
 	static Color32 GraphicColor(Graphic graphic) { return graphic.color; }

@@ -18,9 +18,9 @@ public class PlatformTests : EngineTest
 		list.Interact();
 	}
 
-	static void Set(object o, string field, object v)
+	static void Set(object target, string field, object value)
 	{
-		o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(o, v);
+		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 	}
 
 	static SettingsManager Settings { get { return KickStarter.settingsManager; } }

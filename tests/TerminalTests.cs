@@ -10,10 +10,10 @@ public class TerminalTests : EngineTest
 
 	static Text FindText(string name) { return GameObject.Find(name).GetComponent<Text>(); }
 
-	static void Screen(string pre, string tag)
+	static void Screen(string prefix, string tag)
 	{
-		for (int i = 0; i < 13; i++) Label(pre + "TextLine" + i).tag = tag;
-		Label(pre + "KeyboardTextInput").gameObject.AddComponent<Typewriter>();
+		for (int i = 0; i < 13; i++) Label(prefix + "TextLine" + i).tag = tag;
+		Label(prefix + "KeyboardTextInput").gameObject.AddComponent<Typewriter>();
 		EngineHost.Step();
 	}
 

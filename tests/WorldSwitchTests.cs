@@ -16,11 +16,11 @@ public class WorldSwitchTests : EngineTest, System.IDisposable
 
 	static T AddTo<T>(Component component) where T : Component { return component.gameObject.AddComponent<T>(); }
 
-	static ActionListAsset Asset(CountingAction m)
+	static ActionListAsset Asset(CountingAction counter)
 	{
-		var a = ScriptableObject.CreateInstance<ActionListAsset>();
-		a.actions.Add(m);
-		return a;
+		var asset = ScriptableObject.CreateInstance<ActionListAsset>();
+		asset.actions.Add(counter);
+		return asset;
 	}
 
 	static Cutscene CountingCutscene(CountingAction counter)
