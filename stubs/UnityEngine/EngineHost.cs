@@ -347,16 +347,16 @@ namespace UnityEngine
 			foreach (Component c in source.components)
 			{
 				if (c is Transform) continue;
-				Component cc = c.CloneShallow();
-				cc.ResetClone(copy);
-				copy.components.Add(cc);
-				map[c] = cc;
+				Component componentCopy = c.CloneShallow();
+				componentCopy.ResetClone(copy);
+				copy.components.Add(componentCopy);
+				map[c] = componentCopy;
 			}
 			foreach (Transform child in st.children)
 			{
-				GameObject cc = CopyTree(child.gameObject, map);
-				cc.transform.parentRef = ct;
-				ct.children.Add(cc.transform);
+				GameObject childCopy = CopyTree(child.gameObject, map);
+				childCopy.transform.parentRef = ct;
+				ct.children.Add(childCopy.transform);
 			}
 			return copy;
 		}
@@ -372,15 +372,15 @@ namespace UnityEngine
 					if (o != null) { Object m; if (map.TryGetValue(o, out m)) f.SetValue(c, m); }
 					else if (v is Array a)
 					{
-						var na = (Array)a.Clone();
-						for (int i = 0; i < na.Length; i++) if (na.GetValue(i) is Object e && map.ContainsKey(e)) na.SetValue(map[e], i);
-						f.SetValue(c, na);
+						var arrayCopy = (Array)a.Clone();
+						for (int i = 0; i < arrayCopy.Length; i++) if (arrayCopy.GetValue(i) is Object e && map.ContainsKey(e)) arrayCopy.SetValue(map[e], i);
+						f.SetValue(c, arrayCopy);
 					}
 					else if (v is IList list && v.GetType().IsGenericType && !(v is IEnumerator))
 					{
-						var nl = (IList)Activator.CreateInstance(v.GetType());
-						foreach (object e in list) nl.Add(e is Object eo && map.ContainsKey(eo) ? map[eo] : e);
-						f.SetValue(c, nl);
+						var listCopy = (IList)Activator.CreateInstance(v.GetType());
+						foreach (object e in list) listCopy.Add(e is Object eo && map.ContainsKey(eo) ? map[eo] : e);
+						f.SetValue(c, listCopy);
 					}
 					else if (v is IDictionary) f.SetValue(c, Activator.CreateInstance(v.GetType())); // not serialised: a new one, as its initialiser makes
 				}
