@@ -122,8 +122,7 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
-			Component c = AddComponentInternal(type, true);
-			return c;
+			return AddComponentInternal(type, true);
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
