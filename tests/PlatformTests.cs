@@ -31,17 +31,17 @@ public class PlatformTests : EngineTest
 		ActionListAsset restore = ScriptableObject.CreateInstance<ActionListAsset>();
 		restore.actions.Add(new ActionRestoreInputMethod());
 		Resources.Register("InputRestore/Input_RestorePreferredMethod", restore);
-		var pc = Make<PlatformConnector>("PlatformConnector");
-		var steam = Make<SteamStatsAndAchievements>("SteamAchievementManager", pc.gameObject).gameObject;
+		var connector = Make<PlatformConnector>("PlatformConnector");
+		var steam = Make<SteamStatsAndAchievements>("SteamAchievementManager", connector.gameObject).gameObject;
 		steam.SetActive(false);
-		var gog = Make<StatsAndAchievements>("GOGConnector", pc.gameObject).gameObject;
+		var gog = Make<StatsAndAchievements>("GOGConnector", connector.gameObject).gameObject;
 		gog.SetActive(false);
-		Make<AchievementsDelegateGOG>("GOGAchievementManager", pc.gameObject);
+		Make<AchievementsDelegateGOG>("GOGAchievementManager", connector.gameObject);
 		Make<AudioSource>("MusicEngine");
-		pc.marketPlace = market;
-		pc.steamConnector = steam;
-		pc.gogConnector = gog;
-		return pc;
+		connector.marketPlace = market;
+		connector.steamConnector = steam;
+		connector.gogConnector = gog;
+		return connector;
 	}
 
 	[Fact]
@@ -209,9 +209,9 @@ public class PlatformTests : EngineTest
 
 	static AudioSource MusicEngine()
 	{
-		var src = Make<AudioSource>("MusicEngine");
-		src.outputAudioMixerGroup = new AudioMixerGroup { audioMixer = new AudioMixer() };
-		return src;
+		var source = Make<AudioSource>("MusicEngine");
+		source.outputAudioMixerGroup = new AudioMixerGroup { audioMixer = new AudioMixer() };
+		return source;
 	}
 
 	[Fact]
