@@ -41,7 +41,7 @@ public class ScrollingSushi : MonoBehaviour
         {
             // Plate i shifts right by i * (xSpaceBetweenPlates * 0.0625 + 0.875); with spacing 2
             // each step is 1.0, so plate 3 moves 3 units.
-            sushiPlates[i].transform.position = new Vector3(sushiPlates[i].transform.position.x + ((i)*(xSpaceBetweenPlates*0.0625f + 0.875f)), sushiPlates[i].transform.position.y, sushiPlates[i].transform.position.z);
+            sushiPlates[i].transform.position = new Vector3(sushiPlates[i].transform.position.x + ((i)*(xSpaceBetweenPlates*PixelTools.PIXEL_SIZE + 0.875f)), sushiPlates[i].transform.position.y, sushiPlates[i].transform.position.z);
             sushiPlates[i].GetComponent<SushiPlate>().GetRandomPlate();
         }
 
@@ -58,12 +58,12 @@ public class ScrollingSushi : MonoBehaviour
             {
                 // With tableSize 160 a plate wraps once it reaches leftBorder + 10 and gets new
                 // random contents.
-                if(sushiPlates[i].transform.position.x>=leftBorder+(tableSize*0.0625f))
+                if(sushiPlates[i].transform.position.x>=leftBorder+(tableSize*PixelTools.PIXEL_SIZE))
                 {
                     sushiPlates[i].transform.position = PlateStartPosition;
                     sushiPlates[i].GetComponent<SushiPlate>().GetRandomPlate();
                 }
-                sushiPlates[i].transform.position = new Vector3(sushiPlates[i].transform.position.x + (xSpeed*0.0625f), sushiPlates[i].transform.position.y, sushiPlates[i].transform.position.z);
+                sushiPlates[i].transform.position = new Vector3(sushiPlates[i].transform.position.x + (xSpeed*PixelTools.PIXEL_SIZE), sushiPlates[i].transform.position.y, sushiPlates[i].transform.position.z);
                 // Diners pick up plates only outside the closeup view.
                 if(!isCloseup)
                 {
@@ -118,7 +118,7 @@ public class ScrollingSushi : MonoBehaviour
     private bool isPlateInRange(GameObject plate, GameObject marker)
     {
         // Only visible plates count, within a window from the marker's x to x + 0.0625.
-        if(plate.transform.GetComponent<SushiPlate>().isVisible && plate.transform.position.x >= marker.transform.position.x && plate.transform.position.x <= marker.transform.position.x + (0.0625f))
+        if(plate.transform.GetComponent<SushiPlate>().isVisible && plate.transform.position.x >= marker.transform.position.x && plate.transform.position.x <= marker.transform.position.x + (PixelTools.PIXEL_SIZE))
         {
             return true;
         }
