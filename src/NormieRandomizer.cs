@@ -14,7 +14,7 @@ public class NormieRandomizer : MonoBehaviour
         {
             randomNormieAnimator = Random.Range(0, animators.Length);
         }
-        transform.GetComponent<Animator>().runtimeAnimatorController = animators[randomNormieAnimator] as RuntimeAnimatorController;
+        transform.GetComponent<Animator>().runtimeAnimatorController = animators[randomNormieAnimator];
         LocalVariables.SetIntegerValue(8, randomNormieAnimator);
     }
 }

@@ -112,7 +112,7 @@ public class RandomizedDrone : MonoBehaviour
 
         }
         Animator animator = spriteChild.GetComponent<Animator>();
-        animator.runtimeAnimatorController = chosenAnimator as RuntimeAnimatorController;
+        animator.runtimeAnimatorController = chosenAnimator;
         // Global 66 holds the drone index and 67 a path index from 0 to maxPaths - 1.
         AC.GlobalVariables.SetIntegerValue(66, chosenIndex);
         AC.GlobalVariables.SetIntegerValue(67, Random.Range(0, maxPaths));
@@ -130,7 +130,7 @@ public class RandomizedDrone : MonoBehaviour
         while(!isFound)
         {
             // Integer overload: the result is 0 to maxControllers - 1, here 0 to 18.
-            chosenIndex = (int)Random.Range(0, maxControllers);
+            chosenIndex = Random.Range(0, maxControllers);
 
             if(chosenIndex == previousDroneId)
             {
