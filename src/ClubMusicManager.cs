@@ -133,30 +133,30 @@ public class ClubMusicManager : MonoBehaviour {
     private void AttachEqComponents()
     {
         Debug.Log("attaching component..");
-        GameObject myGo;
-        myGo = GameObject.Find("MusicEngine");
-        if (myGo)
+        GameObject musicEngine;
+        musicEngine = GameObject.Find("MusicEngine");
+        if (musicEngine)
         {
             AudioLowPassFilter aLPF = transform.GetComponent<AudioLowPassFilter>();
             AudioHighPassFilter aHPF = transform.GetComponent<AudioHighPassFilter>();
             if (aLPF.isActiveAndEnabled)
             {
-                if (!myGo.GetComponent<AudioLowPassFilter>()) { var LPF = myGo.AddComponent(typeof(AudioLowPassFilter)) as AudioLowPassFilter; }
-                myGo.GetComponent<AudioLowPassFilter>().enabled = true;
+                if (!musicEngine.GetComponent<AudioLowPassFilter>()) { musicEngine.AddComponent(typeof(AudioLowPassFilter)); }
+                musicEngine.GetComponent<AudioLowPassFilter>().enabled = true;
             }
-            else if (myGo.GetComponent<AudioLowPassFilter>())
+            else if (musicEngine.GetComponent<AudioLowPassFilter>())
             {
-                myGo.GetComponent<AudioLowPassFilter>().enabled = false;
+                musicEngine.GetComponent<AudioLowPassFilter>().enabled = false;
             }
 
             if (aHPF.isActiveAndEnabled)
             {
-                if (!myGo.GetComponent<AudioHighPassFilter>()) { var HPF = myGo.AddComponent(typeof(AudioHighPassFilter)) as AudioHighPassFilter; }
-                myGo.GetComponent<AudioHighPassFilter>().enabled = true;
+                if (!musicEngine.GetComponent<AudioHighPassFilter>()) { musicEngine.AddComponent(typeof(AudioHighPassFilter)); }
+                musicEngine.GetComponent<AudioHighPassFilter>().enabled = true;
             }
-            else if (myGo.GetComponent<AudioHighPassFilter>())
+            else if (musicEngine.GetComponent<AudioHighPassFilter>())
             {
-                myGo.GetComponent<AudioHighPassFilter>().enabled = false;
+                musicEngine.GetComponent<AudioHighPassFilter>().enabled = false;
             }
             SaveEqValues();
         }
@@ -164,14 +164,14 @@ public class ClubMusicManager : MonoBehaviour {
 
     private void CrossFadeEq(float waitTime)
     {
-        GameObject myGo;
-        myGo = GameObject.Find("MusicEngine");
-        if (myGo && myGo.GetComponent<AudioLowPassFilter>() && myGo.GetComponent<AudioLowPassFilter>().enabled)
+        GameObject musicEngine;
+        musicEngine = GameObject.Find("MusicEngine");
+        if (musicEngine && musicEngine.GetComponent<AudioLowPassFilter>() && musicEngine.GetComponent<AudioLowPassFilter>().enabled)
         {
             StartCoroutine("InterpolateLowFilterEq", waitTime);
 
         }
-        if (myGo && myGo.GetComponent<AudioHighPassFilter>() && myGo.GetComponent<AudioHighPassFilter>().enabled)
+        if (musicEngine && musicEngine.GetComponent<AudioHighPassFilter>() && musicEngine.GetComponent<AudioHighPassFilter>().enabled)
         {
             StartCoroutine("InterpolateHighFilterEq", waitTime);
         }
@@ -209,12 +209,12 @@ public class ClubMusicManager : MonoBehaviour {
     {
 
         Debug.Log("removing filters from Game engine..");
-        GameObject myGo;
-        myGo = GameObject.Find("MusicEngine");
-        if (myGo)
+        GameObject musicEngine;
+        musicEngine = GameObject.Find("MusicEngine");
+        if (musicEngine)
         {
-            if (myGo.GetComponent<AudioLowPassFilter>()) { UnityEngine.Object.Destroy(myGo.GetComponent<AudioLowPassFilter>()); }
-            if (myGo.GetComponent<AudioHighPassFilter>()) { UnityEngine.Object.Destroy(myGo.GetComponent<AudioHighPassFilter>()); }
+            if (musicEngine.GetComponent<AudioLowPassFilter>()) { UnityEngine.Object.Destroy(musicEngine.GetComponent<AudioLowPassFilter>()); }
+            if (musicEngine.GetComponent<AudioHighPassFilter>()) { UnityEngine.Object.Destroy(musicEngine.GetComponent<AudioHighPassFilter>()); }
         }
     }
 }
