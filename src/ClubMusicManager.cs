@@ -84,7 +84,7 @@ public class ClubMusicManager : MonoBehaviour {
         
     }
 
-    IEnumerator InterpolateLowFilterEq(float waitTime)
+    IEnumerator InterpolateLowFilterEq(float fadeSpeed)
     {
         float cutoffFrequency = GlobalVariables.GetFloatValue(128);
         float lowPassResonanceQ = GlobalVariables.GetFloatValue(129);
@@ -95,8 +95,8 @@ public class ClubMusicManager : MonoBehaviour {
             if (aLPF.isActiveAndEnabled && !audioLowPassFinishedInterpolating)
             {
 
-                aLPF.cutoffFrequency = Mathf.Lerp(aLPF.cutoffFrequency, cutoffFrequency, waitTime * Time.deltaTime);
-                aLPF.lowpassResonanceQ = Mathf.Lerp(aLPF.lowpassResonanceQ, lowPassResonanceQ, waitTime * Time.deltaTime);
+                aLPF.cutoffFrequency = Mathf.Lerp(aLPF.cutoffFrequency, cutoffFrequency, fadeSpeed * Time.deltaTime);
+                aLPF.lowpassResonanceQ = Mathf.Lerp(aLPF.lowpassResonanceQ, lowPassResonanceQ, fadeSpeed * Time.deltaTime);
                 if (aLPF.cutoffFrequency == cutoffFrequency && aLPF.lowpassResonanceQ == lowPassResonanceQ)
                 {
                     audioLowPassFinishedInterpolating = true;
@@ -107,7 +107,7 @@ public class ClubMusicManager : MonoBehaviour {
         yield return null;
     }
 
-    IEnumerator InterpolateHighFilterEq(float waitTime)
+    IEnumerator InterpolateHighFilterEq(float fadeSpeed)
     {
         float cutoffFrequency = GlobalVariables.GetFloatValue(130);
         float highpassResonanceQ = GlobalVariables.GetFloatValue(131);
@@ -118,8 +118,8 @@ public class ClubMusicManager : MonoBehaviour {
             if (aHPF.isActiveAndEnabled && !audioHighPassFinishedInterpolating)
             {
 
-                aHPF.cutoffFrequency = Mathf.Lerp(aHPF.cutoffFrequency, cutoffFrequency, waitTime * Time.deltaTime);
-                aHPF.highpassResonanceQ = Mathf.Lerp(aHPF.highpassResonanceQ, highpassResonanceQ, waitTime * Time.deltaTime);
+                aHPF.cutoffFrequency = Mathf.Lerp(aHPF.cutoffFrequency, cutoffFrequency, fadeSpeed * Time.deltaTime);
+                aHPF.highpassResonanceQ = Mathf.Lerp(aHPF.highpassResonanceQ, highpassResonanceQ, fadeSpeed * Time.deltaTime);
                 if (aHPF.cutoffFrequency == cutoffFrequency && aHPF.highpassResonanceQ == highpassResonanceQ)
                 {
                     audioHighPassFinishedInterpolating = true;
@@ -162,18 +162,18 @@ public class ClubMusicManager : MonoBehaviour {
         }
     }
 
-    private void CrossFadeEq(float waitTime)
+    private void CrossFadeEq(float fadeSpeed)
     {
         GameObject musicEngine;
         musicEngine = GameObject.Find("MusicEngine");
         if (musicEngine && musicEngine.GetComponent<AudioLowPassFilter>() && musicEngine.GetComponent<AudioLowPassFilter>().enabled)
         {
-            StartCoroutine("InterpolateLowFilterEq", waitTime);
+            StartCoroutine("InterpolateLowFilterEq", fadeSpeed);
 
         }
         if (musicEngine && musicEngine.GetComponent<AudioHighPassFilter>() && musicEngine.GetComponent<AudioHighPassFilter>().enabled)
         {
-            StartCoroutine("InterpolateHighFilterEq", waitTime);
+            StartCoroutine("InterpolateHighFilterEq", fadeSpeed);
         }
     }
 
