@@ -23,17 +23,17 @@ public class FishRandomizer : MonoBehaviour
     }
 
     private void StartFish() {
-        Vector3 y_start, y_end;
+        Vector3 startPosition, endPosition;
         float random_height = Random.Range(MarkerTop.transform.position.y, MarkerBottom.transform.position.y);
         if(Direction) {
-            y_start = new Vector3(MarkerTop.transform.position.x, random_height, 0);
-            y_end = new Vector3(MarkerBottom.transform.position.x, random_height, 0);
+            startPosition = new Vector3(MarkerTop.transform.position.x, random_height, 0);
+            endPosition = new Vector3(MarkerBottom.transform.position.x, random_height, 0);
         } else {
-            y_start = new Vector3(MarkerBottom.transform.position.x, random_height, 0);
-            y_end = new Vector3(MarkerTop.transform.position.x, random_height, 0);
+            startPosition = new Vector3(MarkerBottom.transform.position.x, random_height, 0);
+            endPosition = new Vector3(MarkerTop.transform.position.x, random_height, 0);
         }
-        FishStartMark.transform.position = PixelTools.SnapVector(y_start);
-        FishEndMark.transform.position = PixelTools.SnapVector(y_end);
+        FishStartMark.transform.position = PixelTools.SnapVector(startPosition);
+        FishEndMark.transform.position = PixelTools.SnapVector(endPosition);
         Direction = !Direction;
         IsMoving = true;
         MoveFishCutscene.Interact();

@@ -41,17 +41,17 @@ public class GarbageRandomizer : MonoBehaviour
 
     private void StartGarbage() {
         RandomizeFrame();
-        Vector3 y_start, y_end;
+        Vector3 startPosition, endPosition;
         float random_height = Random.Range(MarkerTop.transform.position.y, MarkerBottom.transform.position.y);
         if(Direction) {
-            y_start = new Vector3(MarkerTop.transform.position.x, random_height, 0);
-            y_end = new Vector3(MarkerBottom.transform.position.x, random_height, 0);
+            startPosition = new Vector3(MarkerTop.transform.position.x, random_height, 0);
+            endPosition = new Vector3(MarkerBottom.transform.position.x, random_height, 0);
         } else {
-            y_start = new Vector3(MarkerBottom.transform.position.x, random_height, 0);
-            y_end = new Vector3(MarkerTop.transform.position.x, random_height, 0);
+            startPosition = new Vector3(MarkerBottom.transform.position.x, random_height, 0);
+            endPosition = new Vector3(MarkerTop.transform.position.x, random_height, 0);
         }
-        GarbageStartMark.transform.position = PixelTools.SnapVector(y_start);
-        GarbageEndMark.transform.position = PixelTools.SnapVector(y_end);
+        GarbageStartMark.transform.position = PixelTools.SnapVector(startPosition);
+        GarbageEndMark.transform.position = PixelTools.SnapVector(endPosition);
         Direction = !Direction;
         IsMoving = true;
         MoveGarbageCutscene.Interact();
