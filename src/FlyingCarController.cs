@@ -12,12 +12,12 @@ public class FlyingCarController : MonoBehaviour
 
     public int GetAnimatorIndex() {
         int randomSelection = 0;
-        bool released = false;
-        while(!released){
+        bool isFound = false;
+        while(!isFound){
             randomSelection = UnityEngine.Random.Range(0, animators.Length);
             if(!AnimatorBusy[randomSelection]){
                 AnimatorBusy[randomSelection] = true;
-                released = true;
+                isFound = true;
             }
         }
 
