@@ -14,7 +14,6 @@ public class BikePriorityEnabler : MonoBehaviour
     }
 
     private void SetOrderInLayer(int priority) {
-        SpriteRenderer s = GetComponent<SpriteRenderer>();
-        s.sortingOrder = priority;
+        GetComponent<SpriteRenderer>().sortingOrder = priority;
     }
 }

@@ -18,15 +18,13 @@ public class SpritePriorityChanger : MonoBehaviour
 
     public void SetHighPriority() {
         for (int i = 0; i < spritesList.Length; i++) {
-                var sr = spritesList[i].transform.GetComponent<SpriteRenderer>();
-                sr.sortingOrder = highPrioritySortOrder[i];
+                spritesList[i].transform.GetComponent<SpriteRenderer>().sortingOrder = highPrioritySortOrder[i];
         }
     }
 
     public void SetLowPriority() {
         for (int i = 0; i < spritesList.Length; i++) {
-                var sr = spritesList[i].transform.GetComponent<SpriteRenderer>();
-                sr.sortingOrder = lowPrioritySortOrder[i];
+                spritesList[i].transform.GetComponent<SpriteRenderer>().sortingOrder = lowPrioritySortOrder[i];
         }
     }
 }
