@@ -14,7 +14,7 @@ public class AVRFaceFollowPlayer: MonoBehaviour {
    void Update() {
 
       float playerX = AC.KickStarter.player.transform.position.x;
-      Vector3 v = transform.position;
+      Vector3 position = transform.position;
       
       if(playerX < leftMargin) {
         playerX = leftMargin;
@@ -23,7 +23,7 @@ public class AVRFaceFollowPlayer: MonoBehaviour {
         playerX = rightMargin;
       }
 
-      v.x = playerX - leftPadding;
-      transform.position = v;
+      position.x = playerX - leftPadding;
+      transform.position = position;
    }
 }

@@ -3,9 +3,9 @@ using UnityEngine;
 public class WorkbenchHotspotHoleEnabler : MonoBehaviour
 {
     private void EnablePolygonColliders2D() {
-        PolygonCollider2D[] list = GetComponents<PolygonCollider2D>();
-        foreach (PolygonCollider2D p in list) {
-            p.enabled = true;
+        PolygonCollider2D[] colliders = GetComponents<PolygonCollider2D>();
+        foreach (PolygonCollider2D polygonCollider in colliders) {
+            polygonCollider.enabled = true;
         }
         
     }
