@@ -22,8 +22,8 @@ public class Smuggler : MonoBehaviour
         if (screenPoint.x >= 0.45f)
         {
             float xOffset = screenPoint.x - 0.45f;
-            Vector3 markerPositon = new Vector3(playerPosition.x - (xOffset / PixelTools.PIXEL_SIZE), playerPosition.y, playerPosition.z);
-            smugglerMarker.transform.position = markerPositon;
+            Vector3 markerPosition = new Vector3(playerPosition.x - (xOffset / PixelTools.PIXEL_SIZE), playerPosition.y, playerPosition.z);
+            smugglerMarker.transform.position = markerPosition;
             walkCutscene.Interact();
         }
         else
