@@ -37,7 +37,7 @@ public class MusicPitchDown : MonoBehaviour
     {
 
         AudioSource artistAudio = musicEngine.transform.GetComponent<AudioSource>();
-        artistAudio.pitch = 1f;
+        artistAudio.pitch = normalPitch;
 
     }
 }
