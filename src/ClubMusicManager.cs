@@ -84,7 +84,7 @@ public class ClubMusicManager : MonoBehaviour {
         
     }
 
-    IEnumerator InterpolateLowFilterEq(float waitTime)
+    IEnumerator InterpolateLowFilterEq(float fadeSpeed)
     {
         float cutoffFrequency = GlobalVariables.GetFloatValue(128);
         float lowPassResonanceQ = GlobalVariables.GetFloatValue(129);
@@ -95,8 +95,8 @@ public class ClubMusicManager : MonoBehaviour {
             if (aLPF.isActiveAndEnabled && !audioLowPassFinishedInterpolating)
             {
 
-                aLPF.cutoffFrequency = Mathf.Lerp(aLPF.cutoffFrequency, cutoffFrequency, waitTime * Time.deltaTime);
-                aLPF.lowpassResonanceQ = Mathf.Lerp(aLPF.lowpassResonanceQ, lowPassResonanceQ, waitTime * Time.deltaTime);
+                aLPF.cutoffFrequency = Mathf.Lerp(aLPF.cutoffFrequency, cutoffFrequency, fadeSpeed * Time.deltaTime);
+                aLPF.lowpassResonanceQ = Mathf.Lerp(aLPF.lowpassResonanceQ, lowPassResonanceQ, fadeSpeed * Time.deltaTime);
                 if (aLPF.cutoffFrequency == cutoffFrequency && aLPF.lowpassResonanceQ == lowPassResonanceQ)
                 {
                     audioLowPassFinishedInterpolating = true;
@@ -107,7 +107,7 @@ public class ClubMusicManager : MonoBehaviour {
         yield return null;
     }
 
-    IEnumerator InterpolateHighFilterEq(float waitTime)
+    IEnumerator InterpolateHighFilterEq(float fadeSpeed)
     {
         float cutoffFrequency = GlobalVariables.GetFloatValue(130);
         float highpassResonanceQ = GlobalVariables.GetFloatValue(131);
@@ -118,8 +118,8 @@ public class ClubMusicManager : MonoBehaviour {
             if (aHPF.isActiveAndEnabled && !audioHighPassFinishedInterpolating)
             {
 
-                aHPF.cutoffFrequency = Mathf.Lerp(aHPF.cutoffFrequency, cutoffFrequency, waitTime * Time.deltaTime);
-                aHPF.highpassResonanceQ = Mathf.Lerp(aHPF.highpassResonanceQ, highpassResonanceQ, waitTime * Time.deltaTime);
+                aHPF.cutoffFrequency = Mathf.Lerp(aHPF.cutoffFrequency, cutoffFrequency, fadeSpeed * Time.deltaTime);
+                aHPF.highpassResonanceQ = Mathf.Lerp(aHPF.highpassResonanceQ, highpassResonanceQ, fadeSpeed * Time.deltaTime);
                 if (aHPF.cutoffFrequency == cutoffFrequency && aHPF.highpassResonanceQ == highpassResonanceQ)
                 {
                     audioHighPassFinishedInterpolating = true;
@@ -133,47 +133,47 @@ public class ClubMusicManager : MonoBehaviour {
     private void AttachEqComponents()
     {
         Debug.Log("attaching component..");
-        GameObject myGo;
-        myGo = GameObject.Find("MusicEngine");
-        if (myGo)
+        GameObject musicEngine;
+        musicEngine = GameObject.Find("MusicEngine");
+        if (musicEngine)
         {
             AudioLowPassFilter aLPF = transform.GetComponent<AudioLowPassFilter>();
             AudioHighPassFilter aHPF = transform.GetComponent<AudioHighPassFilter>();
             if (aLPF.isActiveAndEnabled)
             {
-                if (!myGo.GetComponent<AudioLowPassFilter>()) { var LPF = myGo.AddComponent(typeof(AudioLowPassFilter)) as AudioLowPassFilter; }
-                myGo.GetComponent<AudioLowPassFilter>().enabled = true;
+                if (!musicEngine.GetComponent<AudioLowPassFilter>()) { musicEngine.AddComponent(typeof(AudioLowPassFilter)); }
+                musicEngine.GetComponent<AudioLowPassFilter>().enabled = true;
             }
-            else if (myGo.GetComponent<AudioLowPassFilter>())
+            else if (musicEngine.GetComponent<AudioLowPassFilter>())
             {
-                myGo.GetComponent<AudioLowPassFilter>().enabled = false;
+                musicEngine.GetComponent<AudioLowPassFilter>().enabled = false;
             }
 
             if (aHPF.isActiveAndEnabled)
             {
-                if (!myGo.GetComponent<AudioHighPassFilter>()) { var HPF = myGo.AddComponent(typeof(AudioHighPassFilter)) as AudioHighPassFilter; }
-                myGo.GetComponent<AudioHighPassFilter>().enabled = true;
+                if (!musicEngine.GetComponent<AudioHighPassFilter>()) { musicEngine.AddComponent(typeof(AudioHighPassFilter)); }
+                musicEngine.GetComponent<AudioHighPassFilter>().enabled = true;
             }
-            else if (myGo.GetComponent<AudioHighPassFilter>())
+            else if (musicEngine.GetComponent<AudioHighPassFilter>())
             {
-                myGo.GetComponent<AudioHighPassFilter>().enabled = false;
+                musicEngine.GetComponent<AudioHighPassFilter>().enabled = false;
             }
             SaveEqValues();
         }
     }
 
-    private void CrossFadeEq(float waitTime)
+    private void CrossFadeEq(float fadeSpeed)
     {
-        GameObject myGo;
-        myGo = GameObject.Find("MusicEngine");
-        if (myGo && myGo.GetComponent<AudioLowPassFilter>() && myGo.GetComponent<AudioLowPassFilter>().enabled)
+        GameObject musicEngine;
+        musicEngine = GameObject.Find("MusicEngine");
+        if (musicEngine && musicEngine.GetComponent<AudioLowPassFilter>() && musicEngine.GetComponent<AudioLowPassFilter>().enabled)
         {
-            StartCoroutine("InterpolateLowFilterEq", waitTime);
+            StartCoroutine("InterpolateLowFilterEq", fadeSpeed);
 
         }
-        if (myGo && myGo.GetComponent<AudioHighPassFilter>() && myGo.GetComponent<AudioHighPassFilter>().enabled)
+        if (musicEngine && musicEngine.GetComponent<AudioHighPassFilter>() && musicEngine.GetComponent<AudioHighPassFilter>().enabled)
         {
-            StartCoroutine("InterpolateHighFilterEq", waitTime);
+            StartCoroutine("InterpolateHighFilterEq", fadeSpeed);
         }
     }
 
@@ -209,12 +209,12 @@ public class ClubMusicManager : MonoBehaviour {
     {
 
         Debug.Log("removing filters from Game engine..");
-        GameObject myGo;
-        myGo = GameObject.Find("MusicEngine");
-        if (myGo)
+        GameObject musicEngine;
+        musicEngine = GameObject.Find("MusicEngine");
+        if (musicEngine)
         {
-            if (myGo.GetComponent<AudioLowPassFilter>()) { UnityEngine.Object.Destroy(myGo.GetComponent<AudioLowPassFilter>()); }
-            if (myGo.GetComponent<AudioHighPassFilter>()) { UnityEngine.Object.Destroy(myGo.GetComponent<AudioHighPassFilter>()); }
+            if (musicEngine.GetComponent<AudioLowPassFilter>()) { UnityEngine.Object.Destroy(musicEngine.GetComponent<AudioLowPassFilter>()); }
+            if (musicEngine.GetComponent<AudioHighPassFilter>()) { UnityEngine.Object.Destroy(musicEngine.GetComponent<AudioHighPassFilter>()); }
         }
     }
 }
