@@ -43,8 +43,8 @@ public class CinematicController : MonoBehaviour
     	if(musicEngine == null){
 			return;
     	}
-		AudioSource aS = musicEngine.transform.GetComponent<AudioSource>();
-		if(aS.time >= timings[currentClip]){
+		AudioSource musicSource = musicEngine.transform.GetComponent<AudioSource>();
+		if(musicSource.time >= timings[currentClip]){
 			StartClip();
 		}
     }

@@ -47,8 +47,8 @@ public class CinematicControllerCrackIntro : MonoBehaviour
         {
             return;
         }
-        AudioSource aS = musicEngine.transform.GetComponent<AudioSource>();
-        if (aS.time >= timings[currentClip])
+        AudioSource musicSource = musicEngine.transform.GetComponent<AudioSource>();
+        if (musicSource.time >= timings[currentClip])
         {
             StartClip();
         }
