@@ -43,13 +43,13 @@ public class HorizontalScroller : MonoBehaviour
 
 	void GoRight()
 	{
-		Vector3 currentPosition = new Vector3(PixelTools.PIXEL_SIZE * speed, 0, 0);
-		transform.position += currentPosition;
+		Vector3 step = new Vector3(PixelTools.PIXEL_SIZE * speed, 0, 0);
+		transform.position += step;
 	}
 	
 	void GoLeft()
 	{
-		Vector3 currentPosition = new Vector3(PixelTools.PIXEL_SIZE * speed, 0, 0);
-		transform.position -= currentPosition;
+		Vector3 step = new Vector3(PixelTools.PIXEL_SIZE * speed, 0, 0);
+		transform.position -= step;
 	}
 }
