@@ -77,13 +77,13 @@ public class KefrenBars : MonoBehaviour
 			// origColor is the colour MoveBars set this frame, so the lerp starts from the live
 			// direction colour.
 			Color origColor = child.transform.GetComponent<SpriteRenderer>().color;
-			Transform childBar = child.transform.GetChild(0);
+			Transform tail = child.transform.GetChild(0);
 			if (fadeDirection)
 			{
 				if (fadeState == 0)
 				{
 					child.transform.GetComponent<SpriteRenderer>().color = Color.Lerp(fadeInColor, origColor, fadeCt);
-					childBar.transform.GetComponent<SpriteRenderer>().color = Color.Lerp(fadeInColor, origColor, fadeCt);
+					tail.transform.GetComponent<SpriteRenderer>().color = Color.Lerp(fadeInColor, origColor, fadeCt);
 				}
 			}
 			else
@@ -91,12 +91,12 @@ public class KefrenBars : MonoBehaviour
 				if (fadeState == 0)
 				{
 					child.transform.GetComponent<SpriteRenderer>().color = Color.Lerp(origColor, fadeInColor, fadeCt);
-					childBar.transform.GetComponent<SpriteRenderer>().color = Color.Lerp(origColor, fadeInColor, fadeCt);
+					tail.transform.GetComponent<SpriteRenderer>().color = Color.Lerp(origColor, fadeInColor, fadeCt);
 				}
 				else
 				{ // fade out
 					child.transform.GetComponent<SpriteRenderer>().color = Color.Lerp(fadeInColor, fadeOutColor, fadeCt);
-					childBar.transform.GetComponent<SpriteRenderer>().color = Color.Lerp(fadeInColor, fadeOutColor, fadeCt);
+					tail.transform.GetComponent<SpriteRenderer>().color = Color.Lerp(fadeInColor, fadeOutColor, fadeCt);
 				}
 			}
 			bars++;
@@ -178,14 +178,14 @@ public class KefrenBars : MonoBehaviour
 			}
 
 			// tail
-			Transform childBar = child.transform.GetChild(0);
+			Transform tail = child.transform.GetChild(0);
 			if (tailEnabled[wobbleSwitch])
 			{
-				childBar.GetComponent<SpriteRenderer>().color = tailColor;
+				tail.GetComponent<SpriteRenderer>().color = tailColor;
 			}
 			else
 			{
-				childBar.GetComponent<SpriteRenderer>().color = child.transform.GetComponent<SpriteRenderer>().color;
+				tail.GetComponent<SpriteRenderer>().color = child.transform.GetComponent<SpriteRenderer>().color;
 			}
 			child.transform.position = pos;
 
