@@ -53,13 +53,13 @@ public class RasterShower : MonoBehaviour
 	{
 		offset = 0;
 
-		GameObject tempLine;
+		GameObject line;
 
 		Color bColor, cColor;
 		// With bar size 4 the line steps are 0, .25, .5 and .75, so a bar never quite reaches
 		// cColor.
-		float alpha = 1.0f / (float)rasterBarSize;
-		float rate = 1.0f / (float)rasterBarNumber;
+		float alpha = 1.0f / rasterBarSize;
+		float rate = 1.0f / rasterBarNumber;
 		int counter = 0;
 		bColor = palette[0];
 		cColor = palette[1];
@@ -69,8 +69,8 @@ public class RasterShower : MonoBehaviour
 			counter = 0;
 			for (int i = 0; i < rasterBarSize; i++)
 			{
-				tempLine = rasterLines[(i + (j * rasterBarSize) + baseOffset) % lineCount];
-				tempLine.transform.GetComponent<SpriteRenderer>().color = Color.Lerp(bColor, cColor, alpha * i);
+				line = rasterLines[(i + (j * rasterBarSize) + baseOffset) % lineCount];
+				line.transform.GetComponent<SpriteRenderer>().color = Color.Lerp(bColor, cColor, alpha * i);
 				counter++;
 			}
 			// Each bar's end colours drift further toward colorSequence. At j = 0 the first bar
