@@ -5,7 +5,7 @@ public class BitmapScroller : MonoBehaviour
 {
     GameObject[,] bitmaps;
     public bool enabledFx = false;
-    float time_passed;
+    float lastScrollTime;
     float scrollDelay = 0.045f;
     int endThreshold = 75;
     public int length = 320;
@@ -34,9 +34,9 @@ public class BitmapScroller : MonoBehaviour
         float time = Time.time;
 
 
-        if (time - time_passed > scrollDelay)
+        if (time - lastScrollTime > scrollDelay)
         {
-            time_passed = time;
+            lastScrollTime = time;
 
             transform.position = new Vector3(transform.position.x - PixelTools.PIXEL_SIZE, transform.position.y, transform.position.z);
             scrolledPx++;
