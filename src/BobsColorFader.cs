@@ -47,8 +47,8 @@ public class BobsColorFader : MonoBehaviour {
 		
 		foreach (Transform child in transform)
 			{	
-			Color testColor = new Color(Mathf.Abs(Mathf.Sin(base1.r + start)), base1.g, base1.b, base1.a);
-			child.GetComponent<SpriteRenderer>().color = testColor;
+			Color childColor = new Color(Mathf.Abs(Mathf.Sin(base1.r + start)), base1.g, base1.b, base1.a);
+			child.GetComponent<SpriteRenderer>().color = childColor;
 			start += colorShift;
 			}
 	
