@@ -134,7 +134,7 @@ public class Rasterbar : MonoBehaviour
     void VerticalMovement() {
         timeSinceStart += Time.deltaTime;
         
-        var tmpPos = this.transform.position;
+        var newPos = this.transform.position;
 
         float sinOffset;
         if (moveDirection) {
@@ -144,9 +144,9 @@ public class Rasterbar : MonoBehaviour
             sinOffset = Mathf.Cos(wobAmount + Time.time);
         }
         
-        tmpPos.y = wobBase + height * sinOffset;
+        newPos.y = wobBase + height * sinOffset;
 
-        this.transform.position = tmpPos;
+        this.transform.position = newPos;
         
     }
 }
