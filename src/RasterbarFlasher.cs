@@ -52,19 +52,19 @@ public class RasterbarFlasher : MonoBehaviour
     public void Fade()
     {
         int walker = 0;
-        foreach (GameObject go in transform.GetComponent<Rasterbar>().rasterLines)
+        foreach (GameObject line in transform.GetComponent<Rasterbar>().rasterLines)
         {
-            Color currentColour = go.transform.GetComponent<SpriteRenderer>().color;
+            Color currentColour = line.transform.GetComponent<SpriteRenderer>().color;
             if (fadeDirection)
             {
                 if (canFlash && fxStarted)
-                    go.transform.GetComponent<SpriteRenderer>().color = Color.Lerp(currentColour,
+                    line.transform.GetComponent<SpriteRenderer>().color = Color.Lerp(currentColour,
                         flashColour, fadeCt);
             }
             else
             {
                 if (canFlash && fxStarted) {
-                    go.transform.GetComponent<SpriteRenderer>().color =
+                    line.transform.GetComponent<SpriteRenderer>().color =
                         Color.Lerp(flashColour, transform.GetComponent<Rasterbar>().GetOriginalColor(walker),
                             fadeCt);
                     walker++;
