@@ -152,7 +152,7 @@ public class SineScroller : MonoBehaviour
 	public void ShowRune()
 	{
 		// Needs CreateScroller to have run and child AlternativeSpriteOffset to still exist.
-		Transform temp = transform.GetChild(AlternativeSpriteOffset);
-		temp.GetComponent<SpriteRenderer>().sprite = AlternativeRuneSprite;
+		Transform letter = transform.GetChild(AlternativeSpriteOffset);
+		letter.GetComponent<SpriteRenderer>().sprite = AlternativeRuneSprite;
 	}
 }
