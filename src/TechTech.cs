@@ -174,27 +174,27 @@ public class TechTech : MonoBehaviour
 		Vector3 pos = transform.position;
 		Vector3 newPos;
 
-		GameObject icon;
+		GameObject token;
 		float x = 0.0f;
-		float Tm = Time.time;
+		float time = Time.time;
 		for (int i = 0; i < linesNumber; i++)
 		{
 			// i * wobSpeed / 128 gives each row a phase lag, which bends the logo.
-			x = maxWob[FxNumber] * Mathf.Sin(Mathf.Cos(Tm) + i * wobSpeed / 128.0f);
-			icon = tokens[i];
+			x = maxWob[FxNumber] * Mathf.Sin(Mathf.Cos(time) + i * wobSpeed / 128.0f);
+			token = tokens[i];
 
-			newPos = new Vector3(pos.x + x + fx0BaseX, icon.transform.position.y, pos.z);
-			icon.transform.position = newPos;
+			newPos = new Vector3(pos.x + x + fx0BaseX, token.transform.position.y, pos.z);
+			token.transform.position = newPos;
 		}
 		// wobSpeed and wobSpeedVariation feed each other a frame apart. Next frame's row lag uses
 		// these values.
-		wobSpeed = wobSpeedVariation * maxWob[FxNumber] * Mathf.Sin((Tm) * (maxSpeedVariation[FxNumber]));
-		wobSpeedVariation = (wobAmount[FxNumber]) * Mathf.Cos((Tm));
+		wobSpeed = wobSpeedVariation * maxWob[FxNumber] * Mathf.Sin((time) * (maxSpeedVariation[FxNumber]));
+		wobSpeedVariation = (wobAmount[FxNumber]) * Mathf.Cos((time));
 
 		// Nothing resets wobAmount[0], so it keeps growing for as long as Fx0 runs.
 		wobAmount[FxNumber] += fx0Variation;
 
-		transform.localRotation = Quaternion.Euler(0, rotationAmount + (yRotationSpeed * Tm), 0);
+		transform.localRotation = Quaternion.Euler(0, rotationAmount + (yRotationSpeed * time), 0);
 		rotationAmount += yRotationSpeed;
 	}
 
@@ -202,22 +202,22 @@ public class TechTech : MonoBehaviour
 	{
 		Vector3 pos = transform.position;
 		Vector3 newPos;
-		GameObject icon;
+		GameObject token;
 		float x = 0.0f;
-		float Tm = Time.time;
+		float time = Time.time;
 		// The x centre is fixed at 7 and ignores the transform's own x.
-		pos.x = 7f + maxWob[FxNumber] * Mathf.Cos((Tm));
+		pos.x = 7f + maxWob[FxNumber] * Mathf.Cos((time));
 		
 		for (int i = 0; i < linesNumber; i++)
 		{
-			x = maxWob[FxNumber] * Mathf.Sin(Mathf.Cos(Tm -i) * wobSpeed / 128.0f);
-			icon = tokens[i];
+			x = maxWob[FxNumber] * Mathf.Sin(Mathf.Cos(time -i) * wobSpeed / 128.0f);
+			token = tokens[i];
 
-			newPos = new Vector3(pos.x + x + fx1BaseX, icon.transform.position.y, pos.z);
-			icon.transform.position = newPos;
+			newPos = new Vector3(pos.x + x + fx1BaseX, token.transform.position.y, pos.z);
+			token.transform.position = newPos;
 		}
-		wobSpeed = wobSpeedVariation * maxWob[FxNumber] * Mathf.Sin((Tm) * (maxSpeedVariation[FxNumber]));
-		wobSpeedVariation = (wobAmount[FxNumber]) * Mathf.Cos((Tm));
+		wobSpeed = wobSpeedVariation * maxWob[FxNumber] * Mathf.Sin((time) * (maxSpeedVariation[FxNumber]));
+		wobSpeedVariation = (wobAmount[FxNumber]) * Mathf.Cos((time));
 		transform.localRotation = Quaternion.Euler(0, 0, 0);
 	}
 
@@ -225,22 +225,22 @@ public class TechTech : MonoBehaviour
 	{
 		Vector3 pos = transform.position;
 		Vector3 newPos;
-		GameObject icon;
+		GameObject token;
 		float x = 0.0f;
-		float Tm = Time.time;
+		float time = Time.time;
 		// The centre swings 3.5 either side of 7.
-		pos.x = 7f + 3.5f * Mathf.Sin(Tm);
+		pos.x = 7f + 3.5f * Mathf.Sin(time);
 		for (int i = 0; i < linesNumber; i++)
 		{
-			x = fx2Variation2 / 2 * Mathf.Sin(fx2Variation3 * Tm * i / 10.0f);
-			icon = tokens[i];
+			x = fx2Variation2 / 2 * Mathf.Sin(fx2Variation3 * time * i / 10.0f);
+			token = tokens[i];
 
-			newPos = new Vector3(pos.x + x + fx2BaseX, icon.transform.position.y, pos.z);
-			icon.transform.position = newPos;
+			newPos = new Vector3(pos.x + x + fx2BaseX, token.transform.position.y, pos.z);
+			token.transform.position = newPos;
 		}
 		// Set after the loop, so the next frame uses it. The range is -0.5 to 0.5, giving a row
 		// amplitude of at most 0.25.
-		fx2Variation2 = ((0.5f)* (Mathf.Cos(Tm / 8.5f)));
+		fx2Variation2 = ((0.5f)* (Mathf.Cos(time / 8.5f)));
 	}
 
 	public void Fade()
