@@ -3,7 +3,7 @@ using UnityEngine;
 public class AmigaLoading : MonoBehaviour {
 	public Color[] loadingColors;
 	
-	public void SetColor(int color) {
-		this.transform.GetComponent<SpriteRenderer>().color = loadingColors[color];
+	public void SetColor(int index) {
+		this.transform.GetComponent<SpriteRenderer>().color = loadingColors[index];
 	}
 }
