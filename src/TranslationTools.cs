@@ -12,21 +12,21 @@ public class TranslationTools
     }
 
     public static void TranslateLabel(string label, string dialogueOptionName, bool use_tmpro = false) {
-        GameObject obj = GameObject.Find(label);
+        GameObject labelObject = GameObject.Find(label);
         string text = GetTextString(dialogueOptionName);
         if(!use_tmpro) {
-            if(obj == null) {
+            if(labelObject == null) {
                 Debug.Log("Can't find " + label + " element for translation");
             } else {
-                Text label_textbox = (Text)obj.transform.GetComponent("Text");
+                Text label_textbox = (Text)labelObject.transform.GetComponent("Text");
                 label_textbox.text = text;
             }
         } else {
-            if(obj == null) {
+            if(labelObject == null) {
                 Debug.Log("Can't find " + label + " element for translation");
             } else {
-                TMPro.TMP_Text invendingDescriptionBuyerCommentBoxText = obj.transform.GetComponent<TMPro.TMP_Text>();
-                invendingDescriptionBuyerCommentBoxText.text = text;
+                TMPro.TMP_Text label_textbox = labelObject.transform.GetComponent<TMPro.TMP_Text>();
+                label_textbox.text = text;
             }
         }
     }
@@ -40,12 +40,12 @@ public class TranslationTools
                 throw new Exception("[TranslationTools] Dialogue option obj " + DialogueLineName + " not found");
             }
             DialogueOption dialogueOption = DialogueOptionObject.transform.GetComponent<DialogueOption>();
-            List<AC.Action> option = dialogueOption.GetActions();
-            if(option[0] == null)
+            List<AC.Action> actions = dialogueOption.GetActions();
+            if(actions[0] == null)
             {
                 throw new Exception("[TranslationTools] Dialogue option obj " + DialogueLineName + "is empty!");
             }
-            ActionSpeech speech = (ActionSpeech)option[0];
+            ActionSpeech speech = (ActionSpeech)actions[0];
             string text = speech.GetTranslatableString(0);
             string newText = text;
             int textID = speech.lineID;
@@ -63,12 +63,12 @@ public class TranslationTools
 
     public static string GetTranslatedStringFromActionListAsset(ActionListAsset actionList) {
         try {
-            List<AC.Action> option = actionList.actions;
-            if(option[0] == null)
+            List<AC.Action> actions = actionList.actions;
+            if(actions[0] == null)
             {
                 throw new Exception("[TranslationTools] Action list asset " + actionList.name + "is empty!");
             }
-            ActionSpeech speech = (ActionSpeech)option[0];
+            ActionSpeech speech = (ActionSpeech)actions[0];
             string text = speech.GetTranslatableString(0);
             string newText = text;
             int textID = speech.lineID;
