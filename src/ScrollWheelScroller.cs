@@ -14,19 +14,19 @@ public class ScrollWheelScroller : MonoBehaviour
     /// </summary>
     void Update()
     {
-        GameObject obj;
+        GameObject button;
         float wheelAxis = Input.GetAxis("Mouse ScrollWheel");
         if (wheelAxis > 0f)
         {
-            obj = GameObject.Find(UpButton);
-            if (obj)
-                obj.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            button = GameObject.Find(UpButton);
+            if (button)
+                button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
         }
         else if (wheelAxis < 0f)
         {
-            obj = GameObject.Find(DownButton);
-            if (obj)
-                obj.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            button = GameObject.Find(DownButton);
+            if (button)
+                button.GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
         }
     }
 }
