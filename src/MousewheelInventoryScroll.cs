@@ -21,25 +21,24 @@ public class MousewheelInventoryScroll : MonoBehaviour, IPointerEnterHandler, IP
     {
         if (isMouseOver)
         {
-            float d = Input.GetAxis("Mouse ScrollWheel");
-            Scroll(d);
+            Scroll(Input.GetAxis("Mouse ScrollWheel"));
         }
     }
 
     public void Scroll(float scrollDelta)
     {
         Menu inventory = PlayerMenus.GetMenuWithName("Inventory");
-        MenuButton invetoryButton1 = (MenuButton)inventory.GetElementWithName("Shift Left");
-        MenuButton inventoryButton2 = (MenuButton)inventory.GetElementWithName("Shift Right");
+        MenuButton shiftLeftButton = (MenuButton)inventory.GetElementWithName("Shift Left");
+        MenuButton shiftRightButton = (MenuButton)inventory.GetElementWithName("Shift Right");
         if(scrollDelta > 0)
         {
-            invetoryButton1.ProcessClick(inventory, 1, MouseState.SingleClick); 
+            shiftLeftButton.ProcessClick(inventory, 1, MouseState.SingleClick); 
         }
         else if(scrollDelta < 0)
         {            
             MenuInventoryBox invBox = PlayerMenus.GetElementWithName("Inventory", "InventoryBox") as MenuInventoryBox;
-            GameObject shiftDownButton = GameObject.Find("InventoryGrid");
-            bool hasItem = shiftDownButton.transform.GetComponent<ShiftDownButtonDisabler>().CheckForEmptyInventoryItem();
+            GameObject inventoryGrid = GameObject.Find("InventoryGrid");
+            bool hasItem = inventoryGrid.transform.GetComponent<ShiftDownButtonDisabler>().CheckForEmptyInventoryItem();
             if(hasItem)
             {
                 invBox.Shift(AC_ShiftInventory.ShiftNext, 4);
