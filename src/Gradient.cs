@@ -33,16 +33,16 @@ public class Gradient : BaseMeshEffect
         bottomY = vertexList[0].position.y;
         for (int i = 1; i < count; i++) {
             float y = vertexList[i].position.y;
-            if (y > bottomY)
-                bottomY = y;
-            else if (y < topY)
+            if (y > topY)
                 topY = y;
+            else if (y < bottomY)
+                bottomY = y;
         }
 
-        float uiElementHeight = bottomY - topY;
+        float uiElementHeight = topY - bottomY;
         for (int i = 0; i < count; i++) {
             UIVertex uiVertex = vertexList[i];
-            uiVertex.color = Color32.Lerp(bottomColor, topColor, (uiVertex.position.y - topY) / uiElementHeight);
+            uiVertex.color = Color32.Lerp(bottomColor, topColor, (uiVertex.position.y - bottomY) / uiElementHeight);
             vertexList[i] = uiVertex;
         }
     }
