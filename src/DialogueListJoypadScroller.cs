@@ -100,7 +100,7 @@ public class DialogueListJoypadScroller : MonoBehaviour
 					
 					// If UpButton is not found, nothing scrolls and isScrolling stays false, so
 					// the check repeats on the next pass.
-					if (scrollButton as GameObject)
+					if (scrollButton)
 					{
 						isScrolling = true;
 						scrollTime = Time.time;
@@ -108,14 +108,14 @@ public class DialogueListJoypadScroller : MonoBehaviour
 						scrollButton.GetComponent<Button>().onClick.Invoke();
 					}
 				}
-				else if (!isScrolling && LastDialogueLineButton as GameObject && selectedUnityUIButton.name == LastDialogueLineButton.name && rightVertical <= -0.5f)
+				else if (!isScrolling && LastDialogueLineButton && selectedUnityUIButton.name == LastDialogueLineButton.name && rightVertical <= -0.5f)
 				{
 					Debug.Log("Sotto");
 					// The down scroll also requires LastDialogueLineButton to be assigned; the up
 					// scroll assumes FirstDialogueLineButton is.
 					GameObject scrollButton = GameObject.Find(DownButton);
 					
-					if (scrollButton as GameObject)
+					if (scrollButton)
 					{
 						isScrolling = true;
 						scrollTime = Time.time;
