@@ -212,12 +212,12 @@ public class ControlMapperTranslator : MonoBehaviour {
         GameObject windowContent = GetPopUpWindowContent();
         GameObject popupTitle = windowContent.transform.GetChild(0).gameObject;
         GameObject popupText = windowContent.transform.GetChild(1).gameObject;
-        GameObject buttonRemove = windowContent.transform.GetChild(2).gameObject.transform.GetChild(0).gameObject;
-        GameObject buttonCancel = windowContent.transform.GetChild(3).gameObject.transform.GetChild(0).gameObject;
+        GameObject buttonYes = windowContent.transform.GetChild(2).gameObject.transform.GetChild(0).gameObject;
+        GameObject buttonNo = windowContent.transform.GetChild(3).gameObject.transform.GetChild(0).gameObject;
         TranslateElement(popupTitle, PopupLabelRestoreDefaultsTitleLabel);
         TranslateElement(popupText, PopupLabelRestoreDefaultsTextLabel);
-        TranslateElement(buttonRemove, PopupLabellButtonYesLabel);
-        TranslateElement(buttonCancel, PopupLabellButtonNoLabel);
+        TranslateElement(buttonYes, PopupLabellButtonYesLabel);
+        TranslateElement(buttonNo, PopupLabellButtonNoLabel);
         Translated_PopupState2 = true;
         ResetPopUpState();
     }
