@@ -22,20 +22,20 @@ public class JournalNotificationMapInputKey : MonoBehaviour
     //Read the key bound to the Journal and show it in the text
     public void ReadInputKey()
 	{
-        GameObject previousCanvas = GameObject.Find("InputManagerOverride");
+        GameObject inputManagerObject = GameObject.Find("InputManagerOverride");
 		
 		// Does nothing until an object named InputManagerOverride exists.
-		if (previousCanvas != null)
+		if (inputManagerObject != null)
 		{
 			// Concatenating with "" turns the key into a string, and a null becomes empty.
-			string retrievedText = "" + previousCanvas.transform.GetComponent<InputManagerOverride>().GetKey("Journal");
+			string retrievedText = "" + inputManagerObject.transform.GetComponent<InputManagerOverride>().GetKey("Journal");
 
             // The placeholders are replaced in the Text itself, so after the first pass later
             // calls find none and the shown key stays fixed.
-            string comment = transform.GetComponent<Text>().text;
-            comment = comment.Replace("[keyinput]", "<color=green>[" + retrievedText + "]</color>");
-            comment = comment.Replace("[break]", "\n");
-            theText = comment;
+            string text = transform.GetComponent<Text>().text;
+            text = text.Replace("[keyinput]", "<color=green>[" + retrievedText + "]</color>");
+            text = text.Replace("[break]", "\n");
+            theText = text;
             
 			transform.GetComponent<Text>().text = theText;
 		}
