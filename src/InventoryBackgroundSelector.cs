@@ -9,10 +9,10 @@ public class InventoryBackgroundSelector : MonoBehaviour
 
     void OnEnable()
 	{
-		string activeGSDName = AC.KickStarter.player.gameObject.name;
+		string activePlayerName = AC.KickStarter.player.gameObject.name;
 		
 		// This is an exact name match. Any other player leaves the animator in its current state.
-		if (activeGSDName == "The Player (Jay)")
+		if (activePlayerName == "The Player (Jay)")
 		{
 			transform.GetComponent<Animator>().Play("InventoryLoop_Jay");
 		}

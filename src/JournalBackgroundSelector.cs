@@ -16,11 +16,11 @@ public class JournalBackgroundSelector : MonoBehaviour
     /// </summary>
     void OnEnable()
 	{
-		string activeGSDName = AC.KickStarter.player.gameObject.name;
+		string activePlayerName = AC.KickStarter.player.gameObject.name;
 		
 		// This is an exact name match. Any other player object gets Nathan's animation and
 		// colours.
-		if (activeGSDName == "The Player (Jay)")
+		if (activePlayerName == "The Player (Jay)")
 		{
 			transform.GetComponent<Animator>().Play("journal_jay");
 			
