@@ -24,8 +24,8 @@ public class AssignKeyWindow : MonoBehaviour
             {
                 InputManagerObject.transform.GetComponent<InputManagerOverride>().SetKey(callingButton.transform.GetComponent<SetInputKey>().MappedInput, assignedKey);
                 UnityEngine.Object.DestroyImmediate(InputManagerObject);
-                GameObject destroyable = (GameObject)Instantiate(Resources.Load("InputManagerOverride/InputManagerOverride"));
-                destroyable.name = "InputManagerOverride";                
+                GameObject newInputManagerObject = (GameObject)Instantiate(Resources.Load("InputManagerOverride/InputManagerOverride"));
+                newInputManagerObject.name = "InputManagerOverride";                
                 return true;
             }
             else
