@@ -22,9 +22,9 @@ public class AttachCanvasToLetterBoxCamera : MonoBehaviour {
         // worldCamera keeps its last value.
         if (PCPduplicatedCamera != null && !ignoreDuplicatedCamera) {
             if (PCPduplicatedCamera) {
-                Camera MainCam = (Camera) PCPduplicatedCamera.transform.GetComponent ("Camera");
-                if (MainCam) {
-                    c.worldCamera = MainCam;
+                Camera duplicatedCam = (Camera) PCPduplicatedCamera.transform.GetComponent ("Camera");
+                if (duplicatedCam) {
+                    c.worldCamera = duplicatedCam;
 
                 }
             }

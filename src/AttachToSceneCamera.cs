@@ -24,17 +24,17 @@ public class AttachToSceneCamera : MonoBehaviour
     ///////////////////  PRIVATE
 
     private void attachToCamera(){
-        GameObject duplicatedCameraObj;
+        GameObject cameraObject;
         if (SceneManager.GetActiveScene().name=="TerminalPillStreet" || SceneManager.GetActiveScene().name=="CrackIntro"){ 
             // only when sitting in front terminal
-            duplicatedCameraObj = GameObject.Find("Duplicated Camera");
+            cameraObject = GameObject.Find("Duplicated Camera");
         } else {
-            duplicatedCameraObj = GameObject.Find("Main Camera");
+            cameraObject = GameObject.Find("Main Camera");
         }
         
         Canvas thisCanvas = this.transform.GetComponent<Canvas>();
-        if(duplicatedCameraObj){
-            Camera camera = (Camera)duplicatedCameraObj.transform.GetComponent("Camera");
+        if(cameraObject){
+            Camera camera = (Camera)cameraObject.transform.GetComponent("Camera");
             if(camera){
                 thisCanvas.worldCamera = camera;
             }
