@@ -46,8 +46,8 @@ public class AIMenuCanvasManager : MonoBehaviour
     }
 
     public void SetLabelColor(string label, Color c){
-        GameObject labelelemnt = GameObject.Find(label);
-        TMP_Text text = labelelemnt.transform.GetComponent<TMP_Text>();
+        GameObject labelElement = GameObject.Find(label);
+        TMP_Text text = labelElement.transform.GetComponent<TMP_Text>();
         text.color = c;
     }
 
