@@ -26,14 +26,14 @@ public class AutoGridResizer : MonoBehaviour {
         if (Application.isPlaying) { 
             RectTransform parentRect = panel.GetComponent<RectTransform>();
             GridLayoutGroup groupLayout = GetComponent<GridLayoutGroup > ();
-            RectTransform pp = GetComponent<RectTransform > ();
+            RectTransform gridRect = GetComponent<RectTransform > ();
             // Cells scale with the panel width against a 319.8537 reference. At a width of
             // 639.7074, a cell of 35 becomes 70.
             groupLayout.cellSize = Vector2.one * getNewCellSize(inventoryBarWidth, parentRect.rect.width, cellX);
             // With that width delta is 35 - 70 = -35, so with both corrections at 1 the position
             // becomes (3.67 - 35, 1.33 + 35) = (-31.33, 36.33).
             float delta = cellX - getNewCohordinateValue (inventoryBarWidth, parentRect.rect.width, cellX);
-            pp.localPosition = new Vector2 ( posX + delta*offsetCorrX , posY - (delta *offsetCorrY) );
+            gridRect.localPosition = new Vector2 ( posX + delta*offsetCorrX , posY - (delta *offsetCorrY) );
         }
     }
 
