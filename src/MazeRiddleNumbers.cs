@@ -46,13 +46,13 @@ public class MazeRiddleNumbers : MonoBehaviour {
 			
 			ActionSpeech optionSpeech = (ActionSpeech)actions[0];
 			
-			string             output   = optionSpeech.GetTranslatableString(0);
-			string             speechTxt        = output;
+			string             originalText = optionSpeech.GetTranslatableString(0);
+			string             speechTxt        = originalText;
 			int                idLine           = optionSpeech.lineID;
-			int                i                = Options.GetLanguage();
+			int                language         = Options.GetLanguage();
 			
-			if (i > 0) {
-				speechTxt = KickStarter.runtimeLanguages.GetTranslation(output, idLine, i);
+			if (language > 0) {
+				speechTxt = KickStarter.runtimeLanguages.GetTranslation(originalText, idLine, language);
 			}
 			
 			return speechTxt;
