@@ -55,20 +55,20 @@ public class TextMeshScroller : MonoBehaviour
 			// Throws if the first action is not speech. The catch only logs, and the text stays as
 			// it was.
 			ActionSpeech speech = (ActionSpeech)actions[0];
-			string title;
-			title = speech.GetTranslatableString(0);
-			string pointedTitle = title;
+			string originalText;
+			originalText = speech.GetTranslatableString(0);
+			string shownText = originalText;
 			int lineID = speech.lineID;
-			int id = Options.GetLanguage();
+			int language = Options.GetLanguage();
 			{
 				// Language 0 keeps the original line. Other languages are looked up by text and
 				// lineID.
-				if (id > 0)
+				if (language > 0)
 				{
-					pointedTitle = KickStarter.runtimeLanguages.GetTranslation(title, lineID, id);
+					shownText = KickStarter.runtimeLanguages.GetTranslation(originalText, lineID, language);
 				}
 			}
-			transform.GetComponent<Text>().text = pointedTitle;
+			transform.GetComponent<Text>().text = shownText;
 		}
 		catch (Exception ex)
 		{
