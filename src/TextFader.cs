@@ -22,19 +22,16 @@ public class TextFader : MonoBehaviour {
     }
 
     public void SetTransparent() {
-        Color newColor = new Color(1, 1, 1, 0.0f);
-        transform.GetComponent<Text>().color = newColor;
+        transform.GetComponent<Text>().color = new Color(1, 1, 1, 0.0f);
     }
 
     IEnumerator FadeTo(float aValue, float aTime) {
         float alpha = transform.GetComponent<Text>().color.a;
         for (float t = 0.0f; t <= 1.0f; t += Time.deltaTime / aTime) {
-            Color newColor = new Color(1, 1, 1, Mathf.Lerp(alpha, aValue, t));
-            transform.GetComponent<Text>().color = newColor;
+            transform.GetComponent<Text>().color = new Color(1, 1, 1, Mathf.Lerp(alpha, aValue, t));
             yield return null;
         }
-        Color finalColor = new Color(1, 1, 1, aValue);
-        transform.GetComponent<Text>().color = finalColor;
+        transform.GetComponent<Text>().color = new Color(1, 1, 1, aValue);
     }
 
 
