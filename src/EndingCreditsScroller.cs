@@ -61,7 +61,6 @@ public class EndingCreditsScroller : MonoBehaviour
     private void Scroll()
     {
         RectTransform rectTransform = GetComponent<RectTransform>();
-        Vector3 position = PixelTools.SnapVector(rectTransform.localPosition + (Vector3.up * speed * Time.deltaTime), true);
-        rectTransform.localPosition = position;
+        rectTransform.localPosition = PixelTools.SnapVector(rectTransform.localPosition + (Vector3.up * speed * Time.deltaTime), true);
     }
 }
