@@ -64,28 +64,28 @@ public class TerminalBankingCanvasManager : MonoBehaviour
 
     private IEnumerator ReadCard() {
         GameObject line = GameObject.Find("CardScannerLine2");
-        Text t1 = (Text)line.transform.GetComponent("Text");
+        Text lineText = (Text)line.transform.GetComponent("Text");
         yield return new WaitForSeconds((float)0.5);
-        string strtemp = TranslationTools.GetTextString("BankingTerminal1ScanningDialogueLine");
+        string scanningText = TranslationTools.GetTextString("BankingTerminal1ScanningDialogueLine");
         for(var x = 0;x < 2;x = x+1)
         {
-            t1.text = strtemp;
+            lineText.text = scanningText;
             yield return new WaitForSeconds((float)0.5);
-            t1.text = string.Empty;
+            lineText.text = string.Empty;
             yield return new WaitForSeconds((float)0.5);
         }
     }
 
     private IEnumerator ReadDatingCard() {
         GameObject line = GameObject.Find("DatingCardScannerLine2");
-        Text t1 = (Text)line.transform.GetComponent("Text");        
-        string strtemp = TranslationTools.GetTextString("BankingTerminal1ScanningDialogueLine");
+        Text lineText = (Text)line.transform.GetComponent("Text");        
+        string scanningText = TranslationTools.GetTextString("BankingTerminal1ScanningDialogueLine");
         yield return new WaitForSeconds((float)0.5);
         for(var x = 0;x < 2;x = x+1)
         {
-            t1.text = strtemp;
+            lineText.text = scanningText;
             yield return new WaitForSeconds((float)0.5);
-            t1.text = string.Empty;
+            lineText.text = string.Empty;
             yield return new WaitForSeconds((float)0.5);
         }
     }
@@ -93,9 +93,9 @@ public class TerminalBankingCanvasManager : MonoBehaviour
     private void DisplayRemainingMoney() {
         int remaining = GlobalVariables.GetIntegerValue(27);
         GameObject bankingLine = GameObject.Find("BankingTitleLine1");
-        Text t1 = (Text)bankingLine.transform.GetComponent("Text");
-        string strtemp = TranslationTools.GetTextString("BankingTerminal2CurrentBalanceDialogueLine");
-        t1.text = strtemp + " " + remaining.ToString() + ",00 C";
+        Text lineText = (Text)bankingLine.transform.GetComponent("Text");
+        string balanceLabel = TranslationTools.GetTextString("BankingTerminal2CurrentBalanceDialogueLine");
+        lineText.text = balanceLabel + " " + remaining.ToString() + ",00 C";
     }
 
     private IEnumerator ShowWithdrawed(int choice)
@@ -115,15 +115,15 @@ public class TerminalBankingCanvasManager : MonoBehaviour
             break;
         }
 
-        string strtemp = TranslationTools.GetTextString("BankingTerminal3WaitDialogueLine");
-        UpdateStatusDisplay(strtemp);
+        string statusText = TranslationTools.GetTextString("BankingTerminal3WaitDialogueLine");
+        UpdateStatusDisplay(statusText);
         int remainingMoney = GlobalVariables.GetIntegerValue(27);
         int withDrawnMoney = LocalVariables.GetIntegerValue(8);
 
         if(withDrawnMoney > 80) {
             yield return new WaitForSeconds((float)1);
-            strtemp = TranslationTools.GetTextString("BankingTerminal4MaxReached");
-            UpdateStatusDisplay(strtemp);
+            statusText = TranslationTools.GetTextString("BankingTerminal4MaxReached");
+            UpdateStatusDisplay(statusText);
             DisplayRemainingMoney();
             LocalVariables.SetBooleanValue(9, false);
             yield return new WaitForSeconds((float)1);
@@ -137,8 +137,8 @@ public class TerminalBankingCanvasManager : MonoBehaviour
             GlobalVariables.SetIntegerValue(27, remainingMoney);
             LocalVariables.SetBooleanValue(9, true);
             yield return new WaitForSeconds((float)1);
-            strtemp = TranslationTools.GetTextString("BankingTerminal5Ready");
-            UpdateStatusDisplay(strtemp);
+            statusText = TranslationTools.GetTextString("BankingTerminal5Ready");
+            UpdateStatusDisplay(statusText);
             DisplayRemainingMoney();
             yield return new WaitForSeconds((float)1);
         }
@@ -147,8 +147,8 @@ public class TerminalBankingCanvasManager : MonoBehaviour
 
     private void UpdateStatusDisplay(string msg) {        
         GameObject creditLine0 = GameObject.Find("CreditLine0");
-        Text t1 = (Text)creditLine0.transform.GetComponent("Text");
-        t1.text = msg;
+        Text lineText = (Text)creditLine0.transform.GetComponent("Text");
+        lineText.text = msg;
     }
 
     private void freezeDialogue() {
