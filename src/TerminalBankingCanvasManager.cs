@@ -65,14 +65,14 @@ public class TerminalBankingCanvasManager : MonoBehaviour
     private IEnumerator ReadCard() {
         GameObject line = GameObject.Find("CardScannerLine2");
         Text lineText = (Text)line.transform.GetComponent("Text");
-        yield return new WaitForSeconds((float)0.5);
+        yield return new WaitForSeconds(0.5f);
         string scanningText = TranslationTools.GetTextString("BankingTerminal1ScanningDialogueLine");
         for(var x = 0;x < 2;x = x+1)
         {
             lineText.text = scanningText;
-            yield return new WaitForSeconds((float)0.5);
+            yield return new WaitForSeconds(0.5f);
             lineText.text = string.Empty;
-            yield return new WaitForSeconds((float)0.5);
+            yield return new WaitForSeconds(0.5f);
         }
     }
 
@@ -80,13 +80,13 @@ public class TerminalBankingCanvasManager : MonoBehaviour
         GameObject line = GameObject.Find("DatingCardScannerLine2");
         Text lineText = (Text)line.transform.GetComponent("Text");        
         string scanningText = TranslationTools.GetTextString("BankingTerminal1ScanningDialogueLine");
-        yield return new WaitForSeconds((float)0.5);
+        yield return new WaitForSeconds(0.5f);
         for(var x = 0;x < 2;x = x+1)
         {
             lineText.text = scanningText;
-            yield return new WaitForSeconds((float)0.5);
+            yield return new WaitForSeconds(0.5f);
             lineText.text = string.Empty;
-            yield return new WaitForSeconds((float)0.5);
+            yield return new WaitForSeconds(0.5f);
         }
     }
 
@@ -121,12 +121,12 @@ public class TerminalBankingCanvasManager : MonoBehaviour
         int withDrawnMoney = LocalVariables.GetIntegerValue(8);
 
         if(withDrawnMoney > 80) {
-            yield return new WaitForSeconds((float)1);
+            yield return new WaitForSeconds(1f);
             statusText = TranslationTools.GetTextString("BankingTerminal4MaxReached");
             UpdateStatusDisplay(statusText);
             DisplayRemainingMoney();
             LocalVariables.SetBooleanValue(9, false);
-            yield return new WaitForSeconds((float)1);
+            yield return new WaitForSeconds(1f);
         } else {
             int currentCash = GlobalVariables.GetIntegerValue(28);
             currentCash = currentCash + moneyValue;
@@ -136,11 +136,11 @@ public class TerminalBankingCanvasManager : MonoBehaviour
             remainingMoney = remainingMoney - moneyValue;
             GlobalVariables.SetIntegerValue(27, remainingMoney);
             LocalVariables.SetBooleanValue(9, true);
-            yield return new WaitForSeconds((float)1);
+            yield return new WaitForSeconds(1f);
             statusText = TranslationTools.GetTextString("BankingTerminal5Ready");
             UpdateStatusDisplay(statusText);
             DisplayRemainingMoney();
-            yield return new WaitForSeconds((float)1);
+            yield return new WaitForSeconds(1f);
         }
         unfreezeDialogue();
     }
