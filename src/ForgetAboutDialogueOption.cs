@@ -19,12 +19,12 @@ public class ForgetAboutDialogueOption : MonoBehaviour
 
     public void ForgetDialogueOption(int dialogueOptionId) {
         
-        ForgottenDialogueOptions ForgottenDialogueOptions = GetDialogueOptionsToForget();
+        ForgottenDialogueOptions forgottenOptions = GetDialogueOptionsToForget();
 
 
-        if (!ForgottenDialogueOptions.items.Contains(dialogueOptionId)) {
-            ForgottenDialogueOptions.items.Add(dialogueOptionId);
-            GlobalVariables.SetStringValue(DialogueOptionJsonId, JsonUtility.ToJson(ForgottenDialogueOptions));
+        if (!forgottenOptions.items.Contains(dialogueOptionId)) {
+            forgottenOptions.items.Add(dialogueOptionId);
+            GlobalVariables.SetStringValue(DialogueOptionJsonId, JsonUtility.ToJson(forgottenOptions));
             Debug.Log("Dialogue option id " + dialogueOptionId + " added in forget list.");
         }
         else {
@@ -33,30 +33,30 @@ public class ForgetAboutDialogueOption : MonoBehaviour
     }
 
     public void RememberDialogueOption(int dialogueOptionId) {
-        ForgottenDialogueOptions ForgottenDialogueOptions = GetDialogueOptionsToForget();
+        ForgottenDialogueOptions forgottenOptions = GetDialogueOptionsToForget();
 
         List<int> newList = new List<int>();
-        foreach (int id in ForgottenDialogueOptions.items) {
+        foreach (int id in forgottenOptions.items) {
             if(id != dialogueOptionId) newList.Add(id);
         }
-        ForgottenDialogueOptions.items = newList;
-        GlobalVariables.SetStringValue(DialogueOptionJsonId, JsonUtility.ToJson(ForgottenDialogueOptions));
+        forgottenOptions.items = newList;
+        GlobalVariables.SetStringValue(DialogueOptionJsonId, JsonUtility.ToJson(forgottenOptions));
     }
 
     public ForgottenDialogueOptions GetDialogueOptionsToForget() {
-        string var = GlobalVariables.GetStringValue(DialogueOptionJsonId);
-        ForgottenDialogueOptions ForgottenDialogueOptions = JsonUtility.FromJson<ForgottenDialogueOptions>(var);
-        if (ForgottenDialogueOptions == null) {
-            ForgottenDialogueOptions = new ForgottenDialogueOptions();
-            ForgottenDialogueOptions.items = new List<int>();
+        string json = GlobalVariables.GetStringValue(DialogueOptionJsonId);
+        ForgottenDialogueOptions forgottenOptions = JsonUtility.FromJson<ForgottenDialogueOptions>(json);
+        if (forgottenOptions == null) {
+            forgottenOptions = new ForgottenDialogueOptions();
+            forgottenOptions.items = new List<int>();
         }
 
-        return ForgottenDialogueOptions;
+        return forgottenOptions;
     }
 
     public bool MustForgetDialogueOption(int dialogueOptionId) {
-        ForgottenDialogueOptions ForgottenDialogueOptions = GetDialogueOptionsToForget();
+        ForgottenDialogueOptions forgottenOptions = GetDialogueOptionsToForget();
 
-        return (AlwaysForgetDialogueOptions.Contains(dialogueOptionId) || ForgottenDialogueOptions.items.Contains(dialogueOptionId));
+        return (AlwaysForgetDialogueOptions.Contains(dialogueOptionId) || forgottenOptions.items.Contains(dialogueOptionId));
     }
 }
