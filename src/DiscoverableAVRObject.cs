@@ -87,9 +87,9 @@ public class DiscoverableAVRObject : MonoBehaviour
     private void RunActionList(string ActionListName)
     {
         GlobalVariables.SetBooleanValue(270, true);
-        AC.ActionListAsset ActionListAsset1;
-        ActionListAsset1 = (AC.ActionListAsset)Resources.Load(ActionListName);
-        ActionListAsset1.Interact();
+        AC.ActionListAsset actionListAsset;
+        actionListAsset = (AC.ActionListAsset)Resources.Load(ActionListName);
+        actionListAsset.Interact();
     }
 
     public void DisableHotspot()
