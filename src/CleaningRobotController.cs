@@ -53,7 +53,7 @@ public class CleaningRobotController : MonoBehaviour
             
             currentMoves = 0;
             int startFloor = GetCurrentFloor();
-            int nextCurrent = SetNextFloor();
+            int nextFloor = SetNextFloor();
 
             //move up or down to the next floor
             if(startFloor == 0)
