@@ -55,8 +55,8 @@ public class AVRTextbox : MonoBehaviour
     /// </summary>
     private Vector3 GetNextCellPosition(){
         Vector3 cellPos = new Vector3(0f,0f,0f);
-        cellPos.x = (float) this.currentChar * cellSpace;
-        cellPos.y = (float) this.currentRow  * cellSpace;
+        cellPos.x = this.currentChar * cellSpace;
+        cellPos.y = this.currentRow  * cellSpace;
         return cellPos;
     }
 

@@ -141,7 +141,7 @@ public class PizzaCheckoutEventListener : MonoBehaviour
         this.freezeDialogue();
         string full_line = this.npcLines(lineId);
         foreach(string line in full_line.Split('#')){
-            float duration = 0.15f * (float)line.Length;
+            float duration = 0.15f * line.Length;
             yield return new WaitForSeconds (duration);
             this.DisplayLine( this.npcName + line, this.PickColor("npc") );
         }
