@@ -11,34 +11,34 @@ public class DiscoverableAVRObject : MonoBehaviour
 
     public void AppearInstant()
     {
-        foreach (GameObject gameObject in AVRObjects)
+        foreach (GameObject avrObject in AVRObjects)
         {
-            if (gameObject.GetComponent<Animator>() != null)
+            if (avrObject.GetComponent<Animator>() != null)
             {
-                Animator animator = gameObject.GetComponent<Animator>();
+                Animator animator = avrObject.GetComponent<Animator>();
                 animator.speed = 0.2f;
                 animator.Play("idle");
             }
             else
             {
-                Debug.Log( gameObject.name + "has no animator.. mumble mumble.");
+                Debug.Log( avrObject.name + "has no animator.. mumble mumble.");
             }
         }
     }
 
     public void DisappearInstant()
     {
-        foreach (GameObject gameObject in AVRObjects)
+        foreach (GameObject avrObject in AVRObjects)
         {
-            if (gameObject.GetComponent<Animator>() != null)
+            if (avrObject.GetComponent<Animator>() != null)
             {
-                Animator animator = gameObject.GetComponent<Animator>();
+                Animator animator = avrObject.GetComponent<Animator>();
                 animator.speed = 0.2f;
                 animator.Play("disappear");
             }
             else
             {
-                Debug.Log( gameObject.name + "has no animator.. mumble mumble.");
+                Debug.Log( avrObject.name + "has no animator.. mumble mumble.");
             }
         }
     }
@@ -59,17 +59,17 @@ public class DiscoverableAVRObject : MonoBehaviour
         }
 
         DisableHotspot();
-        foreach (GameObject gameObject in AVRObjects)
+        foreach (GameObject avrObject in AVRObjects)
         {
-            if (gameObject.GetComponent<Animator>() != null)
+            if (avrObject.GetComponent<Animator>() != null)
             {
-                Animator animator = gameObject.GetComponent<Animator>();
+                Animator animator = avrObject.GetComponent<Animator>();
                 animator.speed = 0.2f;
                 animator.Play("appear");
             }
             else
             {
-                Debug.Log( gameObject.name + "has no animator.. mumble mumble.");
+                Debug.Log( avrObject.name + "has no animator.. mumble mumble.");
             }
         }
         
@@ -120,16 +120,16 @@ public class DiscoverableAVRObject : MonoBehaviour
         isVisible = false;
         if (playAnimation)
         {
-            foreach (GameObject gameObject in AVRObjects)
+            foreach (GameObject avrObject in AVRObjects)
             {
-                if (gameObject.GetComponent<Animator>() != null)
+                if (avrObject.GetComponent<Animator>() != null)
                 {
-                    Animator animator = gameObject.GetComponent<Animator>();
+                    Animator animator = avrObject.GetComponent<Animator>();
                     animator.Play("disappear");
                 }
                 else
                 {
-                    Debug.Log(gameObject.name + "has no animator.. mumble mumble.");
+                    Debug.Log(avrObject.name + "has no animator.. mumble mumble.");
                 }
             }
         }

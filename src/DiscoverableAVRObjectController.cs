@@ -25,16 +25,16 @@ public class DiscoverableAVRObjectController : MonoBehaviour
             menuButton.isLocked = true;
         }
 
-        foreach (GameObject gameObject in AVRObjects)
+        foreach (GameObject avrObject in AVRObjects)
         {
-            if (gameObject.GetComponent<DiscoverableAVRObject>() != null)
+            if (avrObject.GetComponent<DiscoverableAVRObject>() != null)
             {
-                 gameObject.GetComponent<DiscoverableAVRObject>().Disappear();
-                 gameObject.GetComponent<DiscoverableAVRObject>().DisableHotspot();
+                 avrObject.GetComponent<DiscoverableAVRObject>().Disappear();
+                 avrObject.GetComponent<DiscoverableAVRObject>().DisableHotspot();
             }
             else
             {
-                Debug.Log(gameObject.name + " is tagged as DiscoverableAVRObject but has no DiscoverableAVRObject component");
+                Debug.Log(avrObject.name + " is tagged as DiscoverableAVRObject but has no DiscoverableAVRObject component");
             }
         }
         
@@ -43,15 +43,15 @@ public class DiscoverableAVRObjectController : MonoBehaviour
 
     public void EnableAll()
     {
-        foreach (GameObject gameObject in AVRObjects)
+        foreach (GameObject avrObject in AVRObjects)
         {
-            if (gameObject.GetComponent<DiscoverableAVRObject>() != null)
+            if (avrObject.GetComponent<DiscoverableAVRObject>() != null)
             {
-                gameObject.GetComponent<DiscoverableAVRObject>().EnableHotspot();
+                avrObject.GetComponent<DiscoverableAVRObject>().EnableHotspot();
             }
             else
             {
-                Debug.Log(gameObject.name + " is tagged as DiscoverableAVRObject but has no DiscoverableAVRObject component");
+                Debug.Log(avrObject.name + " is tagged as DiscoverableAVRObject but has no DiscoverableAVRObject component");
             }
         }
     }
