@@ -58,8 +58,8 @@ public class ChatEventListener : MonoBehaviour
         TypeSystemLine("TerminalIntroInitChatSystem");
         yield return new WaitForSeconds(0.6f);
 
-        int rInt = UnityEngine.Random.Range(0, 9);
-        switch (rInt)
+        int introOption = UnityEngine.Random.Range(0, 9);
+        switch (introOption)
         {
             case 0:
                 TypeSystemLine("TerminalIntroRandomIntroDialogueOption0");
@@ -167,8 +167,8 @@ public class ChatEventListener : MonoBehaviour
         {
             GameObject inputLine = GameObject.Find("KeyboardTextInput");
             inputLine.transform.GetComponent<Typewriter>().enabled = false;
-            Text t = (Text)inputLine.transform.GetComponent("Text");
-            t.text = line;
+            Text inputText = (Text)inputLine.transform.GetComponent("Text");
+            inputText.text = line;
             AC.LocalVariables.SetBooleanValue(22, true);    // globalTypeStartVara = true
             StartTypingSFXActionlist.Interact();
             inputLine.transform.GetComponent<Typewriter>().enabled = true;
