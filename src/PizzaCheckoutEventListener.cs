@@ -159,8 +159,8 @@ public class PizzaCheckoutEventListener : MonoBehaviour
         foreach(string line in full_line.Split('#')){ // note that # replaces newlines\n ;-)
             var inputLine = GameObject.Find("PizzaKeyboardTextInput");
             inputLine.transform.GetComponent<Typewriter>().enabled = false;
-            Text t = (Text)inputLine.transform.GetComponent("Text");
-            t.text = line;
+            Text inputText = (Text)inputLine.transform.GetComponent("Text");
+            inputText.text = line;
             LocalVariables.SetBooleanValue(22,true);
             this.StartTypingSFXActionlist.Interact();
             inputLine.transform.GetComponent<Typewriter>().enabled = true;
@@ -188,9 +188,9 @@ public class PizzaCheckoutEventListener : MonoBehaviour
     public void DisplayLine(string line,Color color){
         this.ClearKeyboardBuffer();
         var pizzaFrontCounterTextObj = GameObject.Find("PizzaTextLine"+currentLine);
-        Text t = (Text)pizzaFrontCounterTextObj.transform.GetComponent("Text");
-        t.color = color;
-        t.text = line;
+        Text lineText = (Text)pizzaFrontCounterTextObj.transform.GetComponent("Text");
+        lineText.color = color;
+        lineText.text = line;
         if(currentLine < this.numberOfLines-1){
             currentLine = currentLine + 1;
         } else {
