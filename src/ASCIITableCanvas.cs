@@ -29,9 +29,9 @@ public class ASCIITableCanvas : MonoBehaviour
         
     }
 
-    private void ToggleMenuItemState(string name, bool state){
+    private void ToggleMenuItemState(string elementName, bool state){
         AC.Menu asciiTableMenu = AC.PlayerMenus.GetMenuWithName("ASCIITable");
-        AC.MenuElement menuElement = asciiTableMenu.GetElementWithName(name);
+        AC.MenuElement menuElement = asciiTableMenu.GetElementWithName(elementName);
         menuElement.isVisible = state;
     }
 
