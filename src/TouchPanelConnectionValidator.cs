@@ -14,8 +14,7 @@ public class TouchPanelConnectionValidator : MonoBehaviour
 
     public void ValidateConnection()
     {
-        bool power = IsPoweredOn();
-        if(power) {
+        if(IsPoweredOn()) {
             Debug.Log("Powered ON");
             LocalVariables.SetBooleanValue(25, true);
         } else {
