@@ -273,12 +273,12 @@ public class PizzaCheckoutEventListener : MonoBehaviour
             // an empty string.
             var action = (ActionSpeech)actions[0];
 
-            var annotation = action.GetTranslatableString(0);
-            var speechText = annotation;
+            var originalText = action.GetTranslatableString(0);
+            var speechText = originalText;
             var language = Options.GetLanguage();
             if (language > 0)
             {
-                speechText = KickStarter.runtimeLanguages.GetTranslation(annotation, action.lineID, language);
+                speechText = KickStarter.runtimeLanguages.GetTranslation(originalText, action.lineID, language);
             }
             return speechText;
         } catch (System.Exception dialogueException){
