@@ -141,7 +141,7 @@ public class PizzaCheckoutEventListener : MonoBehaviour
         this.freezeDialogue();
         string full_line = this.npcLines(lineId);
         foreach(string line in full_line.Split('#')){
-            float duration = 0.15f * (float)line.Length;
+            float duration = 0.15f * line.Length;
             yield return new WaitForSeconds (duration);
             this.DisplayLine( this.npcName + line, this.PickColor("npc") );
         }
@@ -159,8 +159,8 @@ public class PizzaCheckoutEventListener : MonoBehaviour
         foreach(string line in full_line.Split('#')){ // note that # replaces newlines\n ;-)
             var inputLine = GameObject.Find("PizzaKeyboardTextInput");
             inputLine.transform.GetComponent<Typewriter>().enabled = false;
-            Text t = (Text)inputLine.transform.GetComponent("Text");
-            t.text = line;
+            Text inputText = (Text)inputLine.transform.GetComponent("Text");
+            inputText.text = line;
             LocalVariables.SetBooleanValue(22,true);
             this.StartTypingSFXActionlist.Interact();
             inputLine.transform.GetComponent<Typewriter>().enabled = true;
@@ -188,9 +188,9 @@ public class PizzaCheckoutEventListener : MonoBehaviour
     public void DisplayLine(string line,Color color){
         this.ClearKeyboardBuffer();
         var pizzaFrontCounterTextObj = GameObject.Find("PizzaTextLine"+currentLine);
-        Text t = (Text)pizzaFrontCounterTextObj.transform.GetComponent("Text");
-        t.color = color;
-        t.text = line;
+        Text lineText = (Text)pizzaFrontCounterTextObj.transform.GetComponent("Text");
+        lineText.color = color;
+        lineText.text = line;
         if(currentLine < this.numberOfLines-1){
             currentLine = currentLine + 1;
         } else {
@@ -273,12 +273,12 @@ public class PizzaCheckoutEventListener : MonoBehaviour
             // an empty string.
             var action = (ActionSpeech)actions[0];
 
-            var annotation = action.GetTranslatableString(0);
-            var speechText = annotation;
+            var originalText = action.GetTranslatableString(0);
+            var speechText = originalText;
             var language = Options.GetLanguage();
             if (language > 0)
             {
-                speechText = KickStarter.runtimeLanguages.GetTranslation(annotation, action.lineID, language);
+                speechText = KickStarter.runtimeLanguages.GetTranslation(originalText, action.lineID, language);
             }
             return speechText;
         } catch (System.Exception dialogueException){
